@@ -1,0 +1,69 @@
+using Selriro.MileVex.UiBrDc;
+using Selriro.ZalsaVik.Wpf;
+using System;
+using System.Collections.Generic;
+using Selriro.MileVex.UiBr;
+
+namespace Selriro.ZalsaVik.Graphics.Charting
+{
+    /// <summary>
+    /// Three-way chart set that uses standard deviations within each subgroup.
+    /// </summary>
+    public class GrafContEnsamble3wS : GrafContEnsamble
+    {
+        public GrafContXm ioGrafContXm { get; private set; }
+        public GrafContR ioGrafContR { get; private set; }
+        public GrafContR ioGrafContRm { get; private set; }
+
+        public GrafContEnsamble3wS(
+            GrafContDataDSDimN vioDSDim,
+            GrafContDataGrup[] vaoGrafContDataGrups,
+            EjeDiscreto vioEjeX)
+            : base(vioDSDim, vaoGrafContDataGrups, vioEjeX)
+        {
+            ((IGrafContEnsamblePref)this).ivstrTitulo = String.Format("[{0}]: {1}",
+                VeTipoGrafConts.ivstrAbreviatura(eTipoGrafCont.ThreeWayS),
+                vioDSDim.ivnomDSDim);
+
+            // Within-group spread is calculated first, and as part of a three-way set.
+            ioGrafContR = new GrafContR(vioDSDim, vaoGrafContDataGrups, vioEjeX, GrafContR.eTipoCalculoDesvio.DesviosStd, false);            
+            ioGrafContR.ivblnEs3w = true;
+            ioGrafContR.ReCalcular();
+
+            // Moving ranges are built before the averages chart, which takes them as input, so
+            // this order must hold.
+            ioGrafContRm = new GrafContR(vioDSDim, vaoGrafContDataGrups, vioEjeX, GrafContR.eTipoCalculoDesvio.RangosMoviles, true);
+            ioGrafContRm.ReCalcular();            
+
+            ioGrafContXm = new GrafContXm(vioDSDim, vaoGrafContDataGrups, vioEjeX, ioGrafContRm, true);
+            ioGrafContXm.ReCalcular();
+            
+            // Added in display order: averages, moving ranges, then within-group spread.
+            mcoCharts.Add(ioGrafContXm);
+            mcoCharts.Add(ioGrafContRm);
+            mcoCharts.Add(ioGrafContR);
+        }
+
+
+
+
+        public override List<TernaInfoJerarquica> coInfos
+        {
+            get
+            {
+                return GetCoInfosXRs(maoGrafContDataGrups, ioGrafContXm, ioGrafContR, ioGrafContRm, mioDSDim, ivstrTipoGrafCont);
+            }
+        }
+
+        /// <summary>
+        /// Observations per subgroup come from the within-group chart.
+        /// </summary>
+        public int ivnroObsPorSG { get { return ioGrafContR.ivnumObsPorSG; } }
+
+        public double? ivvalDesvioStdCP(GrafContDataGrup vioGrup) { return ioGrafContR.ivvalDesvioStdCP(vioGrup); }
+        public double? ivvalDesvioStdLP(GrafContDataGrup vioGrup) { return ioGrafContR.ivvalDesvioStdLP(vioGrup); }        
+        public double? ivvalXmm(GrafContDataGrup vioGrup) { return ioGrafContXm.ivvalXmm(vioGrup); }
+
+        public override string ivstrTipoGrafCont { get { return VeTipoGrafConts.coVeTipoGrafConts[eTipoGrafCont.ThreeWayS].ivnom; } }
+    }
+}

@@ -1,0 +1,86 @@
+using Selriro.ZalsaVik.Graphics.Diagramming;
+using Selriro.ZalsaVik.Resources;
+using Selriro.MileVex.UiBrDc;
+using System;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Selriro.Cylador.SpacCE
+{
+    /// <summary>
+    /// Interaction logic for gifIshiRama.xaml
+    /// </summary>
+    public partial class gifIshiRama : Window
+    {
+        Selriro.ZalsaVik.Graphics.Diagramming.IshiRamaView mioIshiRamaView = null;
+        /// <summary>
+        /// Editor for one node. The fields are filled from the node here and written back only when
+        /// OK is pressed.
+        /// </summary>
+        public gifIshiRama(Tools.Ui.Graphics.Diagramming.IshiRamaView vioIshiRamaView)
+        {
+            this.InitializeComponent();
+            miclblStr.Text = IshikawaResources.gifIshikawaRama_ivstr;
+            miclblObs.Text = GlosarioToolsUi.UiBr_Obs;
+
+            mioIshiRamaView = vioIshiRamaView;
+            if (mioIshiRamaView.ivnumProfundidad ==0) miclblTitulo.Text = IshikawaResources.gifIshikawaRama_efecto;
+            else  miclblTitulo.Text = IshikawaResources.gifIshikawaRama_causa;
+            miclblBandera.Text = IshikawaResources.gifIshikawaRama_TipoCausa;
+
+            // The order of the items must match the switches below: Branch 0, Leaf 1, Root 2.
+            miccboTipoCausa.Items.Add(Selriro.ZalsaVik.Graphics.Diagramming.VeTipoIshikawaCausas.coVeTipoIshikawaCausas[eTipoIshikawaCausa.Branch].ivnom);
+            miccboTipoCausa.Items.Add(Selriro.ZalsaVik.Graphics.Diagramming.VeTipoIshikawaCausas.coVeTipoIshikawaCausas[eTipoIshikawaCausa.Leaf].ivnom);
+            miccboTipoCausa.Items.Add(Selriro.ZalsaVik.Graphics.Diagramming.VeTipoIshikawaCausas.coVeTipoIshikawaCausas[eTipoIshikawaCausa.Root].ivnom);
+            mictxtStr.Text = mioIshiRamaView.ivstr;
+
+            // The root node has no cause type, so the selector is hidden. Its SelectedIndex stays
+            // -1, and OK leaves the type unchanged.
+            if (mioIshiRamaView.ioIshiRamaViewParent == null) 
+            {
+                miclblBandera.Visibility = System.Windows.Visibility.Collapsed;
+                miccboTipoCausa.Visibility = System.Windows.Visibility.Collapsed;
+            }
+            else
+            {
+                switch (mioIshiRamaView.ieTipoIshikawaCausa)
+                {
+                    case eTipoIshikawaCausa.Branch: miccboTipoCausa.SelectedIndex = 0; break;
+                    case eTipoIshikawaCausa.Leaf: miccboTipoCausa.SelectedIndex = 1; break;
+                    case eTipoIshikawaCausa.Root: miccboTipoCausa.SelectedIndex = 2; break;
+                }
+            }
+
+            mictxtObs.Text = mioIshiRamaView.ivobs;
+            micclrPickerBgColor.SelectedColor = mioIshiRamaView.ioClrBg;
+            micclrPickerFgColor.SelectedColor = mioIshiRamaView.ioClrFont;
+            mictxtBorderWidth.Text = mioIshiRamaView.ivvalAnchoBorderTexto.ToString();
+            mictxtFontSize.Text = mioIshiRamaView.ivvalFontSize.ToString();
+        }
+
+        private void miccmdOK_Click(object sender, RoutedEventArgs e)
+        {
+            mioIshiRamaView.ivstr = mictxtStr.Text;
+            mioIshiRamaView.ivobs = mictxtObs.Text;
+            switch (miccboTipoCausa.SelectedIndex)
+            {
+                case 0:mioIshiRamaView.ieTipoIshikawaCausa = Tools.Ui.Graphics.Diagramming.eTipoIshikawaCausa.Branch; break;
+                case 1:mioIshiRamaView.ieTipoIshikawaCausa = Tools.Ui.Graphics.Diagramming.eTipoIshikawaCausa.Leaf; break;
+                case 2: mioIshiRamaView.ieTipoIshikawaCausa = Tools.Ui.Graphics.Diagramming.eTipoIshikawaCausa.Root;
+                    miccboTipoCausa.SelectedIndex = 2;
+                    break;
+            }
+            mioIshiRamaView.ioClrBg = micclrPickerBgColor.SelectedColor;
+            mioIshiRamaView.ioClrFont = micclrPickerFgColor.SelectedColor;
+            mioIshiRamaView.ivvalAnchoBorderTexto = Convert.ToDouble(mictxtBorderWidth.Text);
+            mioIshiRamaView.ivvalFontSize = Convert.ToDouble(mictxtFontSize.Text);
+            // Setting DialogResult closes the dialog, and ShowDialog returns true.
+            this.DialogResult = true;
+        }
+
+        private void miccmdCancel_Click(object sender, RoutedEventArgs e)
+        {
+            this.DialogResult = false;
+        }
+    }
+}

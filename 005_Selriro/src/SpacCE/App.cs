@@ -1,0 +1,6 @@
+namespace SpacCE
+{
+    public partial class App : System.Windows.Application
+    {
+    }
+}
