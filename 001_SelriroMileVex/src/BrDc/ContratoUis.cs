@@ -14,7 +14,7 @@ namespace Selriro.MileVex.BrDc
         [ProtoMember(1)]
         public String ivcod;
         [ProtoMember(2)]
-        public Int32 ieTipoDcFlt;
+        public eTipoDcFlt ieTipoDcFlt;
         [ProtoMember(3)]
         public String[] avstr;
         [ProtoMember(4)]

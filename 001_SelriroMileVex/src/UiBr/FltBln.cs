@@ -1,6 +1,5 @@
 using Selriro.MileVex.BrDc;
 using Selriro.MileVex.UiBrDc;
-using Selriro.MileVex.UiDc;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,7 +26,7 @@ namespace Selriro.MileVex.UiBr
         [DataMember()]
         private bool mivblnCargado;
         [NonSerialized()]
-        public UiBrDc.IFltHost mioFltHost = null;
+        public IFltHost mioFltHost = null;
         [DataMember()]
         private bool mivblnDistinct = false;
         [DataMember()]
@@ -157,7 +156,7 @@ namespace Selriro.MileVex.UiBr
                 lioDlt.ivcod = mivcod;
                 // Type code 6 tags this transfer object as boolean. Keep it in step with the
                 // reader of DcFlt.
-                lioDlt.ieTipoDcFlt = 6;
+                lioDlt.ieTipoDcFlt = eTipoDcFlt.Bit;
                 lioDlt.avstr = new string[1];
                 if (mivbln)
                     lioDlt.avstr[0] = "S";
@@ -178,7 +177,7 @@ namespace Selriro.MileVex.UiBr
         }
 
 
-        public UiBrDc.ePopularidadFlt iePopularidadFlt
+        public ePopularidadFlt iePopularidadFlt
         {
             get
             {
@@ -205,7 +204,7 @@ namespace Selriro.MileVex.UiBr
         }
 
 
-        public UiBrDc.IFltHost ioFltHost
+        public IFltHost ioFltHost
         {
             get => mioFltHost;
             set => mioFltHost = value;

@@ -226,7 +226,7 @@ namespace Selriro.MileVex.UiBr
         lioDcFlt.ivcod = mivcod;
         // Always sent as an interval whatever preset is chosen; the preset is resolved here into
         // concrete bounds.
-        lioDcFlt.ieTipoDcFlt = eTipoDcFlt.Intervalo;
+        lioDcFlt.ieTipoDcFlt = eTipoDcFlt.EntreTms;
         lioDcFlt.avstr = new System.String[2];
         if (!mivblnFechaSinHora)
         {

@@ -272,8 +272,8 @@ namespace Selriro.MileVex.UiBr
     }
 
     /// <summary>
-    /// Transfer form: the numeric kind is cast to eTipoDcFlt by its integer value, so both enums
-    /// must keep matching numbers for each kind.
+    /// Transfer form: each numeric kind is sent as the eTipoDcFlt code that the data server
+    /// agrees on for it.
     /// </summary>
     public DcFlt ioDcFlt
     {
@@ -284,51 +284,51 @@ namespace Selriro.MileVex.UiBr
         switch (mieTipoFltNumero)
         {
           case eTipoFltNumero.ValorFijo:
-            lioDcFlt.ieTipoDcFlt = (eTipoDcFlt)((int)eTipoFltNumero.ValorFijo);
+            lioDcFlt.ieTipoDcFlt = eTipoDcFlt.NumIgual;
             lioDcFlt.avstr = new String[1];
             // "G" with the invariant culture always uses '.' as decimal separator, so the
             // receiving side can parse the value independently of the UI culture.
             lioDcFlt.avstr[0] = mavval[0].ToString("G", CultureInfo.InvariantCulture);
             break;
           case eTipoFltNumero.ValorFijoExcluido:
-            lioDcFlt.ieTipoDcFlt = (eTipoDcFlt)((int)eTipoFltNumero.ValorFijoExcluido);
+            lioDcFlt.ieTipoDcFlt = eTipoDcFlt.NumExcluido;
             lioDcFlt.avstr = new String[1];
             lioDcFlt.avstr[0] = mavval[0].ToString("G", CultureInfo.InvariantCulture);
             break;
           case eTipoFltNumero.LimiteInferiorAbierto:
-            lioDcFlt.ieTipoDcFlt = (eTipoDcFlt)((int)eTipoFltNumero.LimiteInferiorAbierto);
+            lioDcFlt.ieTipoDcFlt = eTipoDcFlt.NumMin;
             lioDcFlt.avstr = new String[1];
             lioDcFlt.avstr[0] = mavval[0].ToString("G", CultureInfo.InvariantCulture);
             break;
           case eTipoFltNumero.LimiteSuperiorAbierto:
-            lioDcFlt.ieTipoDcFlt = (eTipoDcFlt)((int)eTipoFltNumero.LimiteSuperiorAbierto);
+            lioDcFlt.ieTipoDcFlt = eTipoDcFlt.NumMax;
             lioDcFlt.avstr = new String[1];
             lioDcFlt.avstr[0] = mavval[0].ToString("G", CultureInfo.InvariantCulture);
             break;
           case eTipoFltNumero.LimiteInferiorCerrado:
-            lioDcFlt.ieTipoDcFlt = (eTipoDcFlt)((int)eTipoFltNumero.LimiteInferiorCerrado);
+            lioDcFlt.ieTipoDcFlt = eTipoDcFlt.NumMinIncluidoValor;
             lioDcFlt.avstr = new String[1];
             lioDcFlt.avstr[0] = mavval[0].ToString("G", CultureInfo.InvariantCulture);
             break;
           case eTipoFltNumero.LimiteSuperiorCerrado:
-            lioDcFlt.ieTipoDcFlt = (eTipoDcFlt)((int)eTipoFltNumero.LimiteSuperiorCerrado);
+            lioDcFlt.ieTipoDcFlt = eTipoDcFlt.NumMaxIncluidoValor;
             lioDcFlt.avstr = new String[1];
             lioDcFlt.avstr[0] = mavval[0].ToString("G", CultureInfo.InvariantCulture);
             break;
           case eTipoFltNumero.Intervalo:
-            lioDcFlt.ieTipoDcFlt = (eTipoDcFlt)((int)eTipoFltNumero.Intervalo);
+            lioDcFlt.ieTipoDcFlt = eTipoDcFlt.EntreNum;
             lioDcFlt.avstr = new String[2];
             lioDcFlt.avstr[0] = mavval[0].ToString("G", CultureInfo.InvariantCulture);
             lioDcFlt.avstr[1] = mavval[1].ToString("G", CultureInfo.InvariantCulture);
             break;
           case eTipoFltNumero.IntervaloExcluido:
-            lioDcFlt.ieTipoDcFlt = (eTipoDcFlt)((int)eTipoFltNumero.IntervaloExcluido);
+            lioDcFlt.ieTipoDcFlt = eTipoDcFlt.EntreNumExcluidos;
             lioDcFlt.avstr = new String[2];
             lioDcFlt.avstr[0] = mavval[0].ToString("G", CultureInfo.InvariantCulture);
             lioDcFlt.avstr[1] = mavval[1].ToString("G", CultureInfo.InvariantCulture);
             break;
           case eTipoFltNumero.Lista:
-            lioDcFlt.ieTipoDcFlt = (eTipoDcFlt)((int)eTipoFltNumero.Lista);
+            lioDcFlt.ieTipoDcFlt = eTipoDcFlt.ArrayNum;
             // One string per list element; a null list throws here.
             lioDcFlt.avstr = new String[mavval.Length];
             for (int lnroPos = 0; lnroPos < mavval.Length; lnroPos++)
@@ -337,7 +337,7 @@ namespace Selriro.MileVex.UiBr
             }
             break;
           case eTipoFltNumero.ListaExcluida:
-            lioDcFlt.ieTipoDcFlt = (eTipoDcFlt)((int)eTipoFltNumero.ListaExcluida);
+            lioDcFlt.ieTipoDcFlt = eTipoDcFlt.ArrayNumExcluidos;
             lioDcFlt.avstr = new String[mavval.Length];
             for (int lnroPos = 0; lnroPos < mavval.Length; lnroPos++)
             {

@@ -303,34 +303,34 @@ namespace Selriro.MileVex.UiBr {
 				switch(mieTipoFltTexto)
 				{
 					case eTipoFltTexto.ConcordanciaTotal:
-						if (1 == mcostr.Count) loDcFlt.ieTipoDcFlt = eTipoDcFlt.Igual; 
-						else loDcFlt.ieTipoDcFlt = eTipoDcFlt.TextoConcordanciaTotal;
+						if (1 == mcostr.Count) loDcFlt.ieTipoDcFlt = eTipoDcFlt.StringIgual; 
+						else loDcFlt.ieTipoDcFlt = eTipoDcFlt.ArrayString;
 						break;
 					case eTipoFltTexto.ConcordanciaInicio:
-						if (1 == mcostr.Count) loDcFlt.ieTipoDcFlt = eTipoDcFlt.Like; 
-						else loDcFlt.ieTipoDcFlt = eTipoDcFlt.TextoConcordanciaInicio;
+						if (1 == mcostr.Count) loDcFlt.ieTipoDcFlt = eTipoDcFlt.StringInicio; 
+						else loDcFlt.ieTipoDcFlt = eTipoDcFlt.ArrayStringInicio;
 						break;
 					case eTipoFltTexto.ConcordanciaParcial:
-						if (1 == mcostr.Count) loDcFlt.ieTipoDcFlt = eTipoDcFlt.LikeCompleto; 
-						else loDcFlt.ieTipoDcFlt = eTipoDcFlt.TextoConcordanciaParcial;
+						if (1 == mcostr.Count) loDcFlt.ieTipoDcFlt = eTipoDcFlt.StringParcial; 
+						else loDcFlt.ieTipoDcFlt = eTipoDcFlt.ArrayStringParcial;
 						break;
 					case eTipoFltTexto.ConcordanciaNula:
-						if (1 == mcostr.Count) loDcFlt.ieTipoDcFlt = eTipoDcFlt.NoLike; 
-						else loDcFlt.ieTipoDcFlt = eTipoDcFlt.TextoConcordanciaNula;
+						if (1 == mcostr.Count) loDcFlt.ieTipoDcFlt = eTipoDcFlt.StringDiferente; 
+						else loDcFlt.ieTipoDcFlt = eTipoDcFlt.ArrayStringDiferente;
 						break;
 					case eTipoFltTexto.Rango:
 						if (2 != mcostr.Count) 
 						{
 							throw new ApplicationException("Two strings required to check range of values");
 						}
-						loDcFlt.ieTipoDcFlt = eTipoDcFlt.Rango;
+						loDcFlt.ieTipoDcFlt = eTipoDcFlt.EntreString;
 						break;
 					case eTipoFltTexto.RangoNumerico:
 						if (2 != mcostr.Count) 
 						{
 							throw new ApplicationException("Two strings required to check range of numerical Values");
 						}
-						loDcFlt.ieTipoDcFlt = eTipoDcFlt.RangoNumerico;
+						loDcFlt.ieTipoDcFlt = eTipoDcFlt.EntreNum;
 						break;
 					default:
 						// An unrecognized match type produces no data-layer filter.

@@ -1,4 +1,3 @@
-using Selriro.MileVex.UiDc;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-using Selriro.MileVex.UiDc;
 using Selriro.MileVex.BrDc;
 
 namespace Selriro.MileVex.UiBr

@@ -1,4 +1,3 @@
-using Selriro.MileVex.UiDc;
 using System;
 using System.Linq;
 using System.Text;

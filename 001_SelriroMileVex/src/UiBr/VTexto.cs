@@ -1,4 +1,3 @@
-using Selriro.MileVex.UiDc;
 
 
 namespace Selriro.MileVex.UiBr

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
-using Selriro.MileVex.UiDc;
 
 namespace Selriro.MileVex.UiBr
 {

@@ -167,6 +167,11 @@ namespace Selriro.MileVex.BrDc {
     StringDiferente,
     
     ArrayStringDiferente,
+    
+    /// <summary>
+    /// [vstr] esta en el rango [ .avnom[0]......avnom[1] ]
+    /// </summary>
+    EntreString,
   }
 }
 namespace Selriro.MileVex.BrDc.IFace {

@@ -1,6 +1,5 @@
 using System;
 
-using Selriro.MileVex.UiDc;
 using Selriro.MileVex.BrDc.IFace;
 
 

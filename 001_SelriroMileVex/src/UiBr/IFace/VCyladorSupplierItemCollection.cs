@@ -2,7 +2,6 @@ using Selriro.MileVex.BrDc;
 using Selriro.MileVex.BrDc.IFace;
 using Selriro.MileVex.UiBrDc;
 using Selriro.MileVex.UiBrDc.IFace;
-using Selriro.MileVex.UiDc;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,0 +1,11 @@
+namespace Selriro.MileVex.UiBrDc.Math
+{
+    /// <summary>
+    /// A symbol of a parsed expression: what an EvaluateFunctionDelegate returns.
+    /// </summary>
+    public class Symbol
+    {
+        public Type ieType;
+        public object ioValue;
+    }
+}
