@@ -14,8 +14,6 @@ namespace Selriro.ZalsaVik.Graphics.Charting
     using Siberix.Report;
 
     using Selriro.ZalsaVik.Graphics.Shapes;
-    using Selriro.MileVex.ExceLinQ.Common.Helper;
-    using Selriro.MileVex.ExceLinQ.General.Helper;
     using Selriro.MileVex.UiBrDc.Stat;
     using Selriro.MileVex.UiBrDc.Stat.UniV;
     using Selriro.ZalsaVik.Wpf;

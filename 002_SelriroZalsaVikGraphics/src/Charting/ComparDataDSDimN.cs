@@ -1,11 +1,6 @@
 using Selriro.ZalsaVik.Graphics.Shapes;
 using Selriro.MileVex.UiBrDc.Stat;
 using Selriro.MileVex.UiBrDc.Stat.Spc;
-using ModExpressway.Ui.Grafico;
-using modGeom = ModExpressway.Ui.Grafico.Geometria;
-using modGen = ModExpressway.Ui.Grafico.Generic;
-using modText = ModExpressway.Ui.Grafico.Text;
-using modText2 = ModExpressway.Ui.Grafico.Text2;
 using System;
 using System.Collections.Generic;
 using System.Linq;

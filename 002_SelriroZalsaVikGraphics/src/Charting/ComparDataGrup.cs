@@ -1,7 +1,3 @@
-using modExpressway = ModExpressway.Ui.Grafico;
-using modGen = ModExpressway.Ui.Grafico.Generic;
-using modText = ModExpressway.Ui.Grafico.Text;
-using modText2 = ModExpressway.Ui.Grafico.Text2;
 using System;
 using System.Windows;
 using media = System.Windows.Media;

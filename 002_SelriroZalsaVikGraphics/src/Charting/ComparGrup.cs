@@ -7,9 +7,6 @@ using System.Windows;
 using System.Windows.Media;
 
 using Selriro.MileVex.UiBrDc;
-using Selriro.MileVex.UiBrDc.Botones;
-using Selriro.MileVex.UiDc.Botones;
-using Selriro.MileVex.UiBrDc.Config;
 using Selriro.MileVex.UiBrDc.Stat;
 using Selriro.ZalsaVik.Graphics.Shapes;
 using Selriro.MileVex.UiBr;

@@ -12,7 +12,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
   /// Clase para Manejar el estilo en una Línea (serie) de un ComparGraph
   /// </summary>
   [DataContract()]
-  public class ComparLineStyle
+  public class ComparLineStyle : IComparLineStyle
   {
     public ComparLineStyle()
     { }

@@ -1,5 +1,4 @@
 using System;
-using Selriro.MileVex.Df.Enums;
 using System.Windows;
 using System.Runtime.Serialization;
 namespace Selriro.ZalsaVik.Graphics.Charting {

@@ -1,3 +1,4 @@
+using Stat = Selriro.MileVex.UiBrDc.Stat;
 using Selriro.MileVex.UiBrDc.Math;
 using Selriro.MileVex.UiBrDc.Stat.Spc;
 using System;
@@ -10,7 +11,6 @@ using Selriro.ZalsaVik;
 using Selriro.ZalsaVik.Graphics;
 using Selriro.ZalsaVik.Wpf;
 using Selriro.MileVex.UiBrDc;
-using Selriro.MileVex.UiBrDc.Charting;
 using Siberix.Report;
 using System.Xml;
 

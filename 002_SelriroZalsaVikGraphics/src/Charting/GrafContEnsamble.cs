@@ -1,3 +1,4 @@
+using UiBrDc = Selriro.MileVex.UiBrDc;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -809,7 +810,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
         /// Asigna el schema
         /// </summary>
         /// <param name="vioColorSchema"></param>
-        public void AsignarSchema(Ui.Wpf.ColorSchema vioColorSchema)
+        public void AsignarSchema(Selriro.ZalsaVik.Wpf.ColorSchema vioColorSchema)
         {
             // The ensemble style is updated first, then every chart, so they all share one schema;
             // only ivcodSchema is announced.

@@ -6,7 +6,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 	// ==================================================================================================================
 
 	[DataContract]
-	public class GrafContEnsamblePref
+	public class GrafContEnsamblePref : IGrafContEnsamblePref
 	{
 		[DataMember] public bool ivblnVisible { get; set; }
 		[DataMember] public string ivstrTitulo { get; set; }

@@ -251,7 +251,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting {
 		/// This writes the backing fields directly, bypassing the property setters. That is why
 		/// every cached brush and the pen have to be cleared here by hand.
 		/// </summary>
-		public void AsignarSchema(Tools.Ui.Wpf.ColorSchema vioColorSchema) {
+		public void AsignarSchema(ColorSchema vioColorSchema) {
 			// A null argument means the shared ColorSchema.Instancia instance.
 			ColorSchema loioColorSchema = vioColorSchema ??ColorSchema.Instancia;
 			mioClrFondo = loioColorSchema.ioClr01BkPpalYTextBox.ioClr;

@@ -14,7 +14,6 @@ using Selriro.MileVex.UiBrDc.Math;
 using Selriro.MileVex.UiBrDc.Stat;
 using Selriro.ZalsaVik.Graphics;
 using Selriro.ZalsaVik.Graphics.Shapes;
-using Selriro.ZalsaVik.Graphics.Support;
 using Siberix.Report;
 using Siberix.Report.Export;
 using System.Xml.Serialization;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using Selriro.ZalsaVik.Graphics.Axis;
 using Selriro.MileVex.UiBrDc.Stat;
 using Selriro.MileVex.UiBrDc.Stat.UniV;
 using Selriro.ZalsaVik.Graphics.Shapes;

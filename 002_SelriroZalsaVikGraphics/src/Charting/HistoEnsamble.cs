@@ -11,7 +11,6 @@ using System.Globalization;
 using Selriro.MileVex.UiBrDc.Stat;
 using Selriro.MileVex.UiBrDc.Stat.Spc;
 using Selriro.MileVex.UiBrDc;
-using Geo = Selriro.MileVex.UiBrDc.Geo;
 using Siberix.Report;
 
 

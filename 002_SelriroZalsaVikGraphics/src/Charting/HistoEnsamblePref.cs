@@ -12,7 +12,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
   /// </summary>
   [DataContract]
   [Serializable]
-  public class HistoEnsamblePref
+  public class HistoEnsamblePref : IHistoEnsamblePref
   {
     [DataMember]
     public bool ivblnVisible { set; get; }

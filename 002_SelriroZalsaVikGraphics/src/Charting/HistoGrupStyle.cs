@@ -1,4 +1,3 @@
-using Selriro.ZalsaVik.Graphics.Colors;
 using Selriro.ZalsaVik.Wpf;
 using System.Windows;
 using System.Windows.Media;

@@ -1,4 +1,3 @@
-using Selriro.ZalsaVik.Graphics.Colors;
 using System.Windows;
 using System.Runtime.Serialization;
 

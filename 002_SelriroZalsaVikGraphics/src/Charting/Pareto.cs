@@ -699,7 +699,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 
 		private void ConstruirEjes()
 		{
-			mioEjeXAbsoluto = new EjeContinuo();
+			mioEjeXAbsoluto = new EjeContinuo(null, null);
 			mioEjeXAbsoluto.ivblnMostrarExtremoInferiorExacto = true;
 			mioEjeXAbsoluto.ivblnGridLineas = true;
 			mioEjeXAbsoluto.ieAlignUnid = HorizontalAlignment.Left;
@@ -708,7 +708,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 				mioEjeXAbsoluto.ivcodUnid = "%";
 				mioEjeXAbsoluto.ivblnMostrarUnidadAlLadoDelValor = true;
 			}
-			mioEjeXPorcentual = new EjeContinuo();
+			mioEjeXPorcentual = new EjeContinuo(null, null);
 			mioEjeXPorcentual.ieTipoDatoTick = eTipoDatoTick.EnteroPositivo;
 			mioEjeXPorcentual.ivblnMostrarExtremoSuperiorExacto = true;
 			mioEjeXPorcentual.ivblnMostrarUnidadAlLadoDelValor = true;

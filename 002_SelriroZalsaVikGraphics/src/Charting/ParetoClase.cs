@@ -1,3 +1,4 @@
+using UiBrDc = Selriro.MileVex.UiBrDc;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 

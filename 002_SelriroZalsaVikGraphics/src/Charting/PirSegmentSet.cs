@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
 using Selriro.MileVex.UiBrDc.Stat;
-using Selriro.MileVex.DatosNoPrelisting.Model;
 
 using System.Runtime.Serialization;
 using System.ComponentModel;

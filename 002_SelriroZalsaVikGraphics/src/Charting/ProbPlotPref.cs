@@ -1,7 +1,5 @@
 using System.Runtime.Serialization;
 using Selriro.ZalsaVik.Graphics.Shapes;
-using Selriro.MileVex.Core.Log;
-using Selriro.ZalsaVik.StatCalc;
 using Selriro.ZalsaVik.Wpf;
 using System.Windows;
 

@@ -18,7 +18,6 @@ using Selriro.MileVex;
 using Selriro.ZalsaVik;
 using Selriro.MileVex.UiBr;
 using Selriro.MileVex.UiBrDc;
-using Selriro.MileVex.UiBrSp;
 using Selriro.ZalsaVik.Graphics.Shapes;
 using Selriro.ZalsaVik.Rpt;
 using Selriro.ZalsaVik.Resources;

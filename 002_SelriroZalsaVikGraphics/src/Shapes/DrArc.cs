@@ -230,6 +230,11 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
 			return false;
 		}
 
+		public override bool ivblnIntersect(CyladorShape vioCyladorShape)
+		{
+			return vioCyladorShape.ivblnIntersect(mioPathGeometry.Bounds);
+		}
+
 		public override bool ivblnIntersect(Rect vioRect)
 		{
 			// The test uses the geometry's bounding box, so it can report a hit near a curved

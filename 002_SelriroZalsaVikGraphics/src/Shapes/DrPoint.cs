@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Xml;
-using Selriro.MileVex.Graphics.Drawing;
 using System.Collections.Generic;
 using GDI = System.Drawing;
 using COR = System.Windows;

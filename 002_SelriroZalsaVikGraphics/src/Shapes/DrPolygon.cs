@@ -108,6 +108,11 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
 
 		}
 
+		public override bool ivblnIntersect(CyladorShape vioCyladorShape)
+		{
+			return vioCyladorShape.ivblnIntersect(mioBoundingRect);
+		}
+
 		public override bool ivblnIntersect(Rect vioRect)
 		{
 			// Intersection uses the bounding box of the points, not the exact outline.

@@ -124,6 +124,11 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
 			}
 		}
 
+		public override bool ivblnIntersect(CyladorShape vioCyladorShape)
+		{
+			return vioCyladorShape.ivblnIntersect(ioRect);
+		}
+
 		public override bool ivblnIntersect(Rect vioRect)
 		{
 			return vioRect.IntersectsWith(ioRect);

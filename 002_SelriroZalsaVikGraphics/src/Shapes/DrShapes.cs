@@ -279,7 +279,7 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
             return loioGdiPen;
         }
 
-        public static System.Drawing.Brush GetGDIBrushDeWpfBrush(Brush vioBrush, System.Drawing.RectangleF? vioRectGDI)
+        public static System.Drawing.Brush GetGDIBrushDeWpfBrush(Brush vioBrush, System.Drawing.RectangleF? vioRectGDI = null)
         {
             if (vioBrush == null) return null;
 

@@ -710,6 +710,11 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
             }
         }
 
+        public override bool ivblnIntersect(CyladorShape vioCyladorShape)
+        {
+            throw new NotImplementedException();
+        }
+
         /// <summary>
         /// The hit test uses the unrotated box, shifted the same way the origin alignments shift
         /// the drawing.

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media.Imaging;
 using System.Windows.Input;
-using Selriro.ZalsaVik.Graphics.Entities.Graph;
 
 namespace Selriro.ZalsaVik.Graphics.Shapes
 {

@@ -1,0 +1,5 @@
+namespace Selriro.ZalsaVik.Graphics.Charting {
+    /// <summary>Marks a chart axis (EjeContinuo, EjeDiscreto).</summary>
+    public interface IEje {
+    }
+}
