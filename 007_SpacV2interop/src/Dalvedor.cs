@@ -5,13 +5,11 @@ using System.Text;
 using System.ServiceModel;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using Selriro.MileVex.Us;
 
 using Selriro.Cylador.Spac.BrUi.D.ginIng;
 using Selriro.MileVex.UiBrDc;
 using Selriro.MileVex.UiBr;
 using Selriro.ZalsaVik.BrToUi;
-using Selriro.MileVex.UiBrDc.Us;
 using System.Diagnostics;
 
 using Selriro.Cylador.Spac.Br.E;
@@ -599,7 +597,7 @@ namespace SpacV2interop
                     string lostrError = string.Format("Ninguna de las características del protocolo [{0}] se encuentra en las características cargadas en el ensayo para el producto [{1}]. Cancelar la operacion?", Selriro.Cylador.Spac.Br.EV.ginProt.VProts.Cache.ivnomProt(loDalvedor.ivcodProt), Selriro.Cylador.Spac.Br.EV.ginProd.VProds.Cache.ivnomProd(loDalvedor.ivcodProd));
                     if (vioBrToUiRequest != null)
                     {
-                        Object loReturn = vioBrToUiRequest.GetData("DalvedorNoCaras", lostrError,  eTipoDatoEmbebidoCorto.Mnbol, null);
+                        Object loReturn = vioBrToUiRequest.GetData("DalvedorNoCaras", lostrError,  eTipoDatoEmbebidoCorto.SiNo, null);
                         if (loReturn != null)
                         {
                             if ((bool)loReturn)
@@ -626,7 +624,7 @@ namespace SpacV2interop
                                                 Environment.NewLine, 
                                                 String.Join(Environment.NewLine, loAlString.ToArray()));
 
-                        Object loReturn = vioBrToUiRequest.GetData("DalvedorSinCaras", lostrError, eTipoDatoEmbebidoCorto.Mnbol, null);
+                        Object loReturn = vioBrToUiRequest.GetData("DalvedorSinCaras", lostrError, eTipoDatoEmbebidoCorto.SiNo, null);
                         // A null answer is treated as a refusal, so cancelling is the default when
                         // the UI gives no answer. Without a request, the unknown characteristics
                         // are skipped silently.
@@ -690,14 +688,14 @@ namespace SpacV2interop
                                 // matched by index position.
                                 if (mivnumDalvedor == 0)
                                 {
-                                    loCaraMgr.CaraV_SetValDato(lodbl, Selriro.MileVex.UiBrDc.Math.eTipoCensura.nada);
+                                    loCaraMgr.CaraV_SetValDato(lodbl, Selriro.MileVex.UiBrDc.Math.eTipoCensura.NoCensurado);
                                     loCaraMgr.MedicionProxima(false);
                                 }
                                 else
                                 {
                                     if (loCaraMgr.ioDalvedorCaraActual.coDalvedorCaraDs[i].ivvalDato != lodbl)
                                     {
-                                        loCaraMgr.CaraV_Modificar_ValDato(i, lodbl, Selriro.MileVex.UiBrDc.Math.eTipoCensura.nada, "-");
+                                        loCaraMgr.CaraV_Modificar_ValDato(i, lodbl, Selriro.MileVex.UiBrDc.Math.eTipoCensura.NoCensurado, "-");
                                     }
                                 }
                             }

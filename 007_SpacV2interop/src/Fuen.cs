@@ -77,7 +77,7 @@ namespace SpacV2interop
                     {
                         var mioSpacMgr = new SpacMgr();
                         loTraceSource.TraceEvent(TraceEventType.Verbose, 0, "Loggeando nuevo Usuario...");
-                        mioSpacMgr.LoginConUsuaYPwd(vivnumCnn,vivcodUsua, vivstrPassword, "", null);
+                        mioSpacMgr.LoginConUsuaYPwd(vivnumCnn,vivcodUsua, vivstrPassword, "", null, false);
                     }  // if (!String.IsNullOrEmpty
                     loTraceSource.TraceEvent(TraceEventType.Verbose, 0, "Recuperando fuente...");
                     // Loads the editable object by the stored code, not by the normalized input.
@@ -92,7 +92,7 @@ namespace SpacV2interop
                     {
                         var mioSpacMgr = new SpacMgr();
                         loTraceSource.TraceEvent(TraceEventType.Verbose, 0, "Loggeando nuevo Usuario...");
-                        mioSpacMgr.LoginConUsuaYPwd(vivnumCnn,vivcodUsua, vivstrPassword, "", null);
+                        mioSpacMgr.LoginConUsuaYPwd(vivnumCnn,vivcodUsua, vivstrPassword, "", null, false);
                     }  // if (!String.IsNullOrEmpty
 
 
@@ -236,7 +236,7 @@ namespace SpacV2interop
                     {
                         var mioSpacMgr = new SpacMgr();
                         loTraceSource.TraceEvent(TraceEventType.Verbose, 0, "Loggeando nuevo Usuario...");
-                        mioSpacMgr.LoginConUsuaYPwd(vivnumCnn, vivcodUsua, vivstrPassword, "", null);
+                        mioSpacMgr.LoginConUsuaYPwd(vivnumCnn, vivcodUsua, vivstrPassword, "", null, false);
                     }  // if (!String.IsNullOrEmpty
                     loTraceSource.TraceEvent(TraceEventType.Verbose, 0, "Recuperando fuente...");
                     mioFuen = new Fuente(null, lovFuen.ivcodFuen);
@@ -250,7 +250,7 @@ namespace SpacV2interop
                     {
                         var mioSpacMgr = new SpacMgr();
                         loTraceSource.TraceEvent(TraceEventType.Verbose, 0, "Loggeando nuevo Usuario...");
-                        mioSpacMgr.LoginConUsuaYPwd(vivnumCnn, vivcodUsua, vivstrPassword, "", null);
+                        mioSpacMgr.LoginConUsuaYPwd(vivnumCnn, vivcodUsua, vivstrPassword, "", null, false);
                     }  // if (!String.IsNullOrEmpty
 
 

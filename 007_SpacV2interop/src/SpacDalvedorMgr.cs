@@ -163,7 +163,7 @@ namespace SpacV2interop
 						FltTexto fltTexto = rDalvedorCara.coFlts["DalvedorId.ivnomValorId"] as FltTexto;
 						// Switches the identifier-value filter to a between comparison that treats
 						// the text as numeric.
-						fltTexto.ieTipoFltTexto = eTipoFltTexto.DespuesYAntes_TextoNumerico;
+						fltTexto.ieTipoFltTexto = eTipoFltTexto.RangoNumerico;
 					}
 				}
 				else if (text != null || text2 != null)
@@ -262,7 +262,7 @@ namespace SpacV2interop
 					if (text != null || text2 != null)
 					{
 						FltTexto fltTexto = rDalvedorCara.coFlts["DalvedorId.ivnomValorId"] as FltTexto;
-						fltTexto.ieTipoFltTexto = eTipoFltTexto.DespuesYAntes_TextoNumerico;
+						fltTexto.ieTipoFltTexto = eTipoFltTexto.RangoNumerico;
 					}
 				}
 				else if (text != null || text2 != null)
@@ -376,21 +376,21 @@ namespace SpacV2interop
 				// nroObs, 1 = tipoCara, 2 = numDalvedor, 3 = XM, 4 = RS. Reordering or inserting a
 				// variable shifts every array read below.
 				List<DcVariable> coDcVariables = rDalvedorCara.coDcVariables;
-				dcVariable = new DcVariable("ivcodCara", eTipoDcVariable.IntNBits62);
+				dcVariable = new DcVariable("ivcodCara", eTipoDcVariable.Valor);
 				coDcVariables.Add(dcVariable);
-				dcVariable = new DcVariable("ivnroObs", eTipoDcVariable.IntNBits62);
+				dcVariable = new DcVariable("ivnroObs", eTipoDcVariable.Valor);
 				coDcVariables.Add(dcVariable);
-				dcVariable = new DcVariable("ieTipoCara", eTipoDcVariable.IntNBits62);
+				dcVariable = new DcVariable("ieTipoCara", eTipoDcVariable.Valor);
 				coDcVariables.Add(dcVariable);
-				dcVariable = new DcVariable("ivnumDalvedor", eTipoDcVariable.IntNBits62);
+				dcVariable = new DcVariable("ivnumDalvedor", eTipoDcVariable.Valor);
 				coDcVariables.Add(dcVariable);
-				dcVariable = new DcVariable("Dalvedor.ivcodUsua", eTipoDcVariable.IntNBits62);
+				dcVariable = new DcVariable("Dalvedor.ivcodUsua", eTipoDcVariable.Valor);
 				coDcVariables.Add(dcVariable);
-				dcVariable = new DcVariable("ivvalXM", eTipoDcVariable.IntNBits62);
+				dcVariable = new DcVariable("ivvalXM", eTipoDcVariable.Valor);
 				coDcVariables.Add(dcVariable);
-				dcVariable = new DcVariable("ivvalRS", eTipoDcVariable.IntNBits62);
+				dcVariable = new DcVariable("ivvalRS", eTipoDcVariable.Valor);
 				coDcVariables.Add(dcVariable);
-				dcVariable = new DcVariable("Dalvedor.ivcodProt", eTipoDcVariable.IntNBits62);
+				dcVariable = new DcVariable("Dalvedor.ivcodProt", eTipoDcVariable.Valor);
 				coDcVariables.Add(dcVariable);
 				rDalvedorCara.DbLeer();
 				// A read that produced no result info is reported as false rather than as empty
@@ -548,7 +548,7 @@ namespace SpacV2interop
 			{
 				rDalvedorCara = new RDalvedorCara();
 				FltNumero fltNumero = (FltNumero)rDalvedorCara.coFlts["ivnumDalvedor"];
-				fltNumero.ieTipoFltNumero = eTipoFltNumero.EnLista;
+				fltNumero.ieTipoFltNumero = eTipoFltNumero.Lista;
 				fltNumero.avval = vavnumEnsas;
 				List<DcNivel> coDcNiveles = rDalvedorCara.coDcNiveles;
 				dcNivel = new DcNivel("ivcodCara");
@@ -557,15 +557,15 @@ namespace SpacV2interop
 				// Variable order gives avval 0 = nroObs, 1 = tipoCara, 2 = numDalvedor, 3 = XM, 4 =
 				// RS. The reads below depend on it.
 				List<DcVariable> coDcVariables = rDalvedorCara.coDcVariables;
-				dcVariable = new DcVariable("ivnroObs", eTipoDcVariable.IntNBits62);
+				dcVariable = new DcVariable("ivnroObs", eTipoDcVariable.Valor);
 				coDcVariables.Add(dcVariable);
-				dcVariable = new DcVariable("ieTipoCara", eTipoDcVariable.IntNBits62);
+				dcVariable = new DcVariable("ieTipoCara", eTipoDcVariable.Valor);
 				coDcVariables.Add(dcVariable);
-				dcVariable = new DcVariable("ivnumDalvedor", eTipoDcVariable.IntNBits62);
+				dcVariable = new DcVariable("ivnumDalvedor", eTipoDcVariable.Valor);
 				coDcVariables.Add(dcVariable);
-				dcVariable = new DcVariable("ivvalXM", eTipoDcVariable.IntNBits62);
+				dcVariable = new DcVariable("ivvalXM", eTipoDcVariable.Valor);
 				coDcVariables.Add(dcVariable);
-				dcVariable = new DcVariable("ivvalRS", eTipoDcVariable.IntNBits62);
+				dcVariable = new DcVariable("ivvalRS", eTipoDcVariable.Valor);
 				coDcVariables.Add(dcVariable);
 				rDalvedorCara.DbLeer();
 				if (rDalvedorCara.ioRInfoKO == null) return false;
@@ -812,13 +812,13 @@ namespace SpacV2interop
 				// Variable order gives avdtm 0 = dtmDalvedor, avstr 0 = clie, avstr 1 = usua, and
 				// avval 0 = numDalvedor.
 				List<DcVariable> coDcVariables = rDalvedor.coDcVariables;
-				dcVariable = new DcVariable("ivdtmDalvedor", eTipoDcVariable.IntNBits62);
+				dcVariable = new DcVariable("ivdtmDalvedor", eTipoDcVariable.Valor);
 				coDcVariables.Add(dcVariable);
-				dcVariable = new DcVariable("ivcodClie", eTipoDcVariable.IntNBits62);
+				dcVariable = new DcVariable("ivcodClie", eTipoDcVariable.Valor);
 				coDcVariables.Add(dcVariable);
-				dcVariable = new DcVariable("ivcodUsua", eTipoDcVariable.IntNBits62);
+				dcVariable = new DcVariable("ivcodUsua", eTipoDcVariable.Valor);
 				coDcVariables.Add(dcVariable);
-				dcVariable = new DcVariable("ivnumDalvedor", eTipoDcVariable.IntNBits62);
+				dcVariable = new DcVariable("ivnumDalvedor", eTipoDcVariable.Valor);
 				coDcVariables.Add(dcVariable);
 				rDalvedor.DbLeer();
 				if (rDalvedor.ioRInfoKO == null) return false;
@@ -901,7 +901,7 @@ namespace SpacV2interop
 			{
 				rDalvedorCaraPend = new RDalvedorCaraPend();
 				FltNumero fltNumero = (FltNumero)rDalvedorCaraPend.coFlts["ivnumDalvedor"];
-				fltNumero.ieTipoFltNumero = eTipoFltNumero.EnLista;
+				fltNumero.ieTipoFltNumero = eTipoFltNumero.Lista;
 				fltNumero.avval = vavnumEnsas;
 				// Limits the result to pending entries in state 10.
 				rDalvedorCaraPend.coFlts.AsignarFltDirecto("ieEstadoDalvedorCaraPend", 10);
@@ -910,7 +910,7 @@ namespace SpacV2interop
 				coDcNiveles.Add(dcNivel);
 				DcVariable dcVariable = null;
 				List<DcVariable> coDcVariables = rDalvedorCaraPend.coDcVariables;
-				dcVariable = new DcVariable("ivnumDalvedor", eTipoDcVariable.IntNBits62);
+				dcVariable = new DcVariable("ivnumDalvedor", eTipoDcVariable.Valor);
 				coDcVariables.Add(dcVariable);
 				rDalvedorCaraPend.DbLeer();
 				if (rDalvedorCaraPend.ioRInfoKO == null) return false;
@@ -1012,16 +1012,16 @@ namespace SpacV2interop
 			{
 				rDalvedorId = new RDalvedorId();
 				FltNumero fltNumero = (FltNumero)rDalvedorId.coFlts["ivnumDalvedor"];
-				fltNumero.ieTipoFltNumero = eTipoFltNumero.EnLista;
+				fltNumero.ieTipoFltNumero = eTipoFltNumero.Lista;
 				fltNumero.avval = vavnumEnsas;
 				List<DcNivel> coDcNiveles = rDalvedorId.coDcNiveles;
 				dcNivel = new DcNivel("ivcodId");
 				coDcNiveles.Add(dcNivel);
 				DcVariable dcVariable = null;
 				List<DcVariable> coDcVariables = rDalvedorId.coDcVariables;
-				dcVariable = new DcVariable("ivnumDalvedor", eTipoDcVariable.IntNBits62);
+				dcVariable = new DcVariable("ivnumDalvedor", eTipoDcVariable.Valor);
 				coDcVariables.Add(dcVariable);
-				dcVariable = new DcVariable("ivnomValorId", eTipoDcVariable.IntNBits62);
+				dcVariable = new DcVariable("ivnomValorId", eTipoDcVariable.Valor);
 				coDcVariables.Add(dcVariable);
 				rDalvedorId.DbLeer();
 				if (rDalvedorId.ioRInfoKO == null) return false;

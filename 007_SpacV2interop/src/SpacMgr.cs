@@ -16,11 +16,7 @@ using Selriro.Cylador.Spac.Br.G.ginLib;
 using Selriro.Cylador.Spac.Ui.G;
 using Selriro.Cylador.Spac.Ui.G.gifGUtil;
 using Selriro.Cylador.Spac.Br.EV.ginArea;
-using Selriro.Cylador.Spac.Br.EV.ginAcc;
-using Selriro.Cylador.Spac.Br.G.ginColas;
-using Selriro.Cylador.Spac.Br.D.ginRec;
 using Selriro.MileVex.UiBrDc;
-using Selriro.Cylador.Spac.Br.E.ginProc;
 
 namespace SpacV2interop
 {
@@ -545,7 +541,7 @@ namespace SpacV2interop
                     // spac principal. este verifica y segun los casos tira excepcion...
                     // SpacPrincipal envía excepcion de INTENTOS FALLIDOS
                     var loSpacPrincipal = new Selriro.Cylador.Spac.Br.G.ginSeg.SpacPrincipal(vivnumCnn, vivcodUsua, vivcodPwd);
-                    if (loSpacPrincipal.ieResultadoAutenticacion != eResultadoAutenticacion.AceptandoPassword)
+                    if (loSpacPrincipal.ieResultadoAutenticacion != eResultadoAutenticacion.UsuaAutenticado)
                     {
                         throw new System.Security.SecurityException(String.Format("User NOT AUTHENTICATED ({0}) (User: {1} Cnn: {2})", loSpacPrincipal.ieResultadoAutenticacion.ToString(), vivcodUsua, vivnumCnn));
                     }
@@ -559,7 +555,7 @@ namespace SpacV2interop
                 // Service calls never show UI, so the user and password are always checked through
                 // SpacPrincipal.
                 var loSpacPrincipal = new Selriro.Cylador.Spac.Br.G.ginSeg.SpacPrincipal(vivnumCnn, vivcodUsua, vivcodPwd);
-                if (loSpacPrincipal.ieResultadoAutenticacion != eResultadoAutenticacion.AceptandoPassword)
+                if (loSpacPrincipal.ieResultadoAutenticacion != eResultadoAutenticacion.UsuaAutenticado)
                 {
                     throw new System.Security.SecurityException(String.Format("User NOT AUTHENTICATED ({0}) (User: {1} Cnn: {2})", loSpacPrincipal.ieResultadoAutenticacion.ToString(), vivcodUsua, vivnumCnn));
                 }
@@ -635,12 +631,12 @@ namespace SpacV2interop
         {
             // Falls back to read-only (Solo_Consulta) when no session is available.
             if (string.IsNullOrEmpty(sivstrPathAssemblies) && !File.Exists("SpacBRG.dll"))
-                return eTipoCnn.Solo_Consulta;
+                return eTipoCnn.NoInicializada;
             else if (System.Threading.Thread.CurrentPrincipal as SpacPrincipal != null)
             {
                 return (System.Threading.Thread.CurrentPrincipal as SpacPrincipal).ieTipoCnn;
             }
-            return eTipoCnn.Solo_Consulta;
+            return eTipoCnn.NoInicializada;
         }
 
         private string GetivcodUsuaConConexion()

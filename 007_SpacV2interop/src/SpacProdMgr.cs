@@ -10,11 +10,7 @@ using Selriro.Cylador.Spac.Br.G.ginSeg;
 using Selriro.Cylador.Spac.Br.G.ginLib;
 using Selriro.Cylador.Spac.Ui.G.gifGUtil;
 using Selriro.Cylador.Spac.Br.EV.ginArea;
-using Selriro.Cylador.Spac.Br.EV.ginAcc;
-using Selriro.Cylador.Spac.Br.G.ginColas;
-using Selriro.Cylador.Spac.Br.D.ginRec;
 using Selriro.MileVex.UiBrDc;
-using Selriro.Cylador.Spac.Br.E.ginProc;
 
 namespace SpacV2interop
 {

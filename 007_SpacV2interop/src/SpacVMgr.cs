@@ -1,4 +1,3 @@
-using Selriro.Cylador.Spac.Br.G.ginGlob;
 using Selriro.Cylador.Spac.Br.G.ginSeg;
 using Selriro.MileVex.UiBr;
 using System;

@@ -59,7 +59,7 @@ namespace SpacV2interop
 
 			// The last connection is restored only for ADO connections, the same condition
 			// ivblnVerGCnn uses for the connection row's visibility.
-			if (ginSeg.SpacPrincipal.ioSpacPrincipal.ieTipoCnn == Tools.UiBrDc.eTipoCnn.ADO)
+			if (ginSeg.SpacPrincipal.ioSpacPrincipal.ieTipoCnn == Tools.UiBrDc.eTipoCnn.Padre)
 			{
 				var livcodGCnn = StorageHelper.Load("gicFiltroDalvedor_ivcodGCnn", "");
 				if (!string.IsNullOrEmpty(livcodGCnn))
@@ -119,7 +119,7 @@ namespace SpacV2interop
 				IVSelItem lioV = VGCnns.Cache.GetVGCnn(mictxtCodGCnn.Text.ToUpper(), 0);
 				if (lioV == null)
 				{
-					CyladorMessageBox.Show(Tools.Ui.Resources.GlosarioToolsUi.gifGSel_SinDatos);
+					CyladorMessageBox.Show(Selriro.ZalsaVik.Resources.GlosarioToolsUi.gifGSel_SinDatos);
 					miclblNomGCnn.Text = "";
 					return;
 				}
@@ -282,7 +282,7 @@ namespace SpacV2interop
 
 			List<string> livllst = new List<string>();
 
-			livllst.Add("* " + Tools.Ui.Resources.GlosarioToolsUi.UiBr_Todos + " *");
+			livllst.Add("* " + Selriro.ZalsaVik.Resources.GlosarioToolsUi.UiBr_Todos + " *");
 			foreach (var lioVEtap in mcoVEtaps)
 			{
 				livllst.Add(string.Format("{0} ({1})", lioVEtap.ivnomEtap, lioVEtap.ivcodEtap));
@@ -353,7 +353,7 @@ namespace SpacV2interop
 				IVSelItem liov = VFuens.Cache.GetVFuen(mictxtCodFuen.Text.ToUpper(),0);
 				if (liov == null)
 				{
-					CyladorMessageBox.Show(Tools.Ui.Resources.GlosarioToolsUi.gifGSel_SinDatos);
+					CyladorMessageBox.Show(Selriro.ZalsaVik.Resources.GlosarioToolsUi.gifGSel_SinDatos);
 					miclblNomFuen.Text = "";
 					return;
 				}
@@ -422,7 +422,7 @@ namespace SpacV2interop
 				IVSelItem liov = VCaras.Cache.GetVCara(mictxtCodCara.Text.ToUpper(),0);
 				if (liov == null)
 				{
-					CyladorMessageBox.Show(Tools.Ui.Resources.GlosarioToolsUi.gifGSel_SinDatos);
+					CyladorMessageBox.Show(Selriro.ZalsaVik.Resources.GlosarioToolsUi.gifGSel_SinDatos);
 					miclblNomCara.Text = "";
 					return;
 				}
@@ -435,7 +435,7 @@ namespace SpacV2interop
 		public bool ivblnVerGCnn
 		{
 			get
-			{ return ginSeg.SpacPrincipal.ioSpacPrincipal.ieTipoCnn == Tools.UiBrDc.eTipoCnn.ADO; }
+			{ return ginSeg.SpacPrincipal.ioSpacPrincipal.ieTipoCnn == Tools.UiBrDc.eTipoCnn.Padre; }
 		}
 
 

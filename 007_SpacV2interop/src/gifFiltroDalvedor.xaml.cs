@@ -1,8 +1,5 @@
 using Selriro.Cylador.Spac.Br.EV.ginGlob;
-using Selriro.Cylador.Spac.Br.G.ginDiccionario;
 using Selriro.Cylador.Spac.Br.G.ginSeg;
-using Selriro.Cylador.Spac.Br.UiD.ginIng;
-using Selriro.Cylador.Spac.Br.UiD.ginSeg;
 using Selriro.Cylador.Spac.ginLst.Ui;
 using Selriro.MileVex.UiBr;
 using System.Collections.Generic;
@@ -42,7 +39,7 @@ namespace SpacV2interop
     {
       // On conPedreGen the dialog stays open until a connection is picked, so mcoFlts keeps its
       // previous value.
-      if(SpacPrincipal.ioSpacPrincipal.ieTipoCnn == Selriro.MileVex.UiBrDc.eTipoCnn.conPedreGen)
+      if(SpacPrincipal.ioSpacPrincipal.ieTipoCnn == Selriro.MileVex.UiBrDc.eTipoCnn.Padre)
       {
         if(micFiltroDalvedor.ioVGCnn == null)
         {

@@ -13,6 +13,8 @@ using Selriro.ZalsaVik.BrToUi;
 
 namespace SpacV2interop.InteropLocal.Objetos
 {
+    using DalvedorCara = Selriro.Cylador.Spac.Br.D.ginIng.DalvedorCara;
+
     /// <summary>
     /// Answers the test engine's prompts through an IBrToUiRequest, so the engine runs without a
     /// form of its own. Methods with empty bodies or fixed returns decline those prompts: nothing
@@ -77,7 +79,7 @@ namespace SpacV2interop.InteropLocal.Objetos
         /// </summary>
         public double CaraV_Formula_SolicitarNumero(string vivstr)
         {
-            object loOData = this.mioBrToUiRequest.GetData("CaraV_Formula_SolicitarNumero", vivstr, eTipoDatoEmbebidoCorto.tnum, null);
+            object loOData = this.mioBrToUiRequest.GetData("CaraV_Formula_SolicitarNumero", vivstr, eTipoDatoEmbebidoCorto.NumeroPuntoFlotante, null);
             if (loOData == null)
                 throw new Exception(String.Format(Resource1.DalvedorMgrUi_CaraV_Formula_SolicitarNumero, vivstr));
             return (Double)loOData;
@@ -87,12 +89,12 @@ namespace SpacV2interop.InteropLocal.Objetos
         {
             // Both moments are asked for with the same keys as the minutes variant, so a UI that
             // remembers answers by key may offer the same entries to both.
-            object loOData = this.mioBrToUiRequest.GetData("CaraV_Formula_SolicitarNumeroDeDiferenciaDeHoras_1", vivstrF1, eTipoDatoEmbebidoCorto.tdatetime, null);
+            object loOData = this.mioBrToUiRequest.GetData("CaraV_Formula_SolicitarNumeroDeDiferenciaDeHoras_1", vivstrF1, eTipoDatoEmbebidoCorto.FechaHora, null);
             if (loOData == null)
                 throw new Exception(String.Format(Resource1.DalvedorMgrUi_CaraV_Formula_SolicitarNumero, vivstrF1));
             DateTime loF1 = (DateTime)loOData;
 
-            loOData = this.mioBrToUiRequest.GetData("CaraV_Formula_SolicitarNumeroDeDiferenciaDeHoras_2", vivstrF2, eTipoDatoEmbebidoCorto.tdatetime, null);
+            loOData = this.mioBrToUiRequest.GetData("CaraV_Formula_SolicitarNumeroDeDiferenciaDeHoras_2", vivstrF2, eTipoDatoEmbebidoCorto.FechaHora, null);
             if (loOData == null)
                 throw new Exception(String.Format(Resource1.DalvedorMgrUi_CaraV_Formula_SolicitarNumero, vivstrF2));
             DateTime loF2 = (DateTime)loOData;
@@ -105,12 +107,12 @@ namespace SpacV2interop.InteropLocal.Objetos
 
         public double CaraV_Formula_SolicitarNumeroDeDiferenciaDeMinutos(string vivstrF1, string vivstrF2)
         {
-            object loOData = this.mioBrToUiRequest.GetData("CaraV_Formula_SolicitarNumeroDeDiferenciaDeHoras_1", vivstrF1, eTipoDatoEmbebidoCorto.tdatetime, null);
+            object loOData = this.mioBrToUiRequest.GetData("CaraV_Formula_SolicitarNumeroDeDiferenciaDeHoras_1", vivstrF1, eTipoDatoEmbebidoCorto.FechaHora, null);
             if (loOData == null)
                 throw new Exception(String.Format(Resource1.DalvedorMgrUi_CaraV_Formula_SolicitarNumero, vivstrF1));
             DateTime loF1 = (DateTime)loOData;
 
-            loOData = this.mioBrToUiRequest.GetData("CaraV_Formula_SolicitarNumeroDeDiferenciaDeHoras_2", vivstrF2, eTipoDatoEmbebidoCorto.tdatetime, null);
+            loOData = this.mioBrToUiRequest.GetData("CaraV_Formula_SolicitarNumeroDeDiferenciaDeHoras_2", vivstrF2, eTipoDatoEmbebidoCorto.FechaHora, null);
             if (loOData == null)
                 throw new Exception(String.Format(Resource1.DalvedorMgrUi_CaraV_Formula_SolicitarNumero, vivstrF2));
             DateTime loF2 = (DateTime)loOData;
@@ -122,7 +124,7 @@ namespace SpacV2interop.InteropLocal.Objetos
 
         public double CaraV_Formula_SolicitarNumeroDeInstrum(string vivcodMagn, string vivstrTitulo)
         {
-            object loOData = this.mioBrToUiRequest.GetData("CaraV_Formula_SolicitarNumeroDeInstrum", String.Format(Resource1.DalvedorMgrUi_CaraV_Formula_SolicitarNumeroDeInstrum, vivstrTitulo, vivcodMagn), eTipoDatoEmbebidoCorto.tnum, null);
+            object loOData = this.mioBrToUiRequest.GetData("CaraV_Formula_SolicitarNumeroDeInstrum", String.Format(Resource1.DalvedorMgrUi_CaraV_Formula_SolicitarNumeroDeInstrum, vivstrTitulo, vivcodMagn), eTipoDatoEmbebidoCorto.NumeroPuntoFlotante, null);
             if (loOData == null)
                 throw new Exception(String.Format(Resource1.DalvedorMgrUi_CaraV_Formula_SolicitarNumero, vivstrTitulo));
             return (Double)loOData;
@@ -132,7 +134,7 @@ namespace SpacV2interop.InteropLocal.Objetos
         {
             // The table code is part of the key, so each table gets its own prompt entry and the
             // answers for different tables stay apart.
-            object loOData = this.mioBrToUiRequest.GetData("CaraV_Formula_SolicitarNumeroDeTblCte_" + vivcodTblCte, String.Format(Resource1.DalvedorMgrUi_FormulaValTblCteManual, vivcodTblCte), eTipoDatoEmbebidoCorto.tnum, null);
+            object loOData = this.mioBrToUiRequest.GetData("CaraV_Formula_SolicitarNumeroDeTblCte_" + vivcodTblCte, String.Format(Resource1.DalvedorMgrUi_FormulaValTblCteManual, vivcodTblCte), eTipoDatoEmbebidoCorto.NumeroPuntoFlotante, null);
             if (loOData == null)
                 throw new Exception(String.Format(Resource1.DalvedorMgrUi_CaraV_Formula_SolicitarNumero, vivcodTblCte));
             return (Double)loOData;
@@ -144,7 +146,7 @@ namespace SpacV2interop.InteropLocal.Objetos
 
         public string Cara_SolicitarObsPorFdE(string vivnomCara)
         {
-            object loOData = this.mioBrToUiRequest.GetData("Cara_SolicitarObsPorFdE", String.Format(Resource1.DalvedorMgrUi_ObsCaraFdE, vivnomCara), eTipoDatoEmbebidoCorto.tstr, null);
+            object loOData = this.mioBrToUiRequest.GetData("Cara_SolicitarObsPorFdE", String.Format(Resource1.DalvedorMgrUi_ObsCaraFdE, vivnomCara), eTipoDatoEmbebidoCorto.Texto, null);
             if (loOData == null)
                 throw new Exception(String.Format(Resource1.DalvedorMgrUi_CaraV_Formula_SolicitarNumero, vivnomCara));
             return (String)loOData;
@@ -192,12 +194,12 @@ namespace SpacV2interop.InteropLocal.Objetos
         {
             rivstrCantSospechosa = "";
             rivobs = "";
-            object loOData = this.mioBrToUiRequest.GetData("SolicitarCantidadNc_ivvalCant", vivcodCant, eTipoDatoEmbebidoCorto.tnum, null);
+            object loOData = this.mioBrToUiRequest.GetData("SolicitarCantidadNc_ivvalCant", vivcodCant, eTipoDatoEmbebidoCorto.NumeroPuntoFlotante, null);
             if (loOData == null)
                 throw new Exception(String.Format(Resource1.DalvedorMgrUi_CaraV_Formula_SolicitarNumero, "SolicitarCantidadNc"));
             rivvalCant = (Double)loOData;
             rioVDefNC = null;
-            loOData = this.mioBrToUiRequest.GetData("SolicitarCantidadNc_VDefNC", VDefNC.Lng.DefNC, eTipoDatoEmbebidoCorto.tstr, null);
+            loOData = this.mioBrToUiRequest.GetData("SolicitarCantidadNc_VDefNC", VDefNC.Lng.DefNC, eTipoDatoEmbebidoCorto.Texto, null);
             if (loOData != null)
             {
                 // The second argument of GetVDefNC is always 0 here.
@@ -231,7 +233,7 @@ namespace SpacV2interop.InteropLocal.Objetos
             rivstrRazon = "";
             foreach (DalvedorCara loDalvedorCara in vcoDalvedorCaraPends)
             {
-                object loOData = this.mioBrToUiRequest.GetData("VerificarCaraPends_DejarPendiente", loDalvedorCara.ivcodCara, eTipoDatoEmbebidoCorto.tbln, false);
+                object loOData = this.mioBrToUiRequest.GetData("VerificarCaraPends_DejarPendiente", loDalvedorCara.ivcodCara, eTipoDatoEmbebidoCorto.SiNo, false);
                 if (loOData != null) {
                     if (!(Boolean)loOData) {
                         rcoDalvedorCaraQueNoSeMediran.Add(loDalvedorCara);
@@ -241,7 +243,7 @@ namespace SpacV2interop.InteropLocal.Objetos
             // A reason is asked for only if at least one item ends up in the list; if it is
             // skipped, the reason stays empty.
             if (rcoDalvedorCaraQueNoSeMediran.Count > 0) {
-                object loOData = this.mioBrToUiRequest.GetData("VerificarCaraPends_DejarPendiente_Razon", Selriro.ZalsaVik.Resources.GlosarioToolsUi.UiBr_Razon, eTipoDatoEmbebidoCorto.tstr, null);
+                object loOData = this.mioBrToUiRequest.GetData("VerificarCaraPends_DejarPendiente_Razon", Selriro.ZalsaVik.Resources.GlosarioToolsUi.UiBr_Razon, eTipoDatoEmbebidoCorto.Texto, null);
                 if (loOData != null) {
                     rivstrRazon = (String)loOData;
                 }
@@ -267,7 +269,7 @@ namespace SpacV2interop.InteropLocal.Objetos
         {
             // Unlike the numeric prompts, a missing answer here is not an error; it just means no
             // extra certificate text.
-            object loOData = this.mioBrToUiRequest.GetData("ivstrInfoAdicionalEnCert", vivobs, eTipoDatoEmbebidoCorto.tstr, null);
+            object loOData = this.mioBrToUiRequest.GetData("ivstrInfoAdicionalEnCert", vivobs, eTipoDatoEmbebidoCorto.Texto, null);
             if (loOData == null)
                 return "";
             return (String)loOData;
