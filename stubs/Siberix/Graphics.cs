@@ -1,4 +1,5 @@
-// Stand-in for the Siberix report library: colours, pens, brushes, fonts, images and points that reports and canvases take; they hold only what callers read back.
+// Stand-in for the Siberix report library: the colours, pens, brushes, fonts, images and points
+// that reports and canvases take. They keep only what callers read back.
 namespace Siberix.Graphics
 {
     public struct Color

@@ -1,5 +1,5 @@
 // Stand-in for the Siberix report library: the layout values (sizes, spacings, borders, alignment,
-// headings, formats) that report elements take. They are kept but do not change the text output.
+// headings, formats) that report elements take. None of them changes the published text.
 using Siberix.Graphics;
 
 namespace Siberix.Report
@@ -111,7 +111,7 @@ namespace Siberix.Report
 
     public class Borders
     {
-        public Borders(Pen pen, float radius = 0) { }
+        public Borders(Pen pen, float width = 0) { }
 
         public Border Top { get; set; }
     }
