@@ -783,7 +783,6 @@ namespace SpacV2interop
                 }
             }
 
-            rslret.ivblnIngresadoEnDB = true;
             return rslret;
         }
         #endregion

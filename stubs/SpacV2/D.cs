@@ -197,8 +197,8 @@ namespace Selriro.Cylador.Spac.BrUi.D.ginIng
     }
 
     /// <summary>
-    /// Entry engine: takes the values of one characteristic at a time, then works out mean, range
-    /// and values out of the specification (VProdCaras) and saves the test. A test with a value out
+    /// Entry engine: takes the values of one characteristic at a time, working out their mean, range
+    /// and values out of the specification (VProdCaras), and saves the test. A test with a value out
     /// of specification is rejected and gets a nonconformity number.
     /// </summary>
     public class DalvedorCaraMgr
@@ -236,19 +236,24 @@ namespace Selriro.Cylador.Spac.BrUi.D.ginIng
             var lo = ioDalvedorCaraActual.coDalvedorCaraDs[vivnroMed];
             lo.ivvalDato = vivval;
             lo.ieTipoCensura = vieTipoCensura;
+            Calcular();
         }
         public int CaraA_NroNoOk
         {
             get { return ioDalvedorCaraActual.ivnroNoOk; }
-            set { ioDalvedorCaraActual.ivnroNoOk = value; }
+            set { ioDalvedorCaraActual.ivnroNoOk = value; Calcular(); }
         }
         public void CaraA_ModificarNroNoOk(int vivnroMed, int vivnroNoOk, string vivobs) { CaraA_NroNoOk = vivnroNoOk; }
         public short CaraC_OrdenDeValor
         {
             get { return (short)ioDalvedorCaraActual.coDalvedorCaraDs[mivnroMed].ivvalDato; }
-            set { ioDalvedorCaraActual.coDalvedorCaraDs[mivnroMed].ivvalDato = value; }
+            set { CaraC_ModificarOrdenDeValor(mivnroMed, value, null); }
         }
-        public void CaraC_ModificarOrdenDeValor(int vivnroMed, short vivnroOrden, string vivobs) { ioDalvedorCaraActual.coDalvedorCaraDs[vivnroMed].ivvalDato = vivnroOrden; }
+        public void CaraC_ModificarOrdenDeValor(int vivnroMed, short vivnroOrden, string vivobs)
+        {
+            ioDalvedorCaraActual.coDalvedorCaraDs[vivnroMed].ivvalDato = vivnroOrden;
+            Calcular();
+        }
 
         /// <summary>False, and nothing saved, when no characteristic has data or the user does not confirm.</summary>
         public bool FinalizarYGrabarEnsayo()
@@ -257,26 +262,30 @@ namespace Selriro.Cylador.Spac.BrUi.D.ginIng
             foreach (var loCara in ioDalvedor.coDalvedorCaras)
             {
                 loCara.ieEstadoDalvedorCaraPend = (short)(loCara.ivnroObs == 0 ? 10 : 0);
-                if (loCara.ivnroObs == 0) continue;
-                var loEspe = VProdCaras.Cache.GetIVProdCara(ioDalvedor.ivcodProd, ioDalvedor.ivcodEtap, loCara.ivcodCara, 0, 0);
-                if (loCara.ieTipoCara == eTipoCara.caraAEstado)
-                {
-                    loCara.ivvalXM = loCara.ivnroNoOk;
-                    loCara.ivnroFdEInf = 0;
-                    loCara.ivnroFdESup = (short)loCara.ivnroNoOk;
-                    continue;
-                }
-                var lavval = loCara.coDalvedorCaraDs.Select(d => d.ivvalDato).ToList();
-                loCara.ivvalXM = lavval.Average();
-                loCara.ivvalRS = lavval.Max() - lavval.Min();
-                loCara.ivnroFdEInf = (short)(loEspe != null && loEspe.ivblnLIE ? lavval.Count(v => v < loEspe.ivvalLIE) : 0);
-                loCara.ivnroFdESup = (short)(loEspe != null && loEspe.ivblnLSE ? lavval.Count(v => v > loEspe.ivvalLSE) : 0);
             }
             ioDalvedor.ivblnRechazado = ioDalvedor.coDalvedorCaras.Any(c => c.ivnroFdEInf + c.ivnroFdESup > 0);
             if (ioDalvedor.ivblnRechazado && ioDalvedor.ivnumNC == 0) ioDalvedor.ivnumNC = ++sivnumNC;
             ivnumNC = ioDalvedor.ivnumNC;
             ioDalvedor.Grabar();
             return true;
+        }
+
+        /// <summary>Mean, range and values out of specification of the current characteristic.</summary>
+        void Calcular()
+        {
+            var loCara = ioDalvedorCaraActual;
+            if (loCara.ieTipoCara == eTipoCara.caraAEstado)
+            {
+                loCara.ivvalXM = loCara.ivnroNoOk;
+                loCara.ivnroFdESup = (short)loCara.ivnroNoOk;
+                return;
+            }
+            var loEspe = VProdCaras.Cache.GetIVProdCara(ioDalvedor.ivcodProd, ioDalvedor.ivcodEtap, loCara.ivcodCara, 0, 0);
+            var lavval = loCara.coDalvedorCaraDs.Select(d => d.ivvalDato).ToList();
+            loCara.ivvalXM = lavval.Average();
+            loCara.ivvalRS = lavval.Max() - lavval.Min();
+            loCara.ivnroFdEInf = (short)(loEspe != null && loEspe.ivblnLIE ? lavval.Count(v => v < loEspe.ivvalLIE) : 0);
+            loCara.ivnroFdESup = (short)(loEspe != null && loEspe.ivblnLSE ? lavval.Count(v => v > loEspe.ivvalLSE) : 0);
         }
     }
 }
