@@ -14,7 +14,7 @@ namespace Selriro.MileVex.UiBr
         /// </summary>
         public static string GetCodFormatted(string vivcod)
         {
-            return Regex.Replace(vivcod, @"-{2}|[^\w\.+-/()]", "").Replace("_", "").ToUpper();
+            return Regex.Replace(vivcod, @"-{2}|[^\w\.+\-/()]", "").Replace("_", "").ToUpper();
         }
     }
 }

@@ -54,9 +54,8 @@ namespace Selriro.MileVex.UiBr
           rivdtmHasta = DateTime.Today.AddMinutes(ivnroMinIniDia).AddSeconds(-1);
           break;
         case eTipoFltFecha.EstaSemana:
-          // On Sunday DayOfWeek is 0, so with ivnroDiaIniSem 1 the start lands on the next day,
-          // Monday, after today.
-          rivdtmDesde = DateTime.Today.AddDays(-(int)DateTime.Now.DayOfWeek + ivnroDiaIniSem).AddMinutes(ivnroMinIniDia);
+          // Days back to the last week start, 0 to 6, so a Sunday with weeks from Monday goes back 6.
+          rivdtmDesde = DateTime.Today.AddDays(-(((int)DateTime.Now.DayOfWeek - ivnroDiaIniSem + 7) % 7)).AddMinutes(ivnroMinIniDia);
           rivdtmHasta = DateTime.MaxValue;
           break;
         case eTipoFltFecha.SemanaPasada:

@@ -629,11 +629,17 @@ namespace Selriro.MileVex.UiBr
         {
           foreach (var lkvp in mcoEnumItems) { if (lkvp.Value == vivstr) { return lkvp.Key >= mavval[0] && lkvp.Key <= mavval[1]; } }
         }
+
+        else if (eTipoFltNumero.IntervaloExcluido == mieTipoFltNumero)
+        {
+          foreach (var lkvp in mcoEnumItems) { if (lkvp.Value == vivstr) { return lkvp.Key < mavval[0] || lkvp.Key > mavval[1]; } }
+        }
         else
         {
-          // List kinds: true when any value rounds to the key of the name. ListaExcluida and
-          // IntervaloExcluido also use this membership test, not its negation.
-          foreach (var lkvp in mcoEnumItems) { if (lkvp.Value == vivstr) { foreach (var ltmp in mavval) { if (Convert.ToInt16(ltmp) == lkvp.Key) return true; } } }
+          // List kinds: true when any value rounds to the key of the name; ListaExcluida negates
+          // this membership test.
+          foreach (var lkvp in mcoEnumItems) { if (lkvp.Value == vivstr) { foreach (var ltmp in mavval) { if (Convert.ToInt16(ltmp) == lkvp.Key) return eTipoFltNumero.ListaExcluida != mieTipoFltNumero; } } }
+          return eTipoFltNumero.ListaExcluida == mieTipoFltNumero;
         }
         return false;
       }

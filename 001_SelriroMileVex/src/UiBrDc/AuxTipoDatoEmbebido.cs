@@ -44,7 +44,7 @@ namespace Selriro.MileVex.UiBrDc
 					return System.Convert.ToInt32(vivobs);
 				case eTipoDatoEmbebido.NumeroPuntoFlotante:
 					if (string.IsNullOrEmpty(vivobs)) { return 0; }
-					return System.Convert.ToDouble(vivobs);
+					return System.Convert.ToDouble(vivobs, CultureInfo.InvariantCulture);
 				case eTipoDatoEmbebido.Fecha:
 					if (string.IsNullOrEmpty(vivobs)) { return ""; }
 					// Dates are stored as fixed-width digits in invariant culture, so reading them
@@ -179,7 +179,7 @@ namespace Selriro.MileVex.UiBrDc
 					if (string.IsNullOrEmpty(ivobs)) return "";
 					// Number and date text follows the current culture, so the stored "1.5" may
 					// show as 1,5.
-					return System.Convert.ToDouble(ivobs).ToString();
+					return System.Convert.ToDouble(ivobs, CultureInfo.InvariantCulture).ToString();
 				case eTipoDatoEmbebido.Fecha:
 					if (string.IsNullOrEmpty(ivobs)) return "";
 					return System.DateTime.ParseExact(ivobs, "yyyyMMdd", CultureInfo.InvariantCulture).ToShortDateString();
@@ -443,7 +443,7 @@ namespace Selriro.MileVex.UiBrDc
 			{
 				System.Threading.Thread curThread = System.Threading.Thread.CurrentThread;
 				CultureInfo curCulture = curThread.CurrentCulture;
-				switch (curCulture.Name.Substring(0, 2))
+				switch (curCulture.TwoLetterISOLanguageName)
 				{
 					case "es": return "Si";
 					case "pt": return "Se";
@@ -459,7 +459,7 @@ namespace Selriro.MileVex.UiBrDc
 			{
 				Thread curThread = System.Threading.Thread.CurrentThread;
 				CultureInfo curCulture = curThread.CurrentCulture;
-				switch (curCulture.Name.Substring(0, 2))
+				switch (curCulture.TwoLetterISOLanguageName)
 				{
 					case "es": return "No";
 					case "pt": return "Não";
@@ -493,7 +493,7 @@ namespace Selriro.MileVex.UiBrDc
 				case eTipoDatoEmbebidoCorto.NumeroPuntoFlotante:
 					if (string.IsNullOrEmpty(vivstr)) { return false; }
 					double ivdbl;
-					if (double.TryParse(vivstr, out ivdbl))
+					if (double.TryParse(vivstr, NumberStyles.Float, CultureInfo.InvariantCulture, out ivdbl))
 					{ vio = ivdbl; return true; }
 					return false;
 				case eTipoDatoEmbebidoCorto.Fecha:
@@ -530,7 +530,7 @@ namespace Selriro.MileVex.UiBrDc
 					return System.Convert.ToInt32(vivstr);
 				case eTipoDatoEmbebidoCorto.NumeroPuntoFlotante:
 					if (string.IsNullOrEmpty(vivstr)) return null;
-					return System.Convert.ToDouble(vivstr);
+					return System.Convert.ToDouble(vivstr, CultureInfo.InvariantCulture);
 				case eTipoDatoEmbebidoCorto.Fecha:
 					if (string.IsNullOrEmpty(vivstr)) return null;
 					return System.DateTime.ParseExact(vivstr, "yyyyMMdd", CultureInfo.InvariantCulture);
@@ -575,7 +575,7 @@ namespace Selriro.MileVex.UiBrDc
 						return System.Convert.ToInt32(vivstr).ToString();
 					case eTipoDatoEmbebidoCorto.NumeroPuntoFlotante:
 						if (string.IsNullOrEmpty(vivstr)) return "";
-						return System.Convert.ToDouble(vivstr).ToString();
+						return System.Convert.ToDouble(vivstr, CultureInfo.InvariantCulture).ToString();
 					case eTipoDatoEmbebidoCorto.Fecha:
 						if (string.IsNullOrEmpty(vivstr)) return "";
 						// A bad date gives "" whatever the flag says.
