@@ -529,7 +529,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV
             {
                 if (mcoSGDimViewModels == null)
                 {
-                    eTipoCensura lieTipoCensura = eTipoCensura.DatoReal;
+                    eTipoCensura lieTipoCensura = eTipoCensura.NoCensurado;
                     mcoSGDimViewModels = new ObservableCollection<SGDimViewModel>();
                     for (int i = 0; i < mivnumObs; i++)
                     {
@@ -537,7 +537,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV
                         {
                             // Reset for each observation so a censored mark does not carry over to
                             // the next index.
-                            lieTipoCensura = eTipoCensura.DatoReal;
+                            lieTipoCensura = eTipoCensura.NoCensurado;
                             if (mavnumDatoCensuradoDer != null)
                             {
                                 for (int j = 0; j < mavnumDatoCensuradoDer.Length; j++)
@@ -603,7 +603,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV
                     {
                         switch (vieTipoCensura)
                         {
-                            case eTipoCensura.DatoReal:
+                            case eTipoCensura.NoCensurado:
                                 break;
                             case eTipoCensura.Derecha:
                                 loSB.Append("> ");

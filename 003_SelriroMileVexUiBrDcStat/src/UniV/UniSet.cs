@@ -899,7 +899,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
       }
     }
     private void Calcular() {
-      if (mioTrf.ieTipoTrf == Math.eTipoTrf.SinTransformacion) {
+      if (mioTrf.ieTipoTrf == eTipoTrf.SinTransformacion) {
         Calcular(mcvvalX, ioEspeCVActual);
       } else {
         Calcular(mcvvalXTransformados, ioEspeCVActual);
@@ -975,7 +975,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
         lvalSumaDeCuadradosDelosDatos
           += System.Math.Pow(lvalPromedio - lvalDato, 2);
         lvalSumaDeCubosDelosDatos
-          += System.Math.Pow(lvalPromedio - lvalDato, 3);
+          += System.Math.Pow(lvalDato - lvalPromedio, 3);
         lvalSumaDeADelaCuartaDeLosDatos
           += System.Math.Pow(lvalPromedio - lvalDato, 4);
       }
@@ -990,12 +990,12 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
         try {
           if (lnumDatos > 2) {
             lvalSesgo = lvalSumaDeCubosDelosDatos * lnumDatos
-              / ((lnumDatos - 1) * (lnumDatos - 2))
+              / ((double)(lnumDatos - 1) * (lnumDatos - 2))
               / System.Math.Pow(lvalDesvioEstandarLP, 3);
             if (lnumDatos > 4) {
               lvalCurtosis = lvalSumaDeADelaCuartaDeLosDatos
                 * lnumDatos * (lnumDatos + 1)
-                / ((lnumDatos - 1) * (lnumDatos - 2) * (lnumDatos - 3))
+                / ((double)(lnumDatos - 1) * (lnumDatos - 2) * (lnumDatos - 3))
                 / System.Math.Pow(lvalDesvioEstandarLP, 4)
                 - 3 * System.Math.Pow(lnumDatos - 1, 2)
                 / (lnumDatos - 2) / (lnumDatos - 3);
@@ -1009,6 +1009,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
       double? lOPpk = null;
       double? lOPpU = null;
       double? lOPpL = null;
+      double? lOPpm = null;
 
       // Example: LIE 9, LSE 11, s 0.25, mean 10.1 give Pp = 2 / 0.25 / 6 = 1.333, PpU = 0.9 / 0.75
       // = 1.2, PpL = 1.1 / 0.75 = 1.467 and Ppk = min = 1.2. With one limit only, Ppk is that
@@ -1033,6 +1034,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
             lOPpk = System.Math.Min(lOPpL.Value, lOPpU.Value);
         } else if (lioEspeCViva.ivvalLIE != null)
           lOPpk = lOPpL;
+        lOPpm = lioEspeCViva.ivvalXpm(lvalDesvioEstandarLP, lvalPromedio);
       }
 
       // The flag is set before the change events are raised, so handlers that read these
@@ -1050,6 +1052,10 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
       if (lOPpk != mivvalPpk) {
         mivvalPpk = lOPpk;
         OnPropertyChanged("ivvalPpk");
+      }
+      if (lOPpm != mivvalPpm) {
+        mivvalPpm = lOPpm;
+        OnPropertyChanged("ivvalPpm");
       }
       if (lOPpU != mivvalPpU) {
         mivvalPpU = lOPpU;
@@ -1119,7 +1125,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
       }
     }
     private void CalcularCP() {
-      if (mioTrf.ieTipoTrf == Math.eTipoTrf.SinTransformacion) {
+      if (mioTrf.ieTipoTrf == eTipoTrf.SinTransformacion) {
         CalcularCP(mcvvalX, ioEspeCVActual);
       } else {
         CalcularCP(mcvvalXTransformados, ioEspeCVActual);
@@ -1373,16 +1379,15 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
               lOCpm = ((double)vioEspeCV.ivvalLSE
                 - (double)vioEspeCV.ivvalLIE)
                 / System.Math.Sqrt(lvalDesvioEstandarDentro * lvalDesvioEstandarDentro
-                + System.Math.Pow(mivvalPromedio - (double)vioEspeCV.ivvalVN, 2))
+                + System.Math.Pow(ivvalPromedio - (double)vioEspeCV.ivvalVN, 2))
                 / 6;
           }
-          // CpL, CpU and Cpm use the stored long-term mean, which reflects the current data only
-          // after Calcular has run.
+          // CpL, CpU and Cpm use the long-term mean; reading it runs Calcular when needed.
           if (vioEspeCV.ivvalLIE != null)
-            lOCpL = (mivvalPromedio - (double)vioEspeCV.ivvalLIE)
+            lOCpL = (ivvalPromedio - (double)vioEspeCV.ivvalLIE)
               / lvalDesvioEstandarDentro / 3;
           if (vioEspeCV.ivvalLSE != null) {
-            lOCpU = (-mivvalPromedio + (double)vioEspeCV.ivvalLSE)
+            lOCpU = (-ivvalPromedio + (double)vioEspeCV.ivvalLSE)
               / lvalDesvioEstandarDentro / 3;
             if (vioEspeCV.ivvalLIE == null)
               lOCpk = lOCpU;
@@ -1451,7 +1456,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
     /// </summary>
     public void AplicarTrf(TrfDatos vioTrf) {
       if (vioTrf == null) {
-        mioTrf = new TrfDatos(Math.eTipoTrf.SinTransformacion);
+        mioTrf = new TrfDatos(eTipoTrf.SinTransformacion);
       } else {
         if (vioTrf.EsIgualA(mioTrf)) return;
         mioTrf = vioTrf;

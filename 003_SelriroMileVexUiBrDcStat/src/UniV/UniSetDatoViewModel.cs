@@ -25,7 +25,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV
             StringBuilder loSB = new StringBuilder();
             switch (vieTipoCensura)
             {
-                case eTipoCensura.DatoReal:
+                case eTipoCensura.NoCensurado:
                     break;
                 case eTipoCensura.Derecha:
                     loSB.Append("> ");
@@ -50,7 +50,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV
             {
                 // The transformed value is appended only when a transformation exists and is not
                 // Normal, so untransformed data shows a single number.
-                if (vioUniSet.ioTrfDatos.ieTipoTrf != eTrfDatoTipo.Normal) 
+                if (vioUniSet.ioTrfDatos.ieTipoTrf != eTipoTrf.SinTransformacion) 
                 {
                     loSB.Append(String.Format(StatResources.UniSetDatoViewModel_Trf,
                         MathAux.ivstrFormatDeciRel(vioUniSet.avvalX[vivnumIdx])));

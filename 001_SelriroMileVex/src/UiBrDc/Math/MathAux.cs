@@ -146,6 +146,8 @@ namespace Selriro.MileVex.UiBrDc.Math
 
 
 
+        public static string ivstrFormatDeciRel(double vivval) { return ivstrFormatDeciRel(vivval, (short)4); }
+
         /// <summary>
         /// Devuelve una cadena de caracteres que representa el valor numérico pasado por argumento. 
         /// El número de cifras significativas está indicado por el primer parámetro.
