@@ -1,4 +1,3 @@
-using Siberix.Extensions;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
@@ -28,18 +27,18 @@ namespace Selriro.ZalsaVik
     /// </summary>
     internal VeTipoFltFechas()
     {
-      this.Add(new VeTipoFltFecha(Resources.GlosarioToolsUi.UiBr_FiltroManual, Selriro.MileVex.UiBrDc.eTipoFltFecha.tfeManual));
-      this.Add(new VeTipoFltFecha(Resources.GlosarioToolsUi.UiBr_FiltroUlt8Hrs, Selriro.MileVex.UiBrDc.eTipoFltFecha.tfeUlt8Hrs));
-      this.Add(new VeTipoFltFecha(Resources.GlosarioToolsUi.UiBr_FiltroUlt12Hrs, Selriro.MileVex.UiBrDc.eTipoFltFecha.tfeUlt12Hrs));
-      this.Add(new VeTipoFltFecha(Resources.GlosarioToolsUi.UiBr_FiltroUlt24Hrs, Selriro.MileVex.UiBrDc.eTipoFltFecha.tfeUlt24Hrs));
-      this.Add(new VeTipoFltFecha(Resources.GlosarioToolsUi.UiBr_FiltroHoy, Selriro.MileVex.UiBrDc.eTipoFltFecha.tfeHoy));
-      this.Add(new VeTipoFltFecha(Resources.GlosarioToolsUi.UiBr_FiltroAyer, Selriro.MileVex.UiBrDc.eTipoFltFecha.tfeAyer));
-      this.Add(new VeTipoFltFecha(Resources.GlosarioToolsUi.UiBr_FiltroEstaSemana, Selriro.MileVex.UiBrDc.eTipoFltFecha.tfeEstaSemana));
-      this.Add(new VeTipoFltFecha(Resources.GlosarioToolsUi.UiBr_FiltroSemanaPasada, Selriro.MileVex.UiBrDc.eTipoFltFecha.tfeSemanaPasada));
-      this.Add(new VeTipoFltFecha(Resources.GlosarioToolsUi.UiBr_FiltroEsteMes, Selriro.MileVex.UiBrDc.eTipoFltFecha.tfeEsteMes));
-      this.Add(new VeTipoFltFecha(Resources.GlosarioToolsUi.UiBr_FiltroMesPasado, Selriro.MileVex.UiBrDc.eTipoFltFecha.tfeMesPasado));
-      this.Add(new VeTipoFltFecha(Resources.GlosarioToolsUi.UiBr_FiltroEsteAnio, Selriro.MileVex.UiBrDc.eTipoFltFecha.tfeEsteAnio));
-      this.Add(new VeTipoFltFecha(Resources.GlosarioToolsUi.UiBr_FiltroAnioPasado, Selriro.MileVex.UiBrDc.eTipoFltFecha.tfeAnioPasado));
+      this.Add(new VeTipoFltFecha(Resources.GlosarioToolsUi.UiBr_FiltroManual, Selriro.MileVex.UiBrDc.eTipoFltFecha.Manual));
+      this.Add(new VeTipoFltFecha(Resources.GlosarioToolsUi.UiBr_FiltroUlt8Hrs, Selriro.MileVex.UiBrDc.eTipoFltFecha.Ultimas8hrs));
+      this.Add(new VeTipoFltFecha(Resources.GlosarioToolsUi.UiBr_FiltroUlt12Hrs, Selriro.MileVex.UiBrDc.eTipoFltFecha.Ultimas12hrs));
+      this.Add(new VeTipoFltFecha(Resources.GlosarioToolsUi.UiBr_FiltroUlt24Hrs, Selriro.MileVex.UiBrDc.eTipoFltFecha.Ultimas24hrs));
+      this.Add(new VeTipoFltFecha(Resources.GlosarioToolsUi.UiBr_FiltroHoy, Selriro.MileVex.UiBrDc.eTipoFltFecha.Hoy));
+      this.Add(new VeTipoFltFecha(Resources.GlosarioToolsUi.UiBr_FiltroAyer, Selriro.MileVex.UiBrDc.eTipoFltFecha.Ayer));
+      this.Add(new VeTipoFltFecha(Resources.GlosarioToolsUi.UiBr_FiltroEstaSemana, Selriro.MileVex.UiBrDc.eTipoFltFecha.EstaSemana));
+      this.Add(new VeTipoFltFecha(Resources.GlosarioToolsUi.UiBr_FiltroSemanaPasada, Selriro.MileVex.UiBrDc.eTipoFltFecha.SemanaPasada));
+      this.Add(new VeTipoFltFecha(Resources.GlosarioToolsUi.UiBr_FiltroEsteMes, Selriro.MileVex.UiBrDc.eTipoFltFecha.EsteMes));
+      this.Add(new VeTipoFltFecha(Resources.GlosarioToolsUi.UiBr_FiltroMesPasado, Selriro.MileVex.UiBrDc.eTipoFltFecha.MesPasado));
+      this.Add(new VeTipoFltFecha(Resources.GlosarioToolsUi.UiBr_FiltroEsteAnio, Selriro.MileVex.UiBrDc.eTipoFltFecha.EsteAnio));
+      this.Add(new VeTipoFltFecha(Resources.GlosarioToolsUi.UiBr_FiltroAnioPasado, Selriro.MileVex.UiBrDc.eTipoFltFecha.AnioPasado));
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-using Siberix.Extensions;
 
 using Selriro.MileVex;
 using Selriro.MileVex.UiBr;
@@ -23,9 +22,9 @@ namespace Selriro.ZalsaVik
 
     internal VeTipoVisibilidads()
     {
-      this.Add(new VeTipoVisibilidad(Resources.GlosarioToolsUi.eTipoRevisorVersion_Usua, Selriro.MileVex.UiBrDc.eTipoVisibilidad.tivUsua));
-      this.Add(new VeTipoVisibilidad(Resources.GlosarioToolsUi.eTipoRevisorVersion_Grup, Selriro.MileVex.UiBrDc.eTipoVisibilidad.tivGrup));
-      this.Add(new VeTipoVisibilidad(Resources.GlosarioToolsUi.UiBr_Todos, Selriro.MileVex.UiBrDc.eTipoVisibilidad.tivTodos));
+      this.Add(new VeTipoVisibilidad(Resources.GlosarioToolsUi.eTipoRevisorVersion_Usua, Selriro.MileVex.UiBrDc.eTipoVisibilidad.Usua));
+      this.Add(new VeTipoVisibilidad(Resources.GlosarioToolsUi.eTipoRevisorVersion_Grup, Selriro.MileVex.UiBrDc.eTipoVisibilidad.Grup));
+      this.Add(new VeTipoVisibilidad(Resources.GlosarioToolsUi.UiBr_Todos, Selriro.MileVex.UiBrDc.eTipoVisibilidad.Todos));
     }
 
     /// <summary>

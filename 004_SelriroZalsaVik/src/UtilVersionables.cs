@@ -26,14 +26,14 @@ namespace Selriro.ZalsaVik
 		{
 			switch (vio.ieEstadoVersion)
 			{
-				case eEstadoVersion.ieVigente:
+				case eEstadoVersion.Vigente:
 					// ToUpper is applied to the format template before the values are inserted, so
 					// the user and approver names keep their own casing.
 					return string.Format(GlosarioToolsUi.Versionable_VersionVigente.ToUpper(), vio.ivnroVersion, vio.ivdtuIni.ToShortDateString(), vio.ivnomUsuaAut, vio.ivnomUsuaApro);
-				case eEstadoVersion.ieHisto:
+				case eEstadoVersion.Historica:
 					return string.Format(GlosarioToolsUi.Versionable_VersionHistorica.ToUpper(), vio.ivnroVersion, vio.ivdtuIni.ToShortDateString(), vio.ivdtuFin.ToShortDateString(), vio.ivnomUsuaAut, vio.ivnomUsuaApro);
 
-				case eEstadoVersion.ieNuevo:
+				case eEstadoVersion.Inexistente:
 					// A record that has never been saved has no version to describe, so the
 					// caption is empty.
 					return "";
@@ -58,16 +58,16 @@ namespace Selriro.ZalsaVik
 			loSb.AppendLine();
 			switch (vio.ieEstadoVersion)
 			{
-				case eEstadoVersion.ieHisto: //Aprobo
-				case eEstadoVersion.ieVigente: //Aprobo
+				case eEstadoVersion.Historica: //Aprobo
+				case eEstadoVersion.Vigente: //Aprobo
 					loSb.AppendFormat("{0} ", GlosarioToolsUi.Versionable_Aprobo);
 					break;
-				case eEstadoVersion.ieRechazada:
+				case eEstadoVersion.BorradorRechazado:
 					loSb.AppendFormat("{0} ", GlosarioToolsUi.Versionable_Rechazo);
 					break;
-				case eEstadoVersion.ieBorradorInicio: //Aprobara
-				case eEstadoVersion.ieCompleta: //Aprobara
-				case eEstadoVersion.ieRevisada: //Aprobara
+				case eEstadoVersion.Borrador: //Aprobara
+				case eEstadoVersion.BorradorEsperandoRevision: //Aprobara
+				case eEstadoVersion.BorradorEsperandoAprobacion: //Aprobara
 					loSb.AppendFormat("{0} ", GlosarioToolsUi.Versionable_Aprobara);
 					break;
 			} //switch
@@ -79,7 +79,7 @@ namespace Selriro.ZalsaVik
 				if (vio.ioControladorVersion != null
 				) //<-- Puede ser null dado que en una nueva versión todavía no está
 				{
-					if (vio.ioControladorVersion.ieTipoAprobadorVersion == eTipoRevisorVersion.ieGrup)
+					if (vio.ioControladorVersion.ieTipoAprobadorVersion == eTipoRevisorVersion.Grup)
 					{
 						loSb.AppendLine(string.Format(GlosarioToolsUi.Versionable_AprobaraGrup, vio.ioControladorVersion.ivnomAprobador));
 					}
@@ -105,7 +105,7 @@ namespace Selriro.ZalsaVik
 					loSb.AppendLine(GlosarioToolsUi.BrV_FltCodRevisor);
 					foreach (IRevisorVersion loRv in vio.ioControladorVersion.aoRevisorVersions)
 					{
-						if (loRv.ieTipoRevisorVersion == eTipoRevisorVersion.ieGrup)
+						if (loRv.ieTipoRevisorVersion == eTipoRevisorVersion.Grup)
 						{
 							loSb.AppendLine(string.Format(" > {0}: {1} ({2})", GlosarioToolsUi.eTipoRevisorVersion_Grup, loRv.ivnomRevisor, loRv.ivblnRevisado ? GlosarioToolsUi.BrV_FltBlnRevisado : "?"));
 						}
@@ -119,11 +119,11 @@ namespace Selriro.ZalsaVik
 			} //if
 			// Historic and current versions show their real number. Every other state shows the
 			// number the version is expected to receive.
-			if (vio.ieEstadoVersion == eEstadoVersion.ieHisto || vio.ieEstadoVersion == eEstadoVersion.ieVigente)
+			if (vio.ieEstadoVersion == eEstadoVersion.Historica || vio.ieEstadoVersion == eEstadoVersion.Vigente)
 				loSb.AppendFormat("{0} ", GlosarioToolsUi.Versionable_NroVersion);
 			else
 				loSb.AppendFormat("{0} ", GlosarioToolsUi.Versionable_NroVersionFutura);
-			if (vio.ieEstadoVersion == eEstadoVersion.ieHisto || vio.ieEstadoVersion == eEstadoVersion.ieVigente)
+			if (vio.ieEstadoVersion == eEstadoVersion.Historica || vio.ieEstadoVersion == eEstadoVersion.Vigente)
 				loSb.AppendLine(vio.ivnroVersion.ToString());
 			else
 			{
@@ -141,7 +141,7 @@ namespace Selriro.ZalsaVik
 				{
 					//Averiguar el nro. de la nueva versión
 					vcoVs.coFlts.AsignarFltDirecto("ivcod" + vio.GetType().Name, ((IBrObjeto) vio).ivcod);
-					vcoVs.DbLeerVersion(0, eTiempoDeVersion.ieAprobadaCompleta);
+					vcoVs.DbLeerVersion(0, eTiempoDeVersion.VigenteYPasado);
 					if (vcoVs.Count > 0)
 					{
 						short lvPrimeroVersionConferidoRequerido = 0;
@@ -186,8 +186,8 @@ namespace Selriro.ZalsaVik
 			// back to draft. If that choice is cancelled (null), neither branch below runs and the
 			// method still returns true.
 			eAccionTransferirAutoria? loeSeleccion = eAccionTransferirAutoria.ieTransferirAutoria;
-			if(vio.ieEstadoVersion==eEstadoVersion.ieCompleta ||
-			   vio.ieEstadoVersion == eEstadoVersion.ieRevisada)
+			if(vio.ieEstadoVersion==eEstadoVersion.BorradorEsperandoRevision ||
+			   vio.ieEstadoVersion == eEstadoVersion.BorradorEsperandoAprobacion)
 			{
 				loeSeleccion = SelAccionTransferirAutoria();
 			}
@@ -268,7 +268,7 @@ namespace Selriro.ZalsaVik
 					loVUsuas.coFlts.AsignarFltDirecto("ivblnDistinct", true);
 					// The GCnn filter is applied only on direct database connections. On other
 					// connection types the loop checks group membership alone.
-					if (((ICyladorPrincipal) Thread.CurrentPrincipal).ieTipoCnn == eTipoCnn.ieBD)
+					if (((ICyladorPrincipal) Thread.CurrentPrincipal).ieTipoCnn == eTipoCnn.Directa)
 					{
 						loVUsuas.coFlts.AsignarFltDirecto("UsuaGrup.ivcodGCnn", vcvcodGCnnsCompatibles);
 					}
@@ -350,7 +350,7 @@ namespace Selriro.ZalsaVik
 				}
 				Cursor.Current = Cursors.WaitCursor;
 				// Going back to draft keeps the current author and only records the reason.
-				vio.ioControladorVersion.ModificarEstado(eEstadoVersion.ieBorradorInicio, loFrmNota.ivobs);
+				vio.ioControladorVersion.ModificarEstado(eEstadoVersion.Borrador, loFrmNota.ivobs);
 				Cursor.Current = Cursors.Default;
 			}
 			return true;
@@ -426,7 +426,7 @@ namespace Selriro.ZalsaVik
 				// On the current version, anyone with Abm or AbmApro rights may start a new
 				// version or an empty draft. The (A) branch checks those rights against the given
 				// GCnn and the B branch checks them without one.
-				case eEstadoVersion.ieVigente:
+				case eEstadoVersion.Vigente:
 					//Comprobar autorización para ejecutar
 					if (!string.IsNullOrEmpty(vivcodGCnn) && vivcodGCnn != "-") //(A)
 					{
@@ -448,7 +448,7 @@ namespace Selriro.ZalsaVik
 					viccmdAccionVersionable2.Visible = lvblnTienePermisoEdicion;
 					break;
 
-				case eEstadoVersion.ieBorradorInicio:
+				case eEstadoVersion.Borrador:
 					//Solo el autor ve los botones de Enviar a Apro, Cancelar
 					if (vioPpal.ivcodUsua == vio.ivcodUsuaAut)
 					{
@@ -475,7 +475,7 @@ namespace Selriro.ZalsaVik
 
 					break;
 
-				case eEstadoVersion.ieRevisada:
+				case eEstadoVersion.BorradorEsperandoAprobacion:
 					IRevisorVersion loRevSeleccionado = vio.ioControladorVersion.ioRevisorDePrincipal;
 					if (loRevSeleccionado != null)
 					{
@@ -501,7 +501,7 @@ namespace Selriro.ZalsaVik
 
 					break;
 
-				case eEstadoVersion.ieCompleta:
+				case eEstadoVersion.BorradorEsperandoRevision:
 					//Comprobar autorización para ejecutar
 					if (!string.IsNullOrEmpty(vivcodGCnn) && vivcodGCnn != "-") //(A)
 					{
@@ -515,10 +515,10 @@ namespace Selriro.ZalsaVik
 					// In C#, | binds tighter than &&, so the user must always match the approver
 					// (as that user or as a member of that group). AbmApro permission only lifts
 					// the rule that the approver cannot be the author.
-					if ((vio.ioControladorVersion.ieTipoAprobadorVersion == eTipoRevisorVersion.ieUsua
+					if ((vio.ioControladorVersion.ieTipoAprobadorVersion == eTipoRevisorVersion.Usua
 					     && vioPpal.ivcodUsua == vio.ioControladorVersion.ivcodAprobador
 					     ||
-					     vio.ioControladorVersion.ieTipoAprobadorVersion == eTipoRevisorVersion.ieGrup
+					     vio.ioControladorVersion.ieTipoAprobadorVersion == eTipoRevisorVersion.Grup
 					     && vioPpal.IsInGrup(vio.ioControladorVersion.ivcodAprobador))
 					    && vioPpal.ivcodUsua != vio.ivcodUsuaAut | lvblnTienePermisoEdicion //<-- Super usuario
 					   )
@@ -536,7 +536,7 @@ namespace Selriro.ZalsaVik
 					break;
 
 				// After a rejection, only the author can re-edit or resend.
-				case eEstadoVersion.ieRechazada:
+				case eEstadoVersion.BorradorRechazado:
 					//Solo el autor ve los botones de Enviar a Apro, ReEditar
 					if (vioPpal.ivcodUsua == vio.ivcodUsuaAut)
 					{
@@ -557,9 +557,9 @@ namespace Selriro.ZalsaVik
 			#endregion Responsab Outbound
 
 			//Habilitar la transferencia de autoria a quienes tengan permiso de Abm o de seg.
-			if (vio.ieEstadoVersion != eEstadoVersion.ieHisto
-			    && vio.ieEstadoVersion != eEstadoVersion.ieVigente
-			    && vio.ieEstadoVersion != eEstadoVersion.ieNuevo
+			if (vio.ieEstadoVersion != eEstadoVersion.Historica
+			    && vio.ieEstadoVersion != eEstadoVersion.Vigente
+			    && vio.ieEstadoVersion != eEstadoVersion.Inexistente
 			   )
 			{
 				//Comprobar autorización para ejecutar
@@ -655,7 +655,7 @@ namespace Selriro.ZalsaVik
 			// from the "ivnomGrup" property.
 			if (loForm.ioVUsua != null)
 			{
-				vioControladorVersion.AsignarAprobador(eTipoRevisorVersion.ieUsua, (string) loForm.ioVUsua.aoKeys[0],
+				vioControladorVersion.AsignarAprobador(eTipoRevisorVersion.Usua, (string) loForm.ioVUsua.aoKeys[0],
 					(string) loForm.ioVUsua.GetType().GetProperty("ivnomUsua").GetValue(loForm.ioVUsua, null));
 			}
 			else
@@ -675,7 +675,7 @@ namespace Selriro.ZalsaVik
 					} //for (int i = 0;
 				}
 
-				vioControladorVersion.AsignarAprobador(eTipoRevisorVersion.ieGrup, (string) lioVGrup.aoKeys[lviFilaArreglo],
+				vioControladorVersion.AsignarAprobador(eTipoRevisorVersion.Grup, (string) lioVGrup.aoKeys[lviFilaArreglo],
 					(string) lioVGrup.GetType().GetProperty("ivnomGrup").GetValue(lioVGrup, null));
 			}
 
@@ -792,7 +792,7 @@ namespace Selriro.ZalsaVik
 							// The state changes to Completa only if an approver was actually
 							// assigned and the note was accepted.
 							vio.ioControladorVersion.ModificarEstado(
-								eEstadoVersion.ieCompleta, lvobsAuxParaEvitarLSMessage);
+								eEstadoVersion.BorradorEsperandoRevision, lvobsAuxParaEvitarLSMessage);
 							if (vio.ivblnVigenteBorrado)
 								rivstrMsg = GlosarioToolsUi.AbmAvisoNuevaVersionEnviadaParaEliminacion;
 							else
@@ -845,7 +845,7 @@ namespace Selriro.ZalsaVik
 					loFrm = new wfr.gifNota(false);
 					if (!loFrm.ShowDialog().Value) return false;
 					//Aprobar es para la ControladorVersion
-					vio.ioControladorVersion.ModificarEstado(eEstadoVersion.ieVigente, loFrm.ivobs);
+					vio.ioControladorVersion.ModificarEstado(eEstadoVersion.Vigente, loFrm.ivobs);
 					//Actualizar con el nuevo xml de Br.Dc.
 					rivxmlUltimoBrDcBr = ((IBrObjeto) vio).ivxmlUltimoBrDcBr;
 					if (lblnBorrarVigente)
@@ -875,7 +875,7 @@ namespace Selriro.ZalsaVik
 					//Alta nota obligatoria
 					loFrm = new wfr.gifNota(true);
 					if (!loFrm.ShowDialog().Value) return false;
-					vio.ioControladorVersion.ModificarEstado(eEstadoVersion.ieRechazada, loFrm.ivobs);
+					vio.ioControladorVersion.ModificarEstado(eEstadoVersion.BorradorRechazado, loFrm.ivobs);
 					break;
 				case "CancelarBorrador":
 					if (DialogResult.No == CyladorMessageBox.Show(
@@ -890,11 +890,11 @@ namespace Selriro.ZalsaVik
 					if (!loFrm.ShowDialog().Value) return false;
 					// Cancelling a draft returns the record to the new state, and a note is
 					// required.
-					vio.ioControladorVersion.ModificarEstado(eEstadoVersion.ieNuevo, loFrm.ivobs);
+					vio.ioControladorVersion.ModificarEstado(eEstadoVersion.Inexistente, loFrm.ivobs);
 					break;
 				case "ReEditar":
 					// Re-editing records an empty note and asks for no confirmation.
-					vio.ioControladorVersion.ModificarEstado(eEstadoVersion.ieBorradorInicio, "");
+					vio.ioControladorVersion.ModificarEstado(eEstadoVersion.Borrador, "");
 					break;
 			} //switch
 

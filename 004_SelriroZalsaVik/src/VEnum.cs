@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
 using Selriro.MileVex.UiBr;
-using Selriro.MileVex.UiBr.Parm;
 using Selriro.ZalsaVik.Resources;
 
 namespace Selriro.ZalsaVik {
@@ -159,10 +158,10 @@ namespace Selriro.ZalsaVik {
         /// The four progress levels are E0 to E3, each with its own numbered caption.
         /// </summary>
         internal VeEstadoAvances() {
-            Add(new VeEstadoAvance(GlosarioToolsUi.UiBr_Avance0_3, UiBrDc.eEstadoAvance.E0));
-            Add(new VeEstadoAvance(GlosarioToolsUi.UiBr_Avance1_3, UiBrDc.eEstadoAvance.E1));
-            Add(new VeEstadoAvance(GlosarioToolsUi.UiBr_Avance2_3, UiBrDc.eEstadoAvance.E2));
-            Add(new VeEstadoAvance(GlosarioToolsUi.UiBr_Avance3_3, UiBrDc.eEstadoAvance.E3));
+            Add(new VeEstadoAvance(GlosarioToolsUi.UiBr_Avance0_3, UiBrDc.eEstadoAvance.NoIniciado));
+            Add(new VeEstadoAvance(GlosarioToolsUi.UiBr_Avance1_3, UiBrDc.eEstadoAvance.Iniciado));
+            Add(new VeEstadoAvance(GlosarioToolsUi.UiBr_Avance2_3, UiBrDc.eEstadoAvance.Avanzado));
+            Add(new VeEstadoAvance(GlosarioToolsUi.UiBr_Avance3_3, UiBrDc.eEstadoAvance.Finalizado));
         }
         protected override UiBrDc.eEstadoAvance GetKeyForItem(VeEstadoAvance item) {
             return item.ie;

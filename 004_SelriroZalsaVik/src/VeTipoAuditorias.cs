@@ -27,12 +27,12 @@ using UiBrDc = Selriro.MileVex.UiBrDc;
 		internal VeTipoAuditorias() {
 			// The placeholder __NADA__ has an empty label, so a list can show a blank choice; it
 			// also appears in both tables with that empty label.
-			Add(new VeTipoAuditoria("", Selriro.MileVex.UiBrDc.eTipoAuditoria.__NADA__));
+			Add(new VeTipoAuditoria("", Selriro.MileVex.UiBrDc.eTipoAuditoria.Nada));
 			Add(new VeTipoAuditoria(Resources.GlosarioToolsUi.eTipoAuditoria_ObjetoEliminado, Selriro.MileVex.UiBrDc.eTipoAuditoria.ObjetoEliminado));
 			Add(new VeTipoAuditoria(Resources.GlosarioToolsUi.eTipoAuditoria_VigenciaSinNuevaVersion, Selriro.MileVex.UiBrDc.eTipoAuditoria.VigenciaSinNuevaVersion));
 			// The resource name differs from the enum member name here; the table key is still
 			// "AccionBr" from ToString.
-			Add(new VeTipoAuditoria(Resources.GlosarioToolsUi.eTipoAuditoria_AccionBrAuditable, Selriro.MileVex.UiBrDc.eTipoAuditoria.AccionBr));
+			Add(new VeTipoAuditoria(Resources.GlosarioToolsUi.eTipoAuditoria_AccionBrAuditable, Selriro.MileVex.UiBrDc.eTipoAuditoria.AccionBrAuditable));
 			Add(new VeTipoAuditoria(Resources.GlosarioToolsUi.eTipoAuditoria_BorradorEliminado, Selriro.MileVex.UiBrDc.eTipoAuditoria.BorradorEliminado));
 		}
 		protected override Selriro.MileVex.UiBrDc.eTipoAuditoria GetKeyForItem(VeTipoAuditoria item) {

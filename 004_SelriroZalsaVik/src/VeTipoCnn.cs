@@ -33,7 +33,7 @@ using UiBrDc = Selriro.MileVex.UiBrDc;
 			Add(new VeTipoCnn(Resources.GlosarioToolsUi.eTipoCnn_StandAlone, Selriro.MileVex.UiBrDc.eTipoCnn.StandAlone));
 			// The uninitialized state has a fixed English label rather than a resource, so it is
 			// not localized.
-			Add(new VeTipoCnn("NOT INITIALIZED", Selriro.MileVex.UiBrDc.eTipoCnn.__NOT_INITIALIZED__));
+			Add(new VeTipoCnn("NOT INITIALIZED", Selriro.MileVex.UiBrDc.eTipoCnn.NoInicializada));
 		}
 		protected override Selriro.MileVex.UiBrDc.eTipoCnn GetKeyForItem(VeTipoCnn item) {
 			return item.ie;

@@ -33,8 +33,8 @@ using UiBrDc = Selriro.MileVex.UiBrDc;
 			Add(new VeTipoSalidaRpt(Resources.GlosarioToolsUi.eTipoSalidaRpt_ExcelConColoresPatron, Selriro.MileVex.UiBrDc.eTipoSalidaRpt.ExcelConColoresPatron));
 			Add(new VeTipoSalidaRpt(Resources.GlosarioToolsUi.eTipoSalidaRpt_PDF, Selriro.MileVex.UiBrDc.eTipoSalidaRpt.PDF));
 			// The two Office formats use fixed labels, so they read the same in every language.
-			Add(new VeTipoSalidaRpt("MS PowerPoint", Selriro.MileVex.UiBrDc.eTipoSalidaRpt.MSPowerPoint));
-			Add(new VeTipoSalidaRpt("MS Word", Selriro.MileVex.UiBrDc.eTipoSalidaRpt.MSWord));
+			Add(new VeTipoSalidaRpt("MS PowerPoint", Selriro.MileVex.UiBrDc.eTipoSalidaRpt.PowerPoint));
+			Add(new VeTipoSalidaRpt("MS Word", Selriro.MileVex.UiBrDc.eTipoSalidaRpt.Word));
 			// The printer label comes from a shared resource entry instead of an eTipoSalidaRpt
 			// one.
 			Add(new VeTipoSalidaRpt(Resources.GlosarioToolsUi.UiBr_Printer, Selriro.MileVex.UiBrDc.eTipoSalidaRpt.Printer));

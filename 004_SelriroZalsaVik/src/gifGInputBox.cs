@@ -35,35 +35,35 @@ namespace Selriro.ZalsaVik
             // box visible.
             switch (vieGInputBoxTipo)
             {
-                case eTipoDatoEmbebidoCorto.lngx:
-                case eTipoDatoEmbebidoCorto.dblx:
+                case eTipoDatoEmbebidoCorto.NumeroEntero:
+                case eTipoDatoEmbebidoCorto.NumeroPuntoFlotante:
                     this.mictxtValor.TextAlign = HorizontalAlignment.Right;
                     break;
-                case eTipoDatoEmbebidoCorto.pass:
+                case eTipoDatoEmbebidoCorto.TextoPassword:
                     this.mictxtValor.PasswordChar = '*';
                     this.mictxtValor.TextAlign = HorizontalAlignment.Left;
                     break;
-                case eTipoDatoEmbebidoCorto.strx:
-                case eTipoDatoEmbebidoCorto.em_x:
-                case eTipoDatoEmbebidoCorto.esx:
+                case eTipoDatoEmbebidoCorto.Texto:
+                case eTipoDatoEmbebidoCorto.TextoEMail:
+                case eTipoDatoEmbebidoCorto.TextoCodigo:
                     this.mictxtValor.TextAlign = HorizontalAlignment.Left;
                     break;
-                case eTipoDatoEmbebidoCorto.dti_d:
+                case eTipoDatoEmbebidoCorto.Fecha:
                     micdtp1.Visible = true;
                     mictxtValor.Visible = false;
                     break;
-                case eTipoDatoEmbebidoCorto.dti_dt:
+                case eTipoDatoEmbebidoCorto.FechaHora:
                     micdtp1.Visible = true;
                     micdtp2.Visible = true;
                     mictxtValor.Visible = false;
                     break;
-                case eTipoDatoEmbebidoCorto.chk:
+                case eTipoDatoEmbebidoCorto.SiNo:
                     micchk1.Visible = true;
                     break;            
             }
             if (vioDefault != null)
             {
-                if (vieGInputBoxTipo == eTipoDatoEmbebidoCorto.dti_d || vieGInputBoxTipo == eTipoDatoEmbebidoCorto.dti_dt)
+                if (vieGInputBoxTipo == eTipoDatoEmbebidoCorto.Fecha || vieGInputBoxTipo == eTipoDatoEmbebidoCorto.FechaHora)
                 {
                     // Both pickers take the same default; the second shows only its hours and
                     // minutes.
@@ -72,7 +72,7 @@ namespace Selriro.ZalsaVik
                 }
                 else
                 {
-                    if (vieGInputBoxTipo == eTipoDatoEmbebidoCorto.chk)
+                    if (vieGInputBoxTipo == eTipoDatoEmbebidoCorto.SiNo)
                     {
                         // A default that is not a Boolean leaves the box unticked.
                         if (vioDefault is Boolean) micchk1.Checked = (Boolean)vioDefault;
@@ -192,7 +192,7 @@ namespace Selriro.ZalsaVik
         /// <summary>
         /// strx is what the list constructors rely on, since they never set the type.
         /// </summary>
-        private eTipoDatoEmbebidoCorto mieGInputBoxTipo = eTipoDatoEmbebidoCorto.strx;
+        private eTipoDatoEmbebidoCorto mieGInputBoxTipo = eTipoDatoEmbebidoCorto.Texto;
         private Object mioResultado = null;
         private bool mivblnLocationManual = false;
         private bool mivblnObligatorio = false;
@@ -210,36 +210,36 @@ namespace Selriro.ZalsaVik
                 }
             }
 
-            if (eTipoDatoEmbebidoCorto.lngx == mieGInputBoxTipo)
+            if (eTipoDatoEmbebidoCorto.NumeroEntero == mieGInputBoxTipo)
             {
                 int vinroValorResultado;
                 // Parsing follows the current culture, and text outside the Int32 range fails like
                 // non-numeric text.
                 if (!Int32.TryParse(mictxtValor.Text, out vinroValorResultado)) {
-                    CyladorMessageBox.Show(Tools.Ui.Resources.GlosarioToolsUi.gifGInputBox_ParseInt);
+                    CyladorMessageBox.Show(Selriro.ZalsaVik.Resources.GlosarioToolsUi.gifGInputBox_ParseInt);
                     mictxtValor.Focus();
                     return false;
                 }
 
                 mioResultado = vinroValorResultado;
             }
-            else if (eTipoDatoEmbebidoCorto.dblx == mieGInputBoxTipo)
+            else if (eTipoDatoEmbebidoCorto.NumeroPuntoFlotante == mieGInputBoxTipo)
             {
                 // Blank decimal input keeps the dialog open without showing a message.
                 if (mictxtValor.Text.Trim() == "") return false;
                 var vinroValorResultado = UiBrDc.Math.MathAux.Val(mictxtValor.Text);
                 if (!vinroValorResultado.HasValue) {
-                    CyladorMessageBox.Show(Tools.Ui.Resources.GlosarioToolsUi.gifGInputBox_ParseFloat);
+                    CyladorMessageBox.Show(Selriro.ZalsaVik.Resources.GlosarioToolsUi.gifGInputBox_ParseFloat);
                     mictxtValor.Focus();
                     return false;
                 }
 
                 mioResultado = vinroValorResultado;
             }
-            else if (eTipoDatoEmbebidoCorto.strx == mieGInputBoxTipo || eTipoDatoEmbebidoCorto.esx == mieGInputBoxTipo || eTipoDatoEmbebidoCorto.pass == mieGInputBoxTipo || eTipoDatoEmbebidoCorto.em_x == mieGInputBoxTipo)
+            else if (eTipoDatoEmbebidoCorto.Texto == mieGInputBoxTipo || eTipoDatoEmbebidoCorto.TextoCodigo == mieGInputBoxTipo || eTipoDatoEmbebidoCorto.TextoPassword == mieGInputBoxTipo || eTipoDatoEmbebidoCorto.TextoEMail == mieGInputBoxTipo)
             {
 
-                if (eTipoDatoEmbebidoCorto.em_x == mieGInputBoxTipo)
+                if (eTipoDatoEmbebidoCorto.TextoEMail == mieGInputBoxTipo)
                 {
                     if (!AuxTipoDatoEmbebidoCorto.IsEMailSendable(this.mictxtValor.Text))
                     {
@@ -248,7 +248,7 @@ namespace Selriro.ZalsaVik
                         return false;
                     }
                 }
-                else if (eTipoDatoEmbebidoCorto.esx == mieGInputBoxTipo)
+                else if (eTipoDatoEmbebidoCorto.TextoCodigo == mieGInputBoxTipo)
                 {
                     // Codes are reformatted in the box itself before the pattern check, so the
                     // pattern must match the formatted form and the user sees it.
@@ -286,19 +286,19 @@ namespace Selriro.ZalsaVik
                 }
                 else mioResultado = mictxtValor.Text;
             }
-            else if (eTipoDatoEmbebidoCorto.dti_d == mieGInputBoxTipo)
+            else if (eTipoDatoEmbebidoCorto.Fecha == mieGInputBoxTipo)
             {
                 // Any time of day in the picker is dropped, so 14:35 on a date yields that date at
                 // 00:00.
                 mioResultado = new DateTime(micdtp1.Value.Year, micdtp1.Value.Month, micdtp1.Value.Day);
             }
-            else if (eTipoDatoEmbebidoCorto.dti_dt == mieGInputBoxTipo)
+            else if (eTipoDatoEmbebidoCorto.FechaHora == mieGInputBoxTipo)
             {
                 // The date comes from the first picker and hours and minutes from the second;
                 // seconds are always 0.
                 mioResultado = new DateTime(micdtp1.Value.Year, micdtp1.Value.Month, micdtp1.Value.Day, micdtp2.Value.Hour, micdtp2.Value.Minute, 0);
             }
-            else if (eTipoDatoEmbebidoCorto.chk == mieGInputBoxTipo)
+            else if (eTipoDatoEmbebidoCorto.SiNo == mieGInputBoxTipo)
             {
                 mioResultado = micchk1.Checked;
             }
@@ -360,7 +360,7 @@ namespace Selriro.ZalsaVik
 
         private void mictxtValor_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (mieGInputBoxTipo == eTipoDatoEmbebidoCorto.dblx)
+            if (mieGInputBoxTipo == eTipoDatoEmbebidoCorto.NumeroPuntoFlotante)
             {
                 // Either separator key is turned into the current culture's decimal separator;
                 // with a ',' culture, typing '.' enters ','. Besides digits and both separators,

@@ -1,4 +1,3 @@
-using MileVex;
 using System;
 
 namespace Selriro.ZalsaVik

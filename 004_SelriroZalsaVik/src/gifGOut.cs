@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using MileVex;
 using Selriro.ZalsaVik;
 
 namespace Selriro.ZalsaVik

@@ -1,6 +1,5 @@
 namespace Selriro.ZalsaVik
 {
-    using MileVex;
 
     partial class gifGRtfInfo
     {

@@ -2,7 +2,6 @@ namespace Selriro.ZalsaVik
 {
     using System;
     using System.Windows.Forms;
-    using MileVex;
 
     /// <summary>
     /// Formulario que simula el msgbox pero utilizando un control micrtf para poder mostrar la información con un aspecto mejor.

@@ -205,7 +205,7 @@ namespace Selriro.ZalsaVik
             foreach (IFlt loFlt in (IEnumerable<IFlt>)miccbo0.DataSource)
             {
               
-                if (loFlt.iePopularidadFlt == ePopularidadFlt.LoMuyNuevo)
+                if (loFlt.iePopularidadFlt == ePopularidadFlt.Default)
                 {
                     miccbo0.SelectedItem = loFlt;
                     break;
@@ -304,7 +304,7 @@ namespace Selriro.ZalsaVik
                 miccboTipoVersion.DataSource = VeTiempoDeVersions.coVeTiempoDeVersions;
                 miccboTipoVersion.DisplayMember = "ivnom";
                 // Versioned collections start on the current-version view.
-                miccboTipoVersion.SelectedItem = (miccboTipoVersion.DataSource as VeTiempoDeVersions)[eTiempoDeVersion.Actuales];
+                miccboTipoVersion.SelectedItem = (miccboTipoVersion.DataSource as VeTiempoDeVersions)[eTiempoDeVersion.Vigente];
 
                 miccbo0.Top = miclblTipoVersion.Top + miclblTipoVersion.Height + 10;
                 micchkFlt0.Top = miclblTipoVersion.Top + miclblTipoVersion.Height + 10;
@@ -735,18 +735,18 @@ namespace Selriro.ZalsaVik
                             //La cagué, no puedo identificar el tipo de dependiente con el tipo de filtro normal, voy a usar TipoEmbebido para ello.
                             switch (aFltDependiente.ieTipoDatoEmbebidoCorto)
                             {
-                                case eTipoDatoEmbebidoCorto.Num2Dec:
-                                case eTipoDatoEmbebidoCorto.Num0Dec:
+                                case eTipoDatoEmbebidoCorto.NumeroPuntoFlotante:
+                                case eTipoDatoEmbebidoCorto.NumeroEntero:
                                     miccboFltNumTipo_llenar(lmiccboFltNumTipoDependiente, eTipoFltNumTipo.Numerico);
                                     break;
                                 case eTipoDatoEmbebidoCorto.Texto:
                                     miccboFltNumTipo_llenar(lmiccboFltNumTipoDependiente, eTipoFltNumTipo.TextoNom);
                                     break;
-                                case eTipoDatoEmbebidoCorto.FechaConHora:
-                                case eTipoDatoEmbebidoCorto.FechaSinHora:
+                                case eTipoDatoEmbebidoCorto.FechaHora:
+                                case eTipoDatoEmbebidoCorto.Fecha:
                                     miccboFltNumTipo_llenar(lmiccboFltNumTipoDependiente, eTipoFltNumTipo.Fecha);
                                     break;
-                                case eTipoDatoEmbebidoCorto.Booleano:
+                                case eTipoDatoEmbebidoCorto.SiNo:
                                     // Yes/no dependents get no operator choice. Buscar uses the
                                     // parent row's operator for them.
                                     lmiccboFltNumTipoDependiente.Visible = false;
@@ -754,7 +754,7 @@ namespace Selriro.ZalsaVik
                             }
 
                             //Valor del flt, es un caso particular, varia dependiendo del tipo.
-                            if (aFltDependiente.avstrOpcionesFlt != null || aFltDependiente.ieTipoDatoEmbebidoCorto == eTipoDatoEmbebidoCorto.Booleano)
+                            if (aFltDependiente.avstrOpcionesFlt != null || aFltDependiente.ieTipoDatoEmbebidoCorto == eTipoDatoEmbebidoCorto.SiNo)
                             {
                                 //Opciones
                                 var lmiccboFltDependiente = new miccbo();
@@ -789,7 +789,7 @@ namespace Selriro.ZalsaVik
                                 {
                                     switch (aFltDependiente.ieTipoDatoEmbebidoCorto)
                                     {
-                                        case eTipoDatoEmbebidoCorto.Booleano:
+                                        case eTipoDatoEmbebidoCorto.SiNo:
                                             lmiccboFltDependiente.Items.Add(GlosarioToolsUi.UiBr_si);
                                             lmiccboFltDependiente.Items.Add(GlosarioToolsUi.UiBr_no);
                                             break;
@@ -819,13 +819,13 @@ namespace Selriro.ZalsaVik
 
                                 switch (aFltDependiente.ieTipoDatoEmbebidoCorto)
                                 {
-                                    case eTipoDatoEmbebidoCorto.FechaSinHora:
+                                    case eTipoDatoEmbebidoCorto.Fecha:
                                         // Date dependents start at the current date, written in
                                         // the current culture so that DateTime.TryParse in Buscar
                                         // reads it back. FechaSinHora uses the short date pattern.
                                         lmictxtFltDependiente.Text = DateTime.Now.ToString("d");
                                         break;
-                                    case eTipoDatoEmbebidoCorto.FechaConHora:
+                                    case eTipoDatoEmbebidoCorto.FechaHora:
                                         lmictxtFltDependiente.Text = DateTime.Now.ToString();
                                         break;
                                 }
@@ -906,7 +906,7 @@ namespace Selriro.ZalsaVik
             IFlt loFlt = ((miccbo)sender).SelectedValue as IFlt;
             switch (loFlt.ieTipoFlt)
             {
-                case eTipoFlt.Booleano:
+                case eTipoFlt.Bln:
                     lmicchkFlt.Visible = true;
                     break;
                 case eTipoFlt.Fecha:
@@ -1217,7 +1217,7 @@ namespace Selriro.ZalsaVik
 
                     switch (loFlt.ieTipoFlt)
                     {
-                        case eTipoFlt.Booleano:
+                        case eTipoFlt.Bln:
                             var lflt = (FltBln)loFlt;
                             var lmicchkFlt = (micchk)tabPage1.Controls["micchkFlt" + i.ToString()];
                             lflt.ivbln = lmicchkFlt.Checked;
@@ -1304,7 +1304,7 @@ namespace Selriro.ZalsaVik
 
                                             switch (loSel2FltDependiente.ieTipoDatoEmbebidoCorto)
                                             {
-                                                case eTipoDatoEmbebidoCorto.Booleano:
+                                                case eTipoDatoEmbebidoCorto.SiNo:
                                                     lFltTexto = (FltTexto)loFltDep.NuevaInstancia();    //Si es de tipo bool llego de alguna forma con un FltTexto
                                                     lstrFltValT = ((miccbo)aFltDepYControles.icValue).Text.Trim();
 
@@ -1312,11 +1312,11 @@ namespace Selriro.ZalsaVik
                                                     {
                                                         if (lstrFltValT == GlosarioToolsUi.UiBr_si)
                                                         {
-                                                            lFltTexto.ivstr = AuxTipoDatoEmbebidoCorto.GetDatoEmbebidoDeObjeto(true, eTipoDatoEmbebidoCorto.Booleano);
+                                                            lFltTexto.ivstr = AuxTipoDatoEmbebidoCorto.GetDatoEmbebidoDeObjeto(true, eTipoDatoEmbebidoCorto.SiNo);
                                                         }
                                                         else
                                                         {
-                                                            lFltTexto.ivstr = AuxTipoDatoEmbebidoCorto.GetDatoEmbebidoDeObjeto(false, eTipoDatoEmbebidoCorto.Booleano);
+                                                            lFltTexto.ivstr = AuxTipoDatoEmbebidoCorto.GetDatoEmbebidoDeObjeto(false, eTipoDatoEmbebidoCorto.SiNo);
                                                         }
                                                         // Yes/no dependents have no operator combo of their
                                                         // own, so they take the parent row's operator.
@@ -1325,8 +1325,8 @@ namespace Selriro.ZalsaVik
                                                         llstFltsDependientes.Add(lFltTexto);
                                                     }
                                                     break;
-                                                case eTipoDatoEmbebidoCorto.Num2Dec:
-                                                case eTipoDatoEmbebidoCorto.Num0Dec:
+                                                case eTipoDatoEmbebidoCorto.NumeroPuntoFlotante:
+                                                case eTipoDatoEmbebidoCorto.NumeroEntero:
                                                     FltNumero lFltNumeroDep;
                                                     if (loFltDep is FltTexto)
                                                     {
@@ -1349,8 +1349,8 @@ namespace Selriro.ZalsaVik
                                                         }
                                                     }
                                                     break;
-                                                case eTipoDatoEmbebidoCorto.FechaSinHora:
-                                                case eTipoDatoEmbebidoCorto.FechaConHora:
+                                                case eTipoDatoEmbebidoCorto.Fecha:
+                                                case eTipoDatoEmbebidoCorto.FechaHora:
                                                     FltFecha loFltFechaDep;
                                                     if (loFltDep is FltTexto)
                                                     {
@@ -1371,7 +1371,7 @@ namespace Selriro.ZalsaVik
                                                             CyladorMessageBox.Show(GlosarioToolsUi.UiBr_DatoNoPuedeConvertirseAFecha);
                                                             return;
                                                         }
-                                                        if (loSel2FltDependiente.ieTipoDatoEmbebidoCorto == eTipoDatoEmbebidoCorto.FechaSinHora)
+                                                        if (loSel2FltDependiente.ieTipoDatoEmbebidoCorto == eTipoDatoEmbebidoCorto.Fecha)
                                                             loFltFechaDep.ivblnFechaSinHora = true;
 
                                                         switch (aFltDepYControles.iccboFltNumTipo.Text.Trim())
@@ -1486,17 +1486,17 @@ namespace Selriro.ZalsaVik
             switch (vivcod.Trim())
             {
                 case ">":
-                    return eTipoFltNumero.MayorA;
+                    return eTipoFltNumero.LimiteInferiorAbierto;
                 case ">=":
-                    return eTipoFltNumero.MayorIgual;
+                    return eTipoFltNumero.LimiteInferiorCerrado;
                 case "<":
-                    return eTipoFltNumero.MenorA;
+                    return eTipoFltNumero.LimiteSuperiorAbierto;
                 case "<=":
-                    return eTipoFltNumero.MenorIgual;
+                    return eTipoFltNumero.LimiteSuperiorCerrado;
                 case "<>":
-                    return eTipoFltNumero.Distinto;
+                    return eTipoFltNumero.ValorFijoExcluido;
                 default:
-                    return eTipoFltNumero.Igual;
+                    return eTipoFltNumero.ValorFijo;
             }
         }
 
@@ -1506,22 +1506,22 @@ namespace Selriro.ZalsaVik
             // text means contains.
             if (vivcod == GlosarioToolsUi.UiBr_con)
             {
-                return eTipoFltTexto.ContieneMetodoPorDefault;
+                return eTipoFltTexto.ConcordanciaParcial;
             }
             else if (vivcod == "=")
             {
-                return eTipoFltTexto.Igual;
+                return eTipoFltTexto.ConcordanciaTotal;
             }
             else if (vivcod == "<>")
             {
-                return eTipoFltTexto.Distinto;
+                return eTipoFltTexto.ConcordanciaNula;
             }
             else if (vivcod == GlosarioToolsUi.gifGSel2_FltNumTipoInicio)
             {
-                return eTipoFltTexto.Inicio;
+                return eTipoFltTexto.ConcordanciaInicio;
             }
             else
-                return eTipoFltTexto.ContieneMetodoPorDefault;
+                return eTipoFltTexto.ConcordanciaParcial;
         }
 
         private void miccmdOK_Click(object sender, EventArgs e)

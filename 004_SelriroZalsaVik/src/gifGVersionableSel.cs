@@ -150,7 +150,7 @@ namespace Selriro.ZalsaVik
       // Only approvers and reviewers get a preset state, so they open on the pending-approval
       // list. Everyone else stays on the first combo item.
       eEstadoVersion? ieEdo = null;
-      if (blnEsAprobador || blnEsRevisor) ieEdo = eEstadoVersion.EsperandoAprobacion;
+      if (blnEsAprobador || blnEsRevisor) ieEdo = eEstadoVersion.BorradorEsperandoAprobacion;
       if(ieEdo.HasValue)
       {
         switch (ieEdo)
@@ -158,10 +158,10 @@ namespace Selriro.ZalsaVik
           case eEstadoVersion.Borrador:
             miccbo1.SelectedValue = meCboItemTipo.BorradorExistente;
             break;
-          case eEstadoVersion.EsperandoAprobacion:
+          case eEstadoVersion.BorradorEsperandoAprobacion:
             miccbo1.SelectedValue = meCboItemTipo.EsperandoApro;
             break;
-          case eEstadoVersion.Rechazado:
+          case eEstadoVersion.BorradorRechazado:
             miccbo1.SelectedValue = meCboItemTipo.Rechazado;
             break;
           case eEstadoVersion.Vigente:
@@ -279,7 +279,7 @@ namespace Selriro.ZalsaVik
           // Looks first for a version valid right now. If none exists, it falls back to the one
           // valid until now, then to history sorted by version number descending, so index 0 is
           // the newest.
-          mcoVs.DbLeerVersion(UiBrDc.eTiempoDeVersion.VigenteEnEseMomento);
+          mcoVs.DbLeerVersion(UiBrDc.eTiempoDeVersion.Vigente);
 
           if (mcoVs.Count > 0)
           {
@@ -307,10 +307,10 @@ namespace Selriro.ZalsaVik
           }
           else
           {
-            mcoVs.DbLeerVersion(UiBrDc.eTiempoDeVersion.VigenteHastaEseMomento);
+            mcoVs.DbLeerVersion(UiBrDc.eTiempoDeVersion.VigenteYPasado);
             if (mcoVs.Count == 0)
             {
-              mcoVs.DbLeerVersion(UiBrDc.eTiempoDeVersion.HistoricaDesdeEseMomento);
+              mcoVs.DbLeerVersion(UiBrDc.eTiempoDeVersion.Pasado);
               mcoVs.Ordenar("ivnroVersion", ListSortDirection.Descending);
             }
           }
@@ -340,7 +340,7 @@ namespace Selriro.ZalsaVik
           mcoVs.coFlts.AsignarFltDirecto("ivcodUsuaAut", System.Threading.Thread.CurrentPrincipal.Identity.Name);
           // The state filter is passed as short, not as the enum.
           mcoVs.coFlts.AsignarFltDirecto("ieEstadoVersion", (short)eEstadoVersion.Borrador);
-          mcoVs.DbLeerVersion(UiBrDc.eTiempoDeVersion.VigenteEnEseMomento);
+          mcoVs.DbLeerVersion(UiBrDc.eTiempoDeVersion.Vigente);
           this.miobndVRtf.DataSource = mcoVs;
           break;
         case meCboItemTipo.EsperandoApro:
@@ -352,8 +352,8 @@ namespace Selriro.ZalsaVik
           // or reviewer.
           if (micchkVerBorradoresDeMiAutoria.Checked) mcoVs.coFlts.AsignarFltDirecto("ivcodUsuaAut", System.Threading.Thread.CurrentPrincipal.Identity.Name); 
           else mcoVs.coFlts.AsignarFltDirecto("ivcodAprobador", System.Threading.Thread.CurrentPrincipal.Identity.Name);
-          mcoVs.coFlts.AsignarFltDirecto("ieEstadoVersion", (short)eEstadoVersion.EsperandoAprobacion);
-          mcoVs.DbLeerVersion(UiBrDc.eTiempoDeVersion.VigenteEnEseMomento);
+          mcoVs.coFlts.AsignarFltDirecto("ieEstadoVersion", (short)eEstadoVersion.BorradorEsperandoAprobacion);
+          mcoVs.DbLeerVersion(UiBrDc.eTiempoDeVersion.Vigente);
           foreach (IVSelItemVersionable v in mcoVs) lstVersionables.Add(v);
           mcoVs.coFlts.ReSet();
           //los que nunca revise
@@ -363,15 +363,15 @@ namespace Selriro.ZalsaVik
             mcoVs.coFlts.AsignarFltDirecto("ivcodRevisor", System.Threading.Thread.CurrentPrincipal.Identity.Name);
             mcoVs.coFlts.AsignarFltDirecto("ivblnRevisado", false);
           }
-          mcoVs.coFlts.AsignarFltDirecto("ieEstadoVersion", (short)eEstadoVersion.EsperandoRevision);
-          mcoVs.DbLeerVersion(UiBrDc.eTiempoDeVersion.VigenteEnEseMomento);
+          mcoVs.coFlts.AsignarFltDirecto("ieEstadoVersion", (short)eEstadoVersion.BorradorEsperandoRevision);
+          mcoVs.DbLeerVersion(UiBrDc.eTiempoDeVersion.Vigente);
           foreach (IVSelItemVersionable v in mcoVs) lstVersionables.Add(v);
           this.miobndVRtf.DataSource = lstVersionables;
           break;
         case meCboItemTipo.Rechazado:
           mcoVs.coFlts.AsignarFltDirecto("ivcodUsuaAut", System.Threading.Thread.CurrentPrincipal.Identity.Name);
-          mcoVs.coFlts.AsignarFltDirecto("ieEstadoVersion", (short)eEstadoVersion.Rechazado);
-          mcoVs.DbLeerVersion(UiBrDc.eTiempoDeVersion.VigenteEnEseMomento);
+          mcoVs.coFlts.AsignarFltDirecto("ieEstadoVersion", (short)eEstadoVersion.BorradorRechazado);
+          mcoVs.DbLeerVersion(UiBrDc.eTiempoDeVersion.Vigente);
           this.miobndVRtf.DataSource = mcoVs;
           break;
       }
@@ -517,7 +517,7 @@ namespace Selriro.ZalsaVik
       }
       // Sorting descending makes the history combo list the newest revision first. An empty read
       // returns and leaves the previous options on screen.
-      mcoVs.DbLeerVersion(UiBrDc.eTiempoDeVersion.HistoricaVentana);
+      mcoVs.DbLeerVersion(UiBrDc.eTiempoDeVersion.VigenteYPasado);
       mcoVs.Ordenar("ivnroVersion", ListSortDirection.Descending);
       if (mcoVs.Count == 0) return;
       bool vblnExisteHist = false, vblnExisteVig = false;

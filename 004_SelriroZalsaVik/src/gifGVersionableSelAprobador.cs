@@ -128,7 +128,7 @@ namespace Selriro.ZalsaVik
             {
                 if (!string.IsNullOrEmpty(vioControladorVersion.ivcodAprobador))
                 {
-                    if (vioControladorVersion.ieTipoAprobadorVersion == eTipoRevisorVersion.Grupo)
+                    if (vioControladorVersion.ieTipoAprobadorVersion == eTipoRevisorVersion.Grup)
                     {
                         List<IVSelItem> laGrupos = miccboGrup.DataSource as List<IVSelItem>;
                         if (laGrupos.Count > 0)
@@ -273,7 +273,7 @@ namespace Selriro.ZalsaVik
             // reviewer grid binding below are then never set up.
             if (coVGrupsInfo.Count == 0)//error
             {
-                CyladorMessageBox.Show(string.Format(Tools.Ui.Resources.GlosarioToolsUi.gifGVersionableSelAprobador_SinGrupos, mivcodObj));
+                CyladorMessageBox.Show(string.Format(Selriro.ZalsaVik.Resources.GlosarioToolsUi.gifGVersionableSelAprobador_SinGrupos, mivcodObj));
                 miccmdCancelar_Click(null, null);
                 return;
             }
@@ -408,13 +408,13 @@ namespace Selriro.ZalsaVik
                 coVUsuasAux.coFlts.AsignarFltDirecto("UsuaGrup.ivcodGCnn", mavcodGCnnCompatibles);
             }
             //Si soy un grupo, verifico que ningún miembro de este grupo pertenezca a un subgrupo que ya es revisor en la colección.
-            if (vieTipo == eTipoRevisorVersion.Grupo)
+            if (vieTipo == eTipoRevisorVersion.Grup)
             {
                 // A group is rejected if any user already listed as a reviewer belongs to it. This
                 // means one database read for each listed user.
                 foreach (IRevisorVersion i in mcoVRevisorVersions)
                 {
-                    if (i.ieTipoRevisorVersion == eTipoRevisorVersion.Usuario && !i.ivblnBorrado)
+                    if (i.ieTipoRevisorVersion == eTipoRevisorVersion.Usua && !i.ivblnBorrado)
                     {
                         coVUsuasAux.coFlts.AsignarFltDirecto("UsuaGrup.ivcodGrup", vivcod);
                         coVUsuasAux.coFlts.AsignarFltDirecto("ivcodUsua", i.ivcodRevisor);
@@ -435,7 +435,7 @@ namespace Selriro.ZalsaVik
                 // This means one database read for each listed group.
                 foreach (IRevisorVersion i in mcoVRevisorVersions)
                 {
-                    if (i.ieTipoRevisorVersion == eTipoRevisorVersion.Grupo && !i.ivblnBorrado)
+                    if (i.ieTipoRevisorVersion == eTipoRevisorVersion.Grup && !i.ivblnBorrado)
                     {
                         coVUsuasAux.coFlts.AsignarFltDirecto("UsuaGrup.ivcodGrup", i.ivcodRevisor);
                         coVUsuasAux.coFlts.AsignarFltDirecto("ivcodUsua", vivcod);
@@ -487,7 +487,7 @@ namespace Selriro.ZalsaVik
                 }
 
                 // ioVUsua is not null here, since the box is checked and a user is selected.
-                lieRetVerif = VerificarEnRevisores( eTipoRevisorVersion.Usuario , ioVUsua.aoKeys[0] as string, out lstrnomRevisorConflictual);
+                lieRetVerif = VerificarEnRevisores( eTipoRevisorVersion.Usua , ioVUsua.aoKeys[0] as string, out lstrnomRevisorConflictual);
                 switch (lieRetVerif)
                 {
                     case eTipoConflictoVerificacion.ConflictoDeRedundancia:
@@ -514,7 +514,7 @@ namespace Selriro.ZalsaVik
                         }
                     }
                 }
-                lieRetVerif = VerificarEnRevisores( eTipoRevisorVersion.Grupo , loVSelItem.aoKeys[liciGrup] as string, out lstrnomRevisorConflictual);
+                lieRetVerif = VerificarEnRevisores( eTipoRevisorVersion.Grup , loVSelItem.aoKeys[liciGrup] as string, out lstrnomRevisorConflictual);
                 switch (lieRetVerif)
                 {
                     case eTipoConflictoVerificacion.ConflictoDeRedundancia:
@@ -625,7 +625,7 @@ namespace Selriro.ZalsaVik
                 // A chosen user takes precedence. Otherwise the picker's group is used.
                 if (mifSelRevisor.ioVUsua != null)
                 {
-                    lieRetVerif = VerificarEnRevisores( eTipoRevisorVersion.Usuario , (string)mifSelRevisor.ioVUsua.aoKeys[0], out lstrRetRevisorConflictual);
+                    lieRetVerif = VerificarEnRevisores( eTipoRevisorVersion.Usua , (string)mifSelRevisor.ioVUsua.aoKeys[0], out lstrRetRevisorConflictual);
                     switch (lieRetVerif)
                     {
                         case eTipoConflictoVerificacion.ConflictoDeRedundancia:
@@ -639,7 +639,7 @@ namespace Selriro.ZalsaVik
                     mcoVRevisorVersions.Add(
                         new RevisorVersion(
                             0,//ivnroRevision
-                            eTipoRevisorVersion.Usuario,
+                            eTipoRevisorVersion.Usua,
                             (string)mifSelRevisor.ioVUsua.GetType().GetProperty("ivcodUsua").GetValue(mifSelRevisor.ioVUsua, null),
                             (string)mifSelRevisor.ioVUsua.GetType().GetProperty("ivnomUsua").GetValue(mifSelRevisor.ioVUsua, null)));
                 }
@@ -658,7 +658,7 @@ namespace Selriro.ZalsaVik
                         }
                     }
                     
-                    lieRetVerif = VerificarEnRevisores(eTipoRevisorVersion.Grupo, (string)mifSelRevisor.ioVGrup.aoKeys[liciGrup], out lstrRetRevisorConflictual);
+                    lieRetVerif = VerificarEnRevisores(eTipoRevisorVersion.Grup, (string)mifSelRevisor.ioVGrup.aoKeys[liciGrup], out lstrRetRevisorConflictual);
                     switch (lieRetVerif)
                     {
                         case eTipoConflictoVerificacion.ConflictoDeRedundancia:
@@ -672,7 +672,7 @@ namespace Selriro.ZalsaVik
                     mcoVRevisorVersions.Add(
                         new RevisorVersion(
                             0,//ivnroRevision
-                            eTipoRevisorVersion.Grupo,
+                            eTipoRevisorVersion.Grup,
                             (string)mifSelRevisor.ioVGrup.GetType().GetProperty("ivcodGrup").GetValue(mifSelRevisor.ioVGrup, null),
                             (string)mifSelRevisor.ioVGrup.GetType().GetProperty("ivnomGrup").GetValue(mifSelRevisor.ioVGrup, null)));
                 }

@@ -78,8 +78,8 @@ namespace Selriro.ZalsaVik
                         loioAccionKIORow.ivstrTitulo = VeAccionSobreObjetos.coVeAccionSobreObjetos[(eAccionSobreObjeto)loioAccionKIO.ieAccionSobreObjeto].ivnom;
                         switch ((eAccionSobreObjeto)loioAccionKIO.ieAccionSobreObjeto)
                         {
-                            case eAccionSobreObjeto.ObjetoAgregado:
-                            case eAccionSobreObjeto.ObjetoBorrado:
+                            case eAccionSobreObjeto.HijoAgregado:
+                            case eAccionSobreObjeto.HijoBorrado:
                                 if (vioVLng != null)
                                 {
                                     lostrNomSubObjLng = vioVLng.ivstrLng(loioAccionKIO.ivnomSubObj);
@@ -90,7 +90,7 @@ namespace Selriro.ZalsaVik
                                 }
 
                                 // Both formats take the translated child name and the child id.
-                                if (loioAccionKIO.ieAccionSobreObjeto == (int)eAccionSobreObjeto.ObjetoAgregado)
+                                if (loioAccionKIO.ieAccionSobreObjeto == (int)eAccionSobreObjeto.HijoAgregado)
                                     loioAccionKIORow.ivstrTitulo = String.Format(GlosarioToolsUi.gifGAccionKIOInfo_HijoAgregado, lostrNomSubObjLng, loioAccionKIO.ivstrIdSubObj);
                                 else
                                 {
@@ -103,17 +103,17 @@ namespace Selriro.ZalsaVik
                                     }
                                 }
                                 break;
-                            case eAccionSobreObjeto.ObjetoCreado:
+                            case eAccionSobreObjeto.Creacion:
                             case eAccionSobreObjeto.ObjetoBorrado_Ya:
                                 loioAccionKIORow.ivobsAdicional = loioAccionKIO.ivobsInfoAdicional;
                                 break;
-                            case eAccionSobreObjeto.Revisor:
+                            case eAccionSobreObjeto.VersionableEnvioARevision:
                                 loioAccionKIORow.ivobsAdicional = string.Format(GlosarioToolsUi.gifGAccionKIOInfo_Revisor, loioAccionKIO.ivobsInfoAdicional);
                                 break;
-                            case eAccionSobreObjeto.Aprobador:
+                            case eAccionSobreObjeto.VersionableEnvioAAprobacion:
                                 loioAccionKIORow.ivobsAdicional = string.Format(GlosarioToolsUi.gifGAccionKIOInfo_Aprobador, loioAccionKIO.ivobsInfoAdicional);
                                 break;
-                            case eAccionSobreObjeto.CambiarEstado:
+                            case eAccionSobreObjeto.CambioDeEstado:
                                 if (vioVEnumEstados != null)
                                 {
                                     // ivobsNew holds the state number, which is read as an Int16

@@ -724,11 +724,11 @@ namespace SpacV2interop
         /// <returns></returns>
         public string GetValorDeLocalStorage(string vivcodProp,string vivstrDefault)
         {
-            return LocalStorageHelper.Load(vivcodProp,vivstrDefault);
+            return Selriro.MileVex.UiBrDc.StorageHelper.Load(vivcodProp,vivstrDefault);
         }
         public void SetValorDeLocalStorage(string vivcodProp, string vivstr)
         {
-            LocalStorageHelper.Save(vivcodProp, vivstr);
+            Selriro.MileVex.UiBrDc.StorageHelper.Save(vivcodProp, vivstr);
         }
         public string EnviarEMail(string vivcodObjeto, string vivcodId, string vivstrAsunto, string vivstrMsg, string vivstrDestinatarios,
             string vivstrPathFileAttach, string vivnomFileAttach)

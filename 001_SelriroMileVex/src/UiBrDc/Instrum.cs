@@ -152,7 +152,15 @@ namespace Selriro.MileVex.UiBrDc
         VersionableEnvioAEdicion = 1080,
         VersionableCambioDeCodigo = 1090,
         VersionableTransferenciaDeAutoria = 1100,
-        VersionableNuevaVersionManual = 1110
+        VersionableNuevaVersionManual = 1110,
+        ObjetoBorrado_Ya = 1200,
+        SetHijoEsResultado = 1210,
+        EliminarAfijo = 1220,
+        CrearAfijoGenerico = 1230,
+        ObjetoSiendoModificado = 1240,
+        ObjetoTittled = 1250,
+        ContenidoEfectivoCambiado = 1260,
+        RequisitoEfectivoCambiado = 1270
     };
 
     /// <summary>
@@ -251,7 +259,13 @@ namespace Selriro.MileVex.UiBrDc
         StandAlone = 0,
         Padre = 1,
         Hijo = 2,
-        NoInicializada = 3
+        NoInicializada = 3,
+        CuentasPros = 4,
+        Directa = 5,
+        Grupo = 6,
+        LimitadoAUA = 7,
+        RolesAUsuas = 8,
+        TIPO_CNN_CYLADOR = 9
     }
 
     public enum eTipoRevisorVersion 
@@ -316,7 +330,10 @@ namespace Selriro.MileVex.UiBrDc
         /// Indica que el VBBueno comprenderá que el Valor almacenado en la instancia del ICyladorProp / ICyladorId 
         /// es un documento en forma de una tabla serializada en DataSet serializado en XML.
         /// </summary>
-        Tabla = 701
+        Tabla = 701,
+        Tds_Entidad = 801,
+        Tds_clasificacion = 802,
+        Tds_clasificacion_profunda = 803
     }
 
     /// <summary>
@@ -342,6 +359,7 @@ namespace Selriro.MileVex.UiBrDc
         Fecha = 201,
         FechaHora = 301,
         SiNo = 401,
+        cpScriptDotNET = 501,
     }
 
     public enum eTipoSalidaRpt
@@ -365,6 +383,7 @@ namespace Selriro.MileVex.UiBrDc
     public enum eTipoFltFecha
     {
         Manual = 5,
+        Nada = 0,
         Hoy = 1,
         Ayer = 2,
         EstaSemana = 9,

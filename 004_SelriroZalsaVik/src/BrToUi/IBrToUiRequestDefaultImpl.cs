@@ -73,7 +73,7 @@ namespace Selriro.ZalsaVik.BrToUi
 						}));
 					}
 					break;
-				case eTipoDatoEmbebidoCorto.cpBoolean:
+				case eTipoDatoEmbebidoCorto.SiNo:
 					if (System.Windows.Application.Current == null)
 					{
 						// Cancel matches neither case and leaves the result null.

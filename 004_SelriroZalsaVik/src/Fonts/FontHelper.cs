@@ -22,7 +22,7 @@ namespace Selriro.ZalsaVik.Fonts
 
         //Tal vez los elementos de la colección sean algo así como sistemas privados de creación con varianza en lugar de fuentes concretas
         //Es decir object generadores de objetos
-        private static System.Collections.Generic.Dictionary<int, System.Drawing.Font> scoFontRegularBySize = new System.Collections.Generic.Dictionary<int, System.Drawing.Font>();
+        private static System.Collections.Generic.Dictionary<float, System.Drawing.Font> scoFontRegularBySize = new System.Collections.Generic.Dictionary<float, System.Drawing.Font>();
 
         /// <summary>
         /// Private font.
@@ -38,7 +38,7 @@ namespace Selriro.ZalsaVik.Fonts
                     sioPFCRegular = new System.Drawing.Text.PrivateFontCollection();
                     int lcbytesCreatedFont = 0;
                     System.IntPtr lcFontPtr = System.IntPtr.Zero;
-                    // Reached only from GetFontRegular's default branch, so the System family
+                    // Reached only from GetFontRegular's default branch, so the SegoeUI family
                     // never loads this collection. The resource bytes are copied to unmanaged
                     // memory because AddMemoryFont takes a pointer and a length.
                     switch (Selriro.ZalsaVik.Wpf.ColorSchema.ieFontFamily)
@@ -71,7 +71,7 @@ namespace Selriro.ZalsaVik.Fonts
         /// <summary>
         /// Font (normal) del sistema o privada, en función del caso.
         /// </summary>
-        public static System.Drawing.Font GetFontRegular(int vivnumSize)
+        public static System.Drawing.Font GetFontRegular(float vivnumSize)
         {
             System.Drawing.Font loFontRegular = null;
             // The cache is keyed by size only: GetFontRegular(9) called twice returns the same
@@ -81,7 +81,7 @@ namespace Selriro.ZalsaVik.Fonts
                 switch (Selriro.ZalsaVik.Wpf.ColorSchema.ieFontFamily)
                 {
                     // Sizes are in points, the default unit of this Font constructor.
-                    case eFontFamily.System: loFontRegular = new System.Drawing.Font("Segoe UI", vivnumSize, System.Drawing.FontStyle.Regular); break;
+                    case eFontFamily.SegoeUI: loFontRegular = new System.Drawing.Font("Segoe UI", vivnumSize, System.Drawing.FontStyle.Regular); break;
                     // Families[0] is the single family added when the collection was built.
                     default: loFontRegular = new System.Drawing.Font(ioPFCRegular.Families[0], vivnumSize); break;
                 }
@@ -98,7 +98,7 @@ namespace Selriro.ZalsaVik.Fonts
 
         //Tal vez los elementos de la colección sean algo así como sistemas privados de creación con varianza en lugar de fuentes concretas
         //Es decir object generadores de objetos
-        private static System.Collections.Generic.Dictionary<int, System.Drawing.Font> scoFontBoldBySize = new System.Collections.Generic.Dictionary<int, System.Drawing.Font>();
+        private static System.Collections.Generic.Dictionary<float, System.Drawing.Font> scoFontBoldBySize = new System.Collections.Generic.Dictionary<float, System.Drawing.Font>();
 
         /// <summary>
         /// Private font.
@@ -144,7 +144,7 @@ namespace Selriro.ZalsaVik.Fonts
         /// <summary>
         /// Font (negrita) del sistema o privada, en función del caso.
         /// </summary>
-        public static System.Drawing.Font GetFontBold(int vivnumSize)
+        public static System.Drawing.Font GetFontBold(float vivnumSize)
         {
             System.Drawing.Font loFontBold = null;
             // Same rule as the regular cache: one shared instance per size, not to be disposed by
@@ -153,7 +153,7 @@ namespace Selriro.ZalsaVik.Fonts
             {
                 switch (Selriro.ZalsaVik.Wpf.ColorSchema.ieFontFamily)
                 {
-                    case eFontFamily.System: loFontBold = new System.Drawing.Font("Segoe UI", vivnumSize, System.Drawing.FontStyle.Bold); break;
+                    case eFontFamily.SegoeUI: loFontBold = new System.Drawing.Font("Segoe UI", vivnumSize, System.Drawing.FontStyle.Bold); break;
                     // Bold style is requested explicitly for the private family, as it is for
                     // Segoe UI.
                     default: loFontBold = new System.Drawing.Font(ioPFCBold.Families[0], vivnumSize, System.Drawing.FontStyle.Bold); break;

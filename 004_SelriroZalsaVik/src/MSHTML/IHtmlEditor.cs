@@ -69,6 +69,21 @@ namespace MSHTML
             get;
         }
     }
+    [Guid("626FC520-A41E-11CF-A731-00A0C9082637"), TypeIdentifier()]
+    [ComImport()]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface IHTMLDocument
+    {
+    }
+    /// <summary>
+    /// The coclass interface that the browser's Document is cast to; it carries the GUID of its
+    /// default interface, DispHTMLDocument.
+    /// </summary>
+    [Guid("3050F55F-98B5-11CF-BB82-00AA00BDCE0B"), TypeIdentifier()]
+    [ComImport()]
+    public interface HTMLDocument : DispHTMLDocument
+    {
+    }
     /// <summary>
     /// execCommand is redeclared with new and without PreserveSig, so a failing HRESULT surfaces as
     /// an exception.

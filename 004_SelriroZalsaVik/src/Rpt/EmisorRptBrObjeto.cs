@@ -12,12 +12,10 @@ using System.Windows.Controls;
 using Selriro.MileVex.UiBr;
 using Selriro.MileVex.UiBrDc;
 using Selriro.ZalsaVik.Resources;
-using Siberix.Graphics.Floating;
 using System.Threading;
 using Siberix.Report.Flow;
 using Siberix.Report.Text;
 using Siberix.Report.Table;
-using Siberix.Report.Flow.Sections;
 
   namespace Selriro.ZalsaVik.Rpt {
     public static class EmisorRptBrObjeto {

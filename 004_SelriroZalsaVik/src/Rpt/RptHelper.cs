@@ -11,10 +11,7 @@ using System.Windows;
 using Selriro.MileVex.UiBr;
 using Selriro.ZalsaVik.Resources;
 using Selriro.ZalsaVik.Properties;
-using Selriro.MileVex.Rpt;
 using System.Printing;
-using Siberix.Report.Presenters;
-using Siberix.Report.Section.Unordered;
 
 namespace Selriro.ZalsaVik.Rpt
 {
@@ -77,10 +74,10 @@ namespace Selriro.ZalsaVik.Rpt
             System.Printing.PageOrientation lidbOrientation;
             if (viePaperOrientation == Siberix.Report.Preferences.Printing.PaperOrientation.Landscape)
             {
-                lidbOrientation = PageOrientation.Landscape;
+                lidbOrientation = System.Printing.PageOrientation.Landscape;
             }
             else
-                lidbOrientation = PageOrientation.Portrait;
+                lidbOrientation = System.Printing.PageOrientation.Portrait;
             AuxPrinter.PrintXPS(vivstrXps, vivnomPrinter, vivnumBin, vivnumCopias, lidbPageName, lidbOrientation);
         }
 

@@ -10,11 +10,9 @@ using Siberix.Graphics;
 using System.Windows.Controls;
 using Selriro.MileVex.UiBr;
 using Selriro.ZalsaVik.Resources;
-using Siberix.Graphics.Floating;
 using Siberix.Report.Flow;
 using Siberix.Report.Text;
 using Siberix.Report.Table;
-using Siberix.Report.Flow.Sections;
 using Selriro.MileVex.UiBrDc;
 using System.Windows;
 

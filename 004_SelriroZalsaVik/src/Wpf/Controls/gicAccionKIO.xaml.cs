@@ -92,8 +92,8 @@ namespace Selriro.ZalsaVik.Wpf.Controls
                         vioAccionKIOInfoRow.ivstrTitulo = VeAccionSobreObjetos.coVeAccionSobreObjetos[(eAccionSobreObjeto)(vioAccionKIO.ieAccionSobreObjeto)].ivnom;
                         switch ((eAccionSobreObjeto)(vioAccionKIO.ieAccionSobreObjeto))
                         {
-                            case eAccionSobreObjeto.SobreHijoCrear:
-                            case eAccionSobreObjeto.SobreHijoBorrado:
+                            case eAccionSobreObjeto.HijoAgregado:
+                            case eAccionSobreObjeto.HijoBorrado:
                                 // The sub-object name is localized when mioVLng is assigned;
                                 // otherwise the raw name is used.
                                 if (mioVLng!=null)
@@ -103,7 +103,7 @@ namespace Selriro.ZalsaVik.Wpf.Controls
                                 {
                                     vivstrNomObj = vioAccionKIO.ivnomSubObj;
                                 }
-                                if (vioAccionKIO.ieAccionSobreObjeto == (Int32)eAccionSobreObjeto.SobreHijoBorrado)
+                                if (vioAccionKIO.ieAccionSobreObjeto == (Int32)eAccionSobreObjeto.HijoBorrado)
                                     vioAccionKIOInfoRow.ivstrTitulo = string.Format(GlosarioToolsUi.gifGAccionKIOInfo_HijoAgregado,vivstrNomObj,vioAccionKIO.ivstrIdSubObj);
                                 else
                                 {
@@ -114,17 +114,17 @@ namespace Selriro.ZalsaVik.Wpf.Controls
                                     }
                                 }
                                 break;
-                            case eAccionSobreObjeto.ObjetoSiendoCreado:
+                            case eAccionSobreObjeto.Creacion:
                             case eAccionSobreObjeto.ObjetoSiendoModificado:
                                 vioAccionKIOInfoRow.ivobsAdicional = vioAccionKIO.ivobsInfoAdicional;
                                 break;
-                            case eAccionSobreObjeto.RevisorModificaObjeto:
+                            case eAccionSobreObjeto.VersionableEnvioARevision:
                                 vioAccionKIOInfoRow.ivobsAdicional = string.Format(GlosarioToolsUi.gifGAccionKIOInfo_Revisor, vioAccionKIO.ivobsInfoAdicional);
                                 break;
-                            case eAccionSobreObjeto.AprobadorAprueba:
+                            case eAccionSobreObjeto.VersionableEnvioAAprobacion:
                                 vioAccionKIOInfoRow.ivobsAdicional = string.Format(GlosarioToolsUi.gifGAccionKIOInfo_Aprobador, vioAccionKIO.ivobsInfoAdicional);
                                 break;
-                            case eAccionSobreObjeto.CambiaEstado:
+                            case eAccionSobreObjeto.CambioDeEstado:
                                 if (mioVEnumEstados!=null)
                                 {
                                     // ivobsNew holds the new state as a number and is converted to
@@ -133,7 +133,7 @@ namespace Selriro.ZalsaVik.Wpf.Controls
                                     vioAccionKIOInfoRow.ivstrTitulo = string.Format(GlosarioToolsUi.gifGAccionKIOInfo_CambioDeEstado, mioVEnumEstados.coEnumItems[Convert.ToInt16(vioAccionKIO.ivobsNew)]);
                                 }
                                 break;
-                            case eAccionSobreObjeto.PropiedadCambiada:
+                            case eAccionSobreObjeto.PropiedadModificada:
                                 string vivstrNomProp=null;
                                 if (string.IsNullOrEmpty(vioAccionKIO.ivnomSubObj))
                                 {

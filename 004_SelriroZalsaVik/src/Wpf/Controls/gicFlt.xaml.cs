@@ -42,10 +42,10 @@ namespace Selriro.ZalsaVik.Wpf.Controls {
       get {
         if (sceFltControlModoFltTextos == null) {
           sceFltControlModoFltTextos = new Dictionary<eTipoFltTexto, string>();
-          sceFltControlModoFltTextos.Add(UiBr.eTipoFltTexto.Equal, "=");
-          sceFltControlModoFltTextos.Add(UiBr.eTipoFltTexto.Distint, "<>");
-          sceFltControlModoFltTextos.Add(UiBr.eTipoFltTexto.Contains, GlosarioToolsUi.UiBr_con);
-          sceFltControlModoFltTextos.Add(UiBr.eTipoFltTexto.Inicio, GlosarioToolsUi.gifGSel2_FltNumTipoInicio);
+          sceFltControlModoFltTextos.Add(UiBr.eTipoFltTexto.ConcordanciaTotal, "=");
+          sceFltControlModoFltTextos.Add(UiBr.eTipoFltTexto.ConcordanciaNula, "<>");
+          sceFltControlModoFltTextos.Add(UiBr.eTipoFltTexto.ConcordanciaParcial, GlosarioToolsUi.UiBr_con);
+          sceFltControlModoFltTextos.Add(UiBr.eTipoFltTexto.ConcordanciaInicio, GlosarioToolsUi.gifGSel2_FltNumTipoInicio);
         }
 
         return sceFltControlModoFltTextos;
@@ -59,12 +59,12 @@ namespace Selriro.ZalsaVik.Wpf.Controls {
       get {
         if (sceFltControlModoFltNumeros == null) {
           sceFltControlModoFltNumeros = new Dictionary<UiBr.eTipoFltNumero, string>();
-          sceFltControlModoFltNumeros.Add(UiBr.eTipoFltNumero.Equal, "=");
-          sceFltControlModoFltNumeros.Add(UiBr.eTipoFltNumero.Lesser, "<");
-          sceFltControlModoFltNumeros.Add(UiBr.eTipoFltNumero.Greater, ">");
-          sceFltControlModoFltNumeros.Add(UiBr.eTipoFltNumero.LesserOrEqual, "<=");
-          sceFltControlModoFltNumeros.Add(UiBr.eTipoFltNumero.GreaterOrEqual, ">=");
-          sceFltControlModoFltNumeros.Add(UiBr.eTipoFltNumero.Distint, "<>");
+          sceFltControlModoFltNumeros.Add(UiBr.eTipoFltNumero.ValorFijo, "=");
+          sceFltControlModoFltNumeros.Add(UiBr.eTipoFltNumero.LimiteSuperiorAbierto, "<");
+          sceFltControlModoFltNumeros.Add(UiBr.eTipoFltNumero.LimiteInferiorAbierto, ">");
+          sceFltControlModoFltNumeros.Add(UiBr.eTipoFltNumero.LimiteSuperiorCerrado, "<=");
+          sceFltControlModoFltNumeros.Add(UiBr.eTipoFltNumero.LimiteInferiorCerrado, ">=");
+          sceFltControlModoFltNumeros.Add(UiBr.eTipoFltNumero.ValorFijoExcluido, "<>");
         }
 
         return sceFltControlModoFltNumeros;
@@ -94,7 +94,7 @@ namespace Selriro.ZalsaVik.Wpf.Controls {
       InitializeComponent();
       DataContextChanged += new DependencyPropertyChangedEventHandler(FltControl_DataContextChanged);
 
-      this.ieFltControlModoFltNumero = UiBr.eTipoFltNumero.Equal;
+      this.ieFltControlModoFltNumero = UiBr.eTipoFltNumero.ValorFijo;
       this.ieFltControlModoFltFecha = eFltControlModoFltFecha.Equal;
 
     }

@@ -3,7 +3,6 @@ using System.Windows.Data;
 using System.Windows.Media.Imaging;
 using System.Windows.Media;
 
-using Selriro.ZalsaVik.Wpf.Global;
 
 namespace Selriro.ZalsaVik.Wpf.Converters
 {

@@ -8,7 +8,6 @@ using System.Windows.Data;
 
 
 using Selriro.MileVex.UiBrDc;
-using Selriro.ZalsaVik.Wpf.PropEdition;
 namespace Selriro.ZalsaVik.Wpf.Converters
 {
     /// <summary>

@@ -6,8 +6,6 @@ using Selriro.MileVex.UiBrDc;
 using System.IO;
 using System.Text;
 using Selriro.ZalsaVik.Wpf.Controls;
-using Selriro.ZalsaVik.Wpf.Controls.Dialogs;
-using Selriro.MileVex.Dc;
 using Selriro.MileVex.UiBr;
 using Selriro.ZalsaVik.Resources;
 using System.Windows.Threading;

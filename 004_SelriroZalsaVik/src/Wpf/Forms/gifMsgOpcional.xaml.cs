@@ -2,8 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Selriro.MileVex.UiBrDc;
 using Selriro.ZalsaVik.Wpf.Controls;
-using Selriro.ZalsaVik.Wpf.Controls.Dialogs;
-using Selriro.MileVex.Dc;
 
 namespace Selriro.ZalsaVik.Wpf.Forms
 {

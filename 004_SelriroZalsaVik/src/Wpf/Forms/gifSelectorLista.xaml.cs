@@ -1,5 +1,4 @@
 using Selriro.MileVex.UiBr;
-using Selriro.ZalsaVik.Wpf.Global;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -110,7 +110,7 @@ static public string ivxmlDeCert(string vivxmlInfo, string vivxmlXslt, IBrToUiRe
 		{
 			foreach (XmlNode loXmlN in lioParams)
 			{
-				string livstrValor = (vioBrToUiRequest.GetData("xsl:param", loXmlN.InnerText, eTipoDatoEmbebidoCorto.String, null) as string);
+				string livstrValor = (vioBrToUiRequest.GetData("xsl:param", loXmlN.InnerText, eTipoDatoEmbebidoCorto.Texto, null) as string);
 				if (livstrValor != null)
 				{
 					lixmlXslt = lixmlXslt.Replace(loXmlN.InnerXml, livstrValor);

@@ -2,13 +2,13 @@ using Microsoft.Win32;
 using System;
 
 
-namespace SpacV2interop
+namespace Selriro.MileVex.UiBrDc
 {
     /// <summary>
     /// Keeps per-user settings as registry values under one HKCU key, using the filename as the
     /// value name.
     /// </summary>
-    class LocalStorageHelper
+    public static class StorageHelper
     {
         public static void Save(string filename, string content)
         {
@@ -31,6 +31,28 @@ namespace SpacV2interop
                 returnvalue = vivstrDefault;
             }
             return returnvalue;
+        }
+
+        public static void SaveBinary(string filename, byte[] content)
+        {
+            Microsoft.Win32.Registry.SetValue(@"HKEY_CURRENT_USER\Software\Cylador\Spac2", filename, content, RegistryValueKind.Binary);
+        }
+
+        /// <summary>
+        /// Null when nothing was saved under that name.
+        /// </summary>
+        public static byte[] LoadBinary(string filename)
+        {
+            return Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\Software\Cylador\Spac2", filename, null) as byte[];
+        }
+
+        /// <summary>
+        /// The text with every character that a file name can't hold replaced by '_'.
+        /// </summary>
+        public static string GetFileNameFriendly(string vivstr)
+        {
+            foreach (char c in System.IO.Path.GetInvalidFileNameChars()) vivstr = vivstr.Replace(c, '_');
+            return vivstr;
         }
     }
 

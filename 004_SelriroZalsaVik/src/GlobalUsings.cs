@@ -1,0 +1,2 @@
+global using UiBr = Selriro.MileVex.UiBr;
+global using UiBrDc = Selriro.MileVex.UiBrDc;
