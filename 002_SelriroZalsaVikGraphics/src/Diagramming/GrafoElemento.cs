@@ -1,4 +1,3 @@
-using Selriro.ZalsaVik.Graphics.Drawing;
 using Selriro.ZalsaVik.Graphics.Shapes;
 using Selriro.ZalsaVik.Wpf;
 using System;
@@ -52,9 +51,9 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
     {
       mioGrafoElementoParent = vioGrafoElementoParent;
       mioGrafo = vioGrafo;
-      mioGrafoElementoPref   = vioGrafoElementoPref  ?? new GrafoElementoPref  (blnConDefault: true);
-      mioGrafoElementoStyle  = vioGrafoElementoStyle ?? new GrafoElementoStyle (blnConDefault: true);
-      mioGrafoElementoData   = vioGrafoElementoData  ?? new GrafoElementoData  (blnConDefault: true);
+      mioGrafoElementoPref   = vioGrafoElementoPref  ?? new GrafoElementoPref  (vivblnCargarDefaults: true);
+      mioGrafoElementoStyle  = vioGrafoElementoStyle ?? new GrafoElementoStyle (vivblnCargarDefaults: true);
+      mioGrafoElementoData   = vioGrafoElementoData  ?? new GrafoElementoData  (vivblnCargarDefaults: true);
 
       var ioControlTemplate = mioGrafo.FindResource("DesignerItemTemplate") as ControlTemplate;
       AddElements(ioControlTemplate);
@@ -556,7 +555,7 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
         var vpsp = (BezierSegment)ioXSprBzr.Segments[0];
         var ioDrLine = new DrLine(ioXSprBzr.StartPoint, vpsp.Point3, new Pen(this.mioGrafo.ioGrafoStyle.ioBrushRama, 1), 5 * Math.Min(vivvalCompresionX, vivvalCompresionY))
         {
-          ieDrLineType = eDrLineType.BezierCubic,
+          ieDrLineType = DrLine.eDrLineType.BezierCubic,
           ioPointControl1 = vpsp.Point1,
           ioPointControl2 = vpsp.Point2,
         };

@@ -428,12 +428,12 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming {
         }
 
         /// <summary>
-        /// Posible shows no icon. Every other type shows its bitmap over the top-right corner,
+        /// SinIdentificar shows no icon. Every other type shows its bitmap over the top-right corner,
         /// replacing the source if the icon already exists. mioDrRectangle is needed here as well.
         /// </summary>
         private void MostrarUOcultarIconoTipoCausa ()
         {            
-            if (mioIshiRamaViewPref.ieTipoIshikawaCausa != eTipoIshikawaCausa.Posible)
+            if (mioIshiRamaViewPref.ieTipoIshikawaCausa != eTipoIshikawaCausa.SinIdentificar)
             {
                 if (mioImgTipoCausa == null)
                 {
@@ -648,6 +648,10 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming {
         public IshiRamaView ioIshiRamaViewParent
         {
             get{ return mioIshiRamaViewParent;}
+        }
+        internal IEnumerable<IshiRamaView> coIshiRamaViews
+        {
+            get{ return mcoIshiRamaViews;}
         }
 
         /// <summary>
@@ -1054,7 +1058,7 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming {
             
             // Raiz gets a green tick and Descartada a red cross, 16 scaled units in size, at the
             // box's top-right corner like the on-screen icon.
-            if (mioIshiRamaViewPref.ieTipoIshikawaCausa != eTipoIshikawaCausa.Posible)
+            if (mioIshiRamaViewPref.ieTipoIshikawaCausa != eTipoIshikawaCausa.SinIdentificar)
             {
                 DrPoint loDrPoint = null;
                 switch (mioIshiRamaViewPref.ieTipoIshikawaCausa)

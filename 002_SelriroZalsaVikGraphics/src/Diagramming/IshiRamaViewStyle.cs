@@ -51,8 +51,8 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
         [DataMember]
         private string ivstrClrFont
         {
-            get { return mioClrFont.ColorSerializado(); }
-            set { ioClrFont = value.ColorDeSerializado(); }
+            get { return SerializationHelper.ColorSerializado(mioClrFont); }
+            set { ioClrFont = SerializationHelper.ColorDeSerializado(value); }
         }
 
         private Color mioClrBg;
@@ -68,8 +68,8 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
         [DataMember]
         private string ivstrClrBg
         {
-            get { return mioClrBg.ColorSerializado(); }
-            set { ioClrBg = value.ColorDeSerializado(); }
+            get { return SerializationHelper.ColorSerializado(mioClrBg); }
+            set { ioClrBg = SerializationHelper.ColorDeSerializado(value); }
         }
 
 
@@ -94,7 +94,7 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
         private string ivstrFontStyle
         {
             get { return ieFontStyle.ToString(); }
-            set { ieFontStyle = value.FontStyleDeserializado(); }
+            set { ieFontStyle = SerializationHelper.FontStyleDeserializado(value); }
         }
 
         private FontWeight mieFontWeight;
@@ -111,7 +111,7 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
         private string ivstrFontWeight
         {
             get { return ieFontWeight.ToString(); }
-            set { ieFontWeight = value.FontWeightDeserializado(); }
+            set { ieFontWeight = SerializationHelper.FontWeightDeserializado(value); }
         }
         private string mivstrFontFamily;
         [DataMember]

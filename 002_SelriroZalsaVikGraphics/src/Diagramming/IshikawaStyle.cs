@@ -73,7 +73,7 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
         public void AsignarSchema(ColorSchema vioColorSchema)
         {
             // Null falls back to the shared ColorSchema.Instancia for the colour.
-            ColorSchema loColorSchema = vioColorSchema ?? Ui.Wpf.ColorSchema.Instancia;
+            ColorSchema loColorSchema = vioColorSchema ?? ColorSchema.Instancia;
             mioClrRama = loColorSchema.ioClr02FgLineGraph.ioClr;
             mioPenRama = null;
             mioBrushRama = null;

@@ -17,7 +17,7 @@ namespace Selriro.Cylador.SpacCE
         /// Editor for one node. The fields are filled from the node here and written back only when
         /// OK is pressed.
         /// </summary>
-        public gifIshiRama(Tools.Ui.Graphics.Diagramming.IshiRamaView vioIshiRamaView)
+        public gifIshiRama(Selriro.ZalsaVik.Graphics.Diagramming.IshiRamaView vioIshiRamaView)
         {
             this.InitializeComponent();
             miclblStr.Text = IshikawaResources.gifIshikawaRama_ivstr;
@@ -28,10 +28,10 @@ namespace Selriro.Cylador.SpacCE
             else  miclblTitulo.Text = IshikawaResources.gifIshikawaRama_causa;
             miclblBandera.Text = IshikawaResources.gifIshikawaRama_TipoCausa;
 
-            // The order of the items must match the switches below: Branch 0, Leaf 1, Root 2.
-            miccboTipoCausa.Items.Add(Selriro.ZalsaVik.Graphics.Diagramming.VeTipoIshikawaCausas.coVeTipoIshikawaCausas[eTipoIshikawaCausa.Branch].ivnom);
-            miccboTipoCausa.Items.Add(Selriro.ZalsaVik.Graphics.Diagramming.VeTipoIshikawaCausas.coVeTipoIshikawaCausas[eTipoIshikawaCausa.Leaf].ivnom);
-            miccboTipoCausa.Items.Add(Selriro.ZalsaVik.Graphics.Diagramming.VeTipoIshikawaCausas.coVeTipoIshikawaCausas[eTipoIshikawaCausa.Root].ivnom);
+            // The order of the items must match the switches below: SinIdentificar 0, Descartada 1, Raiz 2.
+            miccboTipoCausa.Items.Add(Selriro.ZalsaVik.Graphics.Diagramming.VeTipoIshikawaCausas.coVeTipoIshikawaCausas[eTipoIshikawaCausa.SinIdentificar].ivnom);
+            miccboTipoCausa.Items.Add(Selriro.ZalsaVik.Graphics.Diagramming.VeTipoIshikawaCausas.coVeTipoIshikawaCausas[eTipoIshikawaCausa.Descartada].ivnom);
+            miccboTipoCausa.Items.Add(Selriro.ZalsaVik.Graphics.Diagramming.VeTipoIshikawaCausas.coVeTipoIshikawaCausas[eTipoIshikawaCausa.Raiz].ivnom);
             mictxtStr.Text = mioIshiRamaView.ivstr;
 
             // The root node has no cause type, so the selector is hidden. Its SelectedIndex stays
@@ -45,9 +45,9 @@ namespace Selriro.Cylador.SpacCE
             {
                 switch (mioIshiRamaView.ieTipoIshikawaCausa)
                 {
-                    case eTipoIshikawaCausa.Branch: miccboTipoCausa.SelectedIndex = 0; break;
-                    case eTipoIshikawaCausa.Leaf: miccboTipoCausa.SelectedIndex = 1; break;
-                    case eTipoIshikawaCausa.Root: miccboTipoCausa.SelectedIndex = 2; break;
+                    case eTipoIshikawaCausa.SinIdentificar: miccboTipoCausa.SelectedIndex = 0; break;
+                    case eTipoIshikawaCausa.Descartada: miccboTipoCausa.SelectedIndex = 1; break;
+                    case eTipoIshikawaCausa.Raiz: miccboTipoCausa.SelectedIndex = 2; break;
                 }
             }
 
@@ -64,9 +64,9 @@ namespace Selriro.Cylador.SpacCE
             mioIshiRamaView.ivobs = mictxtObs.Text;
             switch (miccboTipoCausa.SelectedIndex)
             {
-                case 0:mioIshiRamaView.ieTipoIshikawaCausa = Tools.Ui.Graphics.Diagramming.eTipoIshikawaCausa.Branch; break;
-                case 1:mioIshiRamaView.ieTipoIshikawaCausa = Tools.Ui.Graphics.Diagramming.eTipoIshikawaCausa.Leaf; break;
-                case 2: mioIshiRamaView.ieTipoIshikawaCausa = Tools.Ui.Graphics.Diagramming.eTipoIshikawaCausa.Root;
+                case 0:mioIshiRamaView.ieTipoIshikawaCausa = Selriro.ZalsaVik.Graphics.Diagramming.eTipoIshikawaCausa.SinIdentificar; break;
+                case 1:mioIshiRamaView.ieTipoIshikawaCausa = Selriro.ZalsaVik.Graphics.Diagramming.eTipoIshikawaCausa.Descartada; break;
+                case 2: mioIshiRamaView.ieTipoIshikawaCausa = Selriro.ZalsaVik.Graphics.Diagramming.eTipoIshikawaCausa.Raiz;
                     miccboTipoCausa.SelectedIndex = 2;
                     break;
             }

@@ -224,7 +224,7 @@ namespace Selriro.Cylador.SpacCE
             }
             Selriro.ZalsaVik.gifGInputBox vioPP = new Selriro.ZalsaVik.gifGInputBox(
                 IshikawaResources.gifIshikawa_newDiagram,
-                Selriro.MileVex.UiBrDc.eTipoDatoEmbebidoCorto.NomGenExt,   //Tipo
+                Selriro.MileVex.UiBrDc.eTipoDatoEmbebidoCorto.Texto,   //Tipo
                 "-");
             // Only an explicit Cancel aborts. Any other result goes on and reads ioResultado.
             if (vioPP.ShowDialog() == System.Windows.Forms.DialogResult.Cancel) return;
