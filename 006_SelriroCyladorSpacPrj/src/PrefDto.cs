@@ -10,6 +10,7 @@ namespace Selriro.Cylador.SpacPrj {
     public class PrjPref : IPrjPref {
         [DataMember]
         public double ivvalWidth { get; set; }
+        [DataMember]
         public double ivvalHeight { get; set; }
 
         public PrjPref() {

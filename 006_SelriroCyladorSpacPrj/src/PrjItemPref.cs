@@ -1,6 +1,5 @@
 using Selriro.MileVex;
 using Selriro.ZalsaVik.Wpf;
-using Selriro.MileVex.Xml;
 using System.Windows;
 using System.Windows.Controls;
 using System.Runtime.Serialization;

@@ -1,6 +1,5 @@
 using Selriro.MileVex;
 using Selriro.ZalsaVik.Wpf;
-using Selriro.MileVex.Xml;
 using System;
 using System.Runtime.Serialization;
 using System.Windows;

@@ -157,13 +157,13 @@ namespace Selriro.Cylador.SpacPrj
                     dlgResult = dlg.ShowDialog();
                     if (dlgResult == true)
                     {
-                        if (vioPrjItemPadre == null) vioResultado = vioPrj.AddPrjItemAdjunto(eEstadoAvance.vieAvTodoEnable, dlg.FileName);
-                        else vioResultado = vioPrjItemPadre.AddPrjItemAdjunto(eEstadoAvance.vieAvTodoEnable, dlg.FileName);
+                        if (vioPrjItemPadre == null) vioResultado = vioPrj.AddPrjItemAdjunto(eEstadoAvance.Finalizado, dlg.FileName);
+                        else vioResultado = vioPrjItemPadre.AddPrjItemAdjunto(eEstadoAvance.Finalizado, dlg.FileName);
                     }
                     break;
                 case "Canvas":
-                     if (vioPrjItemPadre == null) vioResultado = vioPrj.AddPrjItemCanvas(VeTipoPrjItems.coVeTipoPrjItems[eTipoPrjItem.Canvas].ivnom, eEstadoAvance.vieAvTodoEnable);
-                     else vioResultado = vioPrjItemPadre.AddPrjItemCanvas(VeTipoPrjItems.coVeTipoPrjItems[eTipoPrjItem.Canvas].ivnom, eEstadoAvance.vieAvTodoEnable);
+                     if (vioPrjItemPadre == null) vioResultado = vioPrj.AddPrjItemCanvas(VeTipoPrjItems.coVeTipoPrjItems[eTipoPrjItem.Canvas].ivnom, eEstadoAvance.Finalizado);
+                     else vioResultado = vioPrjItemPadre.AddPrjItemCanvas(VeTipoPrjItems.coVeTipoPrjItems[eTipoPrjItem.Canvas].ivnom, eEstadoAvance.Finalizado);
                      break;
                 case "Image":
                     List<string> vioLstUri = new List<string>();
@@ -198,34 +198,34 @@ namespace Selriro.Cylador.SpacPrj
                     // Cancelling the image chooser adds nothing. The chosen value may be a pack
                     // URI from this list or a file name.
                     if (vioImgChooser.ShowDialog() == false) return null;
-                    if (vioPrjItemPadre == null) vioResultado = vioPrj.AddPrjItemImagen("", eEstadoAvance.vieAvTodoEnable, vioImgChooser.ivstrUriOrFileNameChosen);
-                    else vioResultado = vioPrjItemPadre.AddPrjItemImagen("", eEstadoAvance.vieAvTodoEnable, vioImgChooser.ivstrUriOrFileNameChosen);
+                    if (vioPrjItemPadre == null) vioResultado = vioPrj.AddPrjItemImagen("", eEstadoAvance.Finalizado, vioImgChooser.ivstrUriOrFileNameChosen);
+                    else vioResultado = vioPrjItemPadre.AddPrjItemImagen("", eEstadoAvance.Finalizado, vioImgChooser.ivstrUriOrFileNameChosen);
                     break;
 
                 // The template and tool codes are only offered when a parent was given, so
                 // vioPrjItemPadre is not null in these cases.
                 case "AMFE":
                     // The template bytes are copied into a new attachment that starts as
-                    // vieAvTodoDisable. User-chosen files start as vieAvTodoEnable.
-                    vioResultado = vioPrjItemPadre.AddPrjItemAdjunto(eEstadoAvance.vieAvTodoDisable, PrjResources.eTipoPrjItem_AMFE, GetResource("Selriro.Cylador.SpacPrj.Templates.AMFE", "xlsx"), "xlsx");
+                    // Iniciado. User-chosen files start as Finalizado.
+                    vioResultado = vioPrjItemPadre.AddPrjItemAdjunto(eEstadoAvance.Iniciado, PrjResources.eTipoPrjItem_AMFE, GetResource("Selriro.Cylador.SpacPrj.Templates.AMFE", "xlsx"), "xlsx");
                     break;
 
                 case "Stakeholders":
-                    vioResultado = vioPrjItemPadre.AddPrjItemAdjunto(eEstadoAvance.vieAvTodoDisable, PrjResources.eTipoPrjItem_Stakeholders, GetResource("Selriro.Cylador.SpacPrj.Templates.StakeHolders", "xlsx"), "xlsx");
+                    vioResultado = vioPrjItemPadre.AddPrjItemAdjunto(eEstadoAvance.Iniciado, PrjResources.eTipoPrjItem_Stakeholders, GetResource("Selriro.Cylador.SpacPrj.Templates.StakeHolders", "xlsx"), "xlsx");
                     break;
 
                 case "HojaInicio":
-                    vioResultado = vioPrjItemPadre.AddPrjItemAdjunto(eEstadoAvance.vieAvTodoDisable, PrjResources.eTipoPrjItem_HojaDeInicio, GetResource("Selriro.Cylador.SpacPrj.Templates.HojaDeInicioDeProyecto", "docx"), "docx");
+                    vioResultado = vioPrjItemPadre.AddPrjItemAdjunto(eEstadoAvance.Iniciado, PrjResources.eTipoPrjItem_HojaDeInicio, GetResource("Selriro.Cylador.SpacPrj.Templates.HojaDeInicioDeProyecto", "docx"), "docx");
                     break;
 
                 case "GANTT":
-                    vioResultado = vioPrjItemPadre.AddPrjItemAdjunto(eEstadoAvance.vieAvTodoDisable, PrjResources.eTipoPrjItem_GanttProyecto, GetResource("Selriro.Cylador.SpacPrj.Templates.GanttProyecto", "xlsx"), "xlsx");
+                    vioResultado = vioPrjItemPadre.AddPrjItemAdjunto(eEstadoAvance.Iniciado, PrjResources.eTipoPrjItem_GanttProyecto, GetResource("Selriro.Cylador.SpacPrj.Templates.GanttProyecto", "xlsx"), "xlsx");
                     break;
 
                 case "SpacCE":
                     using (new WaitCursor())
                     {
-                        frmInputBox = new gifGInputBox(PrjResources.eTipoPrjItem_SpacCEEfecto, eTipoDatoEmbebidoCorto.vieTDET_TextoCorto, "-");
+                        frmInputBox = new gifGInputBox(PrjResources.eTipoPrjItem_SpacCEEfecto, eTipoDatoEmbebidoCorto.Texto, "-");
                         // Only Cancel stops here. Any other result takes the typed text as the
                         // effect.
                         if (frmInputBox.ShowDialog() == System.Windows.Forms.DialogResult.Cancel) return null;
@@ -250,7 +250,7 @@ namespace Selriro.Cylador.SpacPrj
                         p.WaitForExit();
                         // The file is attached with no name of its own. The next line sets the
                         // display name from the effect text.
-                        vioResultado = vioPrjItemPadre.AddPrjItemAdjunto(eEstadoAvance.vieAvTodoDisable, strTmpFile, null);
+                        vioResultado = vioPrjItemPadre.AddPrjItemAdjunto(eEstadoAvance.Iniciado, strTmpFile, null);
                         vioResultado.ivnom = string.Format(PrjResources.eTipoPrjItem_SpacCECausasDe, vivalEfecto);
                     }
                     break;
@@ -358,18 +358,18 @@ namespace Selriro.Cylador.SpacPrj
             switch ((sender as Control).Name)
             {
                 case "miccmdAvance0":
-                    // The four buttons map in order to vieAvDesdeAqui, vieAvTodoDisable,
-                    // vieAvAlgunoReady and vieAvTodoEnable.
-                    micPrj.SelectedItem.ieEstadoAvance = eEstadoAvance.vieAvDesdeAqui;
+                    // The four buttons map in order to NoIniciado, Iniciado,
+                    // Avanzado and Finalizado.
+                    micPrj.SelectedItem.ieEstadoAvance = eEstadoAvance.NoIniciado;
                     break;
                 case "miccmdAvance1":
-                    micPrj.SelectedItem.ieEstadoAvance = eEstadoAvance.vieAvTodoDisable;
+                    micPrj.SelectedItem.ieEstadoAvance = eEstadoAvance.Iniciado;
                     break;
                 case "miccmdAvance2":
-                    micPrj.SelectedItem.ieEstadoAvance = eEstadoAvance.vieAvAlgunoReady;
+                    micPrj.SelectedItem.ieEstadoAvance = eEstadoAvance.Avanzado;
                     break;
                 case "miccmdAvance3":
-                    micPrj.SelectedItem.ieEstadoAvance = eEstadoAvance.vieAvTodoEnable;
+                    micPrj.SelectedItem.ieEstadoAvance = eEstadoAvance.Finalizado;
                     break;
             }
         }
@@ -398,7 +398,7 @@ namespace Selriro.Cylador.SpacPrj
             gifGInputBox frmInputBox = null;
             using (new WaitCursor())
             {
-                frmInputBox = new gifGInputBox(PrjResources.gifPrj_newDiagram, eTipoDatoEmbebidoCorto.vieTDET_TextoCorto, "-");
+                frmInputBox = new gifGInputBox(PrjResources.gifPrj_newDiagram, eTipoDatoEmbebidoCorto.Texto, "-");
             }
             if (frmInputBox.ShowDialog() == System.Windows.Forms.DialogResult.Cancel) return;
             string vivalNombre = frmInputBox.ioResultado.ToString();
@@ -406,63 +406,63 @@ namespace Selriro.Cylador.SpacPrj
             // in their display order.
             micPrj.Crear(vivalNombre);
 
-            PrjItem vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_01SeleccionProyecto, eEstadoAvance.vieAvDesdeAqui, @"pack://application:,,,/SpacPrj;component/Resources/05-TolvaProyectos..png");
+            PrjItem vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_01SeleccionProyecto, eEstadoAvance.NoIniciado, @"pack://application:,,,/SpacPrj;component/Resources/05-TolvaProyectos..png");
             // ieTipoToolsPrjItem decides which proposals AddPrjItem offers for children of this
             // phase. Each phase below needs its own value.
             vioPrjItem.ieTipoToolsPrjItem = eTipoToolsPrjItem.Cylador_ProjectSelection;
 
-            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_02Cuaderno, eEstadoAvance.vieAvDesdeAqui, @"pack://application:,,,/SpacPrj;component/Resources/10-CuadernoProyecto..png", 70);
+            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_02Cuaderno, eEstadoAvance.NoIniciado, @"pack://application:,,,/SpacPrj;component/Resources/10-CuadernoProyecto..png", 70);
             vioPrjItem.ivvalCompresionImagen = 0.5;
             vioPrjItem.ieTipoToolsPrjItem = eTipoToolsPrjItem.Cylador_ProjectCharter;
 
-            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_03Dinero, eEstadoAvance.vieAvDesdeAqui, @"pack://application:,,,/SpacPrj;component/Resources/15-MoneyProject..png", 90, 80);
+            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_03Dinero, eEstadoAvance.NoIniciado, @"pack://application:,,,/SpacPrj;component/Resources/15-MoneyProject..png", 90, 80);
             vioPrjItem.ivvalCompresionImagen = 0.38;
             vioPrjItem.ieTipoToolsPrjItem = eTipoToolsPrjItem.Cylador_EconomicAnalysis;
 
-            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_04Stakeholders, eEstadoAvance.vieAvDesdeAqui, @"pack://application:,,,/SpacPrj;component/Resources/20-StakeholderAnalysis..png", 90, 135);
+            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_04Stakeholders, eEstadoAvance.NoIniciado, @"pack://application:,,,/SpacPrj;component/Resources/20-StakeholderAnalysis..png", 90, 135);
             vioPrjItem.ivvalCompresionImagen = 0.32;
             vioPrjItem.ieTipoToolsPrjItem = eTipoToolsPrjItem.Cylador_StakeholderAnalysis;
 
-            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_05DefinicionY, eEstadoAvance.vieAvDesdeAqui, @"pack://application:,,,/SpacPrj;component/Resources/25-YequalFX..png", 160, 50);
+            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_05DefinicionY, eEstadoAvance.NoIniciado, @"pack://application:,,,/SpacPrj;component/Resources/25-YequalFX..png", 160, 50);
             vioPrjItem.ivvalCompresionImagen = 0.80;
             vioPrjItem.ieTipoToolsPrjItem = eTipoToolsPrjItem.Cylador_IdentificationOfY;
 
-            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_06RyR, eEstadoAvance.vieAvDesdeAqui, @"pack://application:,,,/SpacPrj;component/Resources/30-MSA..png", 160, 100);
+            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_06RyR, eEstadoAvance.NoIniciado, @"pack://application:,,,/SpacPrj;component/Resources/30-MSA..png", 160, 100);
             vioPrjItem.ivvalCompresionImagen = 0.25;
             vioPrjItem.ieTipoToolsPrjItem = eTipoToolsPrjItem.Cylador_MSA;
 
-            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_07Capacidad, eEstadoAvance.vieAvDesdeAqui, @"pack://application:,,,/SpacPrj;component/Resources/35-ProcessCapability..png", 230, 100);
+            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_07Capacidad, eEstadoAvance.NoIniciado, @"pack://application:,,,/SpacPrj;component/Resources/35-ProcessCapability..png", 230, 100);
             vioPrjItem.ivvalCompresionImagen = 0.30;
             vioPrjItem.ieTipoToolsPrjItem = eTipoToolsPrjItem.Cylador_Capability;
 
             // No image is passed here. The compression is set first and the image is assigned
             // afterwards.
-            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_08Causas, eEstadoAvance.vieAvDesdeAqui, null, 300);
+            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_08Causas, eEstadoAvance.NoIniciado, null, 300);
             vioPrjItem.ivvalCompresionImagen = 1;
             vioPrjItem.AsignarImagen(@"pack://application:,,,/SpacPrj;component/Resources/40-CausesExplosion..png");
             vioPrjItem.ieTipoToolsPrjItem = eTipoToolsPrjItem.Cylador_CauseExplosion;
 
-            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_09PrioCausas, eEstadoAvance.vieAvDesdeAqui, @"pack://application:,,,/SpacPrj;component/Resources/45-CausesPriorization..png", 360);
+            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_09PrioCausas, eEstadoAvance.NoIniciado, @"pack://application:,,,/SpacPrj;component/Resources/45-CausesPriorization..png", 360);
             vioPrjItem.ivvalCompresionImagen = 1;
             vioPrjItem.ieTipoToolsPrjItem = eTipoToolsPrjItem.Cylador_CausePriorization;
 
-            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_10Soluciones, eEstadoAvance.vieAvDesdeAqui, @"pack://application:,,,/SpacPrj;component/Resources/50-SolutionExplotion..png", 450);
+            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_10Soluciones, eEstadoAvance.NoIniciado, @"pack://application:,,,/SpacPrj;component/Resources/50-SolutionExplotion..png", 450);
             vioPrjItem.ivvalCompresionImagen = 1;
             vioPrjItem.ieTipoToolsPrjItem = eTipoToolsPrjItem.Cylador_SolutionExplotion;
 
-            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_11PrioSolucion, eEstadoAvance.vieAvDesdeAqui, @"pack://application:,,,/SpacPrj;component/Resources/45-CausesPriorization..png", 520);
+            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_11PrioSolucion, eEstadoAvance.NoIniciado, @"pack://application:,,,/SpacPrj;component/Resources/45-CausesPriorization..png", 520);
             vioPrjItem.ivvalCompresionImagen = 1;
             vioPrjItem.ieTipoToolsPrjItem = eTipoToolsPrjItem.Cylador_SolutionPriorization;
 
-            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_12ValidaSol, eEstadoAvance.vieAvDesdeAqui, @"pack://application:,,,/ZalsaVik;component/Resources/metro.ok..png", 590, 40);
+            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_12ValidaSol, eEstadoAvance.NoIniciado, @"pack://application:,,,/ZalsaVik;component/Resources/metro.ok..png", 590, 40);
             vioPrjItem.ivvalCompresionImagen = 1;
             vioPrjItem.ieTipoToolsPrjItem = eTipoToolsPrjItem.Cylador_SolutionValidation;
             
-            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_13Control, eEstadoAvance.vieAvDesdeAqui, @"pack://application:,,,/SpacPrj;component/Resources/60-UnderControl..png", 630, 60);
+            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_13Control, eEstadoAvance.NoIniciado, @"pack://application:,,,/SpacPrj;component/Resources/60-UnderControl..png", 630, 60);
             vioPrjItem.ivvalCompresionImagen = 0.50;
             vioPrjItem.ieTipoToolsPrjItem = eTipoToolsPrjItem.Cylador_SolutionImplementation;
 
-            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_14Comunicacion, eEstadoAvance.vieAvDesdeAqui, @"pack://application:,,,/SpacPrj;component/Resources/65-HorizontalExpansion..png", 720, 60);
+            vioPrjItem = micPrj.AddPrjItemCanvas(PrjResources.Prj_14Comunicacion, eEstadoAvance.NoIniciado, @"pack://application:,,,/SpacPrj;component/Resources/65-HorizontalExpansion..png", 720, 60);
             vioPrjItem.ivvalCompresionImagen = 0.50;
             vioPrjItem.ieTipoToolsPrjItem = eTipoToolsPrjItem.Cylador_Communication;
 
@@ -504,12 +504,10 @@ namespace Selriro.Cylador.SpacPrj
                 Nullable<bool> result = dlg.ShowDialog();
 
                 // Get the selected file name 
-                if (result == true)
+                if (result != true) return;
+                using (new WaitCursor())
                 {
-                    using (new WaitCursor())
-                    {
-                        micPrj.ivstrStorageName = dlg.FileName;
-                    }
+                    micPrj.ivstrStorageName = dlg.FileName;
                 }
             }
 
@@ -586,9 +584,9 @@ namespace Selriro.Cylador.SpacPrj
 
         private void miccmdAdd_Click(object sender, RoutedEventArgs e)
         {
-            // A null parent adds at project level, where only attachment, image and canvas are
-            // offered.
-            AddPrjItem(null, micPrj);
+            // The selected item is the parent, so the phases offer their templates and tools; with
+            // nothing selected the item goes at project level.
+            AddPrjItem(micPrj.SelectedItem, micPrj);
         }
 
         private void miccmdRemove_Click(object sender, RoutedEventArgs e)

@@ -1,0 +1,6 @@
+namespace Selriro.Cylador.SpacPrj
+{
+    public partial class App : System.Windows.Application
+    {
+    }
+}
