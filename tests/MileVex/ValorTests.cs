@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Globalization;
 using System.Threading;
 using Selriro.MileVex.UiBr;
@@ -61,6 +62,21 @@ namespace Selriro.Tests.MileVex
             Assert.Equal("x", AuxTipoDatoEmbebidoCorto.GetStrDeDatoEmbebido(eTipoDatoEmbebidoCorto.NumeroEntero, "x", false));
             Assert.True(AuxTipoDatoEmbebidoCorto.IsEMailSendable("a@b.com; ;c@d.org"));
             Assert.False(AuxTipoDatoEmbebidoCorto.IsEMailSendable("a@b.com;nadie"));
+        }
+
+        [Fact]
+        public void LargeValuesRoundTripThroughCompressedBase64()
+        {
+            string lvobs, lvrtf;
+            AuxLOBs.GetPropDeObjeto(@"{\rtf1 hola}", eTipoDatoEmbebido.TextoRico, out lvobs, out lvrtf);
+            Assert.Equal("[RTF]", lvobs);
+            Assert.Equal(@"{\rtf1 hola}", AuxLOBs.GetObjetoDeProp(eTipoDatoEmbebido.TextoRico, lvobs, "[" + lvrtf + "]"));
+
+            var lioTabla = new DataTable("t");
+            lioTabla.Columns.Add("x", typeof(double));
+            lioTabla.Rows.Add(1.5);
+            AuxLOBs.GetPropDeObjeto(lioTabla, eTipoDatoEmbebido.Tabla, out lvobs, out lvrtf);
+            Assert.Equal(1.5, ((DataTable)AuxLOBs.GetObjetoDeProp(eTipoDatoEmbebido.Tabla, lvobs, lvrtf)).Rows[0]["x"]);
         }
 
         [Fact]
