@@ -59,10 +59,10 @@ namespace Selriro.MileVex.UiBr
           rivdtmHasta = DateTime.MaxValue;
           break;
         case eTipoFltFecha.SemanaPasada:
-          // Uses a fixed +1 rather than ivnroDiaIniSem: the end is one second before this week's
-          // Monday at the day-start offset, and the start is exactly 7 days earlier, e.g. Mon
-          // 06:00 minus 1 s gives Mon 05:59:59 the week before.
-          rivdtmHasta = DateTime.Today.AddDays(-(int)DateTime.Now.DayOfWeek + 1).AddMinutes(ivnroMinIniDia).AddSeconds(-1);
+          // Uses Monday rather than ivnroDiaIniSem: the end is one second before this week's
+          // Monday (on or before today) at the day-start offset, and the start is exactly 7 days
+          // earlier, e.g. Mon 06:00 minus 1 s gives Mon 05:59:59 the week before.
+          rivdtmHasta = DateTime.Today.AddDays(-(((int)DateTime.Now.DayOfWeek + 6) % 7)).AddMinutes(ivnroMinIniDia).AddSeconds(-1);
           rivdtmDesde = rivdtmHasta.AddDays(-7);
           break;
         case eTipoFltFecha.EsteMes:
