@@ -865,6 +865,14 @@ namespace Selriro.ZalsaVik.Graphics.Charting
         {
             return mioRectRender.Contains(vioPoint);
         }
+
+        // A box plot has no selectable points.
+        public bool Seleccionar(Rect vioRect)
+        {
+            return false;
+        }
+
+        public void ResetSel() { }
         #endregion
     } 
 }

@@ -329,7 +329,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 
         public eTipoDSDim ieTipoDSDim {
             get {
-                return eTipoDSDim.DSDimN;
+                return eTipoDSDim.VlrN;
             }
         }
 

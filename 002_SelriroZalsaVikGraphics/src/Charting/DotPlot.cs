@@ -1577,7 +1577,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
         if (mioUniSet.ioEspeCVActual != null) c = mioUniSet.ioEspeCVActual.ivnroDecimales;
         // With a data transform, the label shows the value turned back into original units while
         // the box stays at the transformed position.
-        if (mioUniSet.ioTrfDatos.ieTipoTrf != eTrfDatos.Identidad)
+        if (mioUniSet.ioTrfDatos.ieTipoTrf != eTipoTrf.SinTransformacion)
           ivstrGraf_Promedio =
             string.Format("Xm{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mioUniSet.ioTrfDatos.AntiTransformar(mioUniSet.ivvalPromedio), (short)(c + 1)), ((IEjeContinuoPref)mioEjeX).ivcodUnid);
         else ivstrGraf_Promedio =
@@ -1599,7 +1599,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
         {
           double ivvalExtremoDeLaSigma = bx * 3 * mioUniSet.ivvalDesvioEstandarLP;
           
-          if (mioUniSet.ioTrfDatos.ieTipoTrf != eTrfDatos.Identidad)
+          if (mioUniSet.ioTrfDatos.ieTipoTrf != eTipoTrf.SinTransformacion)
             ivstrGraf_Promedio =
               String.Format("Xm+3s{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mioUniSet.ioTrfDatos.AntiTransformar(mioUniSet.ivvalPromedio) + 3 * mioUniSet.ioTrfDatos.AntiTransformar(mioUniSet.ivvalDesvioEstandarLP), (short)(c + 1)), ((IEjeContinuoPref)mioEjeX).ivcodUnid);
           else ivstrGraf_Promedio =
@@ -1614,7 +1614,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
           }
 
 
-          if (mioUniSet.ioTrfDatos.ieTipoTrf != eTrfDatos.Identidad)
+          if (mioUniSet.ioTrfDatos.ieTipoTrf != eTipoTrf.SinTransformacion)
             ivstrGraf_Promedio =
               String.Format("Xm-3s{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mioUniSet.ioTrfDatos.AntiTransformar(mioUniSet.ivvalPromedio) - 3 * mioUniSet.ioTrfDatos.AntiTransformar(mioUniSet.ivvalDesvioEstandarLP), (short)(c + 1)), ((IEjeContinuoPref)mioEjeX).ivcodUnid);
           else ivstrGraf_Promedio =
@@ -1636,7 +1636,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
         {          
           double ivvalExtremoDeLaDosSigma = bx * 2 * mioUniSet.ivvalDesvioEstandarLP;
           
-          if (mioUniSet.ioTrfDatos.ieTipoTrf != eTrfDatos.Identidad)
+          if (mioUniSet.ioTrfDatos.ieTipoTrf != eTipoTrf.SinTransformacion)
             ivstrGraf_Promedio = 
               String.Format("Xm+2s{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mioUniSet.ioTrfDatos.AntiTransformar(mioUniSet.ivvalPromedio) + 2 * mioUniSet.ioTrfDatos.AntiTransformar(mioUniSet.ivvalDesvioEstandarLP), (short)(c + 1)), ((IEjeContinuoPref)mioEjeX).ivcodUnid);
           else ivstrGraf_Promedio =
@@ -1651,7 +1651,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
           }
 
 
-          if (mioUniSet.ioTrfDatos.ieTipoTrf != eTrfDatos.Identidad)
+          if (mioUniSet.ioTrfDatos.ieTipoTrf != eTipoTrf.SinTransformacion)
             ivstrGraf_Promedio =
               String.Format("Xm-2s{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mioUniSet.ioTrfDatos.AntiTransformar(mioUniSet.ivvalPromedio) - 2 * mioUniSet.ioTrfDatos.AntiTransformar(mioUniSet.ivvalDesvioEstandarLP), (short)(c + 1)), ((IEjeContinuoPref)mioEjeX).ivcodUnid);
           else ivstrGraf_Promedio =
@@ -1680,7 +1680,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
         
         short c = 2;
         if (mioUniSet.ioEspeCVActual != null) c = mioUniSet.ioEspeCVActual.ivnroDecimales;
-        if (mioUniSet.ioTrfDatos.ieTipoTrf != eTrfDatos.Identidad)
+        if (mioUniSet.ioTrfDatos.ieTipoTrf != eTipoTrf.SinTransformacion)
           ivstrGraf_Promedio =
             string.Format("{3}{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mioUniSet.ioTrfDatos.AntiTransformar(mioUniSet.ivvalMediana), (short)(c + 1)), ((IEjeContinuoPref)mioEjeX).ivcodUnid, S.Mediana);
         else ivstrGraf_Promedio =
@@ -1694,7 +1694,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
         }
 
         ivvalMediana = ax + bx * mioUniSet.ivvalQ1;
-        if (mioUniSet.ioTrfDatos.ieTipoTrf != eTrfDatos.Identidad)
+        if (mioUniSet.ioTrfDatos.ieTipoTrf != eTipoTrf.SinTransformacion)
           ivstrGraf_Promedio =
             string.Format("{3}{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mioUniSet.ioTrfDatos.AntiTransformar(mioUniSet.ivvalQ1), (short)(c + 1)), ((IEjeContinuoPref)mioEjeX).ivcodUnid, S.Q1);
         else ivstrGraf_Promedio =
@@ -1708,7 +1708,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
         }
 
         ivvalMediana = ax + bx * mioUniSet.ivvalQ3;
-        if (mioUniSet.ioTrfDatos.ieTipoTrf != eTrfDatos.Identidad)
+        if (mioUniSet.ioTrfDatos.ieTipoTrf != eTipoTrf.SinTransformacion)
           ivstrGraf_Promedio =
             string.Format("{3}{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mioUniSet.ioTrfDatos.AntiTransformar(mioUniSet.ivvalQ3), (short)(c + 1)), ((IEjeContinuoPref)mioEjeX).ivcodUnid, S.Q3);
         else ivstrGraf_Promedio =

@@ -143,7 +143,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 			if (mioTrf != null && mioEjeContinuoPref.ivblnVerLineaTrf)
 			{
 
-				if (vioTrf.ieTipoTrf != eTipoTrf.NoTransformar && mioEjeContinuoPref.ivblnVerLineaTrf)
+				if (vioTrf.ieTipoTrf != eTipoTrf.SinTransformacion && mioEjeContinuoPref.ivblnVerLineaTrf)
 				{
 					mioTxtTrf = mioTrf.iostrAplicadaAY(mioEjeContinuoPref.ivcodUnid, mioEjeStyle.ioTypeFace, mioEjeContinuoStyle.ivvalFontSizeTrf, mioEjeStyle.ioBrush);
 					mioTxtTrf.TextAlignment = TextAlignment.Left;
@@ -389,7 +389,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 
             if(mioTrf!= null && mioEjeContinuoPref.ivblnVerLineaTrf)
             {
-				if (vioTrf.ieTipoTrf != eTipoTrf.NoTransformar)
+				if (vioTrf.ieTipoTrf != eTipoTrf.SinTransformacion)
 				{
 					vlocValD += 2 + 2;
 					if (mioEjeContinuoStyle.ivvalFontSizeTrf > 0)
@@ -702,7 +702,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             bool vlocblnVertical = (!vlocblnInverso);
             bool vlocblnParaTransformar = false;
             if (mioTrf != null)
-               vlocblnParaTransformar = (mioTrf.ieTipoTrf != eTipoTrf.NoTransformar);
+               vlocblnParaTransformar = (mioTrf.ieTipoTrf != eTipoTrf.SinTransformacion);
 
 			mcoDrShapes.Clear();
 			vlocValsPxGridLines = new List<double>();
@@ -1018,7 +1018,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             if (mioTrf != null && mioEjeContinuoPref.ivblnVerLineaTrf)
             {
 
-				if (mioTrf.ieTipoTrf != eTipoTrf.NoTransformar)
+				if (mioTrf.ieTipoTrf != eTipoTrf.SinTransformacion)
 				{
 					// The transform line sits 2 px outside the edge. Its ticks start 3 px on the
 					// plot side and reach 6 px, so they cross the line.

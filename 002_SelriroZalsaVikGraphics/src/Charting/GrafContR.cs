@@ -15,7 +15,6 @@ using Selriro.MileVex.UiBrDc.Stat;
 using Selriro.ZalsaVik.Graphics;
 using Selriro.ZalsaVik.Graphics.Shapes;
 using Siberix.Report;
-using Siberix.Report.Export;
 using System.Xml.Serialization;
 using System.ComponentModel;
 

@@ -59,7 +59,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting {
                 mioUniSet.ivblnUtilizarEspeCVDePrueba = true;
             }
             // No transform is applied when the preference's type is Sin_P.
-            if (ioTrfDatos.ieTipoTrf != eTipoTrf.Sin_P) {
+            if (ioTrfDatos.ieTipoTrf != eTipoTrf.SinTransformacion) {
                 mioUniSet.AplicarTrf(ioTrfDatos);
             }
             if (ieTipoDistribucion != mioUniSet.ieTipoDistribucion) mioUniSet.ieTipoDistribucion = ieTipoDistribucion;

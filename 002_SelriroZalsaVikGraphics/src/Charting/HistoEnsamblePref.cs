@@ -93,9 +93,9 @@ namespace Selriro.ZalsaVik.Graphics.Charting
       ivblnMostrarHistoClases = true;
       ivblnMostrarTitulo = false;
       ivblnVisible = true;
-      ieTipoDistribucion = eTipoDistribucion.Innornal;
+      ieTipoDistribucion = eTipoDistribucion.Normal;
       ivblnMostrarEspe = true;
-      ieTipoTestDeNormalidad = eTipoTestDeNormalidad.KolmogorovSmirnov;
+      ieTipoTestDeNormalidad = eTipoTestDeNormalidad.AndersonDarling;
       // Starts with no data transform rather than a null reference.
       ioTrfDatos = new TrfDatos(eTipoTrf.SinTransformacion);
     }

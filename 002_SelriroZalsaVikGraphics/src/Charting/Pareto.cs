@@ -15,7 +15,6 @@ using Selriro.ZalsaVik.Graphics.Shapes;
 using Selriro.MileVex.UiBrDc.Stat;
 using SiberixGraph = Siberix.Graphics;
 using SiberixReport = Siberix.Report;
-using SiberixMath = Siberix.Math;
 using Selriro.MileVex.UiBrDc.Math;
 using Drawing2d = System.Drawing.Drawing2D;
 using Selriro.MileVex.UiBrDc;

@@ -200,7 +200,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             viccmdEnTabD.Visibility = Visibility.Visible;
             // This pin image uses a relative Uri, while DockPane and the XAML use the pack Uri of
             // the FenteTro assembly.
-            vicimgPin.Source = new BitmapImage(new Uri("Resources/pinHorizontal.gif", UriKind.Relative));
+            vicimgPin.Source = new BitmapImage(new Uri("pack://application:,,,/FenteTro;component/Resources/pinHorizontal.gif"));
             micgrdLayer00.ColumnDefinitions.Remove(mcoColDefs[vivnroPane.ToString("00") + "_00"]);
             for (short c = 1; c < vivnroPane; c++)
             {

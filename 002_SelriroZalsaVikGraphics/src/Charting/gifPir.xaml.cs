@@ -172,7 +172,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
         private void UnDockPane(Int16 vivnroPane, Button viccmdEnTabD, Image vicimgPin)
         {
             viccmdEnTabD.Visibility = Visibility.Visible;
-            vicimgPin.Source = new BitmapImage(new Uri("Resources/pinHorizontal.gif", UriKind.Relative));
+            vicimgPin.Source = new BitmapImage(new Uri("pack://application:,,,/FenteTro;component/Resources/pinHorizontal.gif"));
 
             micgrdLayer00.ColumnDefinitions.Remove(mcoColDefs[vivnroPane.ToString("00") + "_00"]);
 

@@ -141,7 +141,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
         {
             viccmdEnTabD.Visibility = Visibility.Visible;
             vicimgPin.Source = new System.Windows.Media.Imaging.BitmapImage(
-                new Uri("Resources/pinHorizontal.gif", UriKind.Relative));
+                new Uri("pack://application:,,,/FenteTro;component/Resources/pinHorizontal.gif"));
             // Undoes DockPane in the opposite direction. Removing a column the grid does not
             // contain returns false and does nothing, so the loops below do not need to check
             // which panes are pinned.

@@ -62,11 +62,11 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
                     {
                         DashStylePicker.scoImageDeDashStyle = new Dictionary<eDashStyle, BitmapImage>();
 
-                        DashStylePicker.scoImageDeDashStyle.Add(eDashStyle.Solid, new System.Windows.Media.Imaging.BitmapImage(new System.Uri("pack://application:,,,/Resources/DashStyle_Solid.png")));
-                        DashStylePicker.scoImageDeDashStyle.Add(eDashStyle.Dash, new System.Windows.Media.Imaging.BitmapImage(new System.Uri("pack://application:,,,/Resources/DashStyle_Dash.png")));
-                        DashStylePicker.scoImageDeDashStyle.Add(eDashStyle.Dot, new System.Windows.Media.Imaging.BitmapImage(new System.Uri("pack://application:,,,/Resources/DashStyle_Dot.png")));
-                        DashStylePicker.scoImageDeDashStyle.Add(eDashStyle.DashDot, new System.Windows.Media.Imaging.BitmapImage(new System.Uri("pack://application:,,,/Resources/DashStyle_DashDot.png")));
-                        DashStylePicker.scoImageDeDashStyle.Add(eDashStyle.DashDotDot, new System.Windows.Media.Imaging.BitmapImage(new System.Uri("pack://application:,,,/Resources/DashStyle_DashDotDot.png")));
+                        DashStylePicker.scoImageDeDashStyle.Add(eDashStyle.Solid, new System.Windows.Media.Imaging.BitmapImage(new System.Uri("pack://application:,,,/FenteTro;component/Resources/DashStyle_Solid.png")));
+                        DashStylePicker.scoImageDeDashStyle.Add(eDashStyle.Dash, new System.Windows.Media.Imaging.BitmapImage(new System.Uri("pack://application:,,,/FenteTro;component/Resources/DashStyle_Dash.png")));
+                        DashStylePicker.scoImageDeDashStyle.Add(eDashStyle.Dot, new System.Windows.Media.Imaging.BitmapImage(new System.Uri("pack://application:,,,/FenteTro;component/Resources/DashStyle_Dot.png")));
+                        DashStylePicker.scoImageDeDashStyle.Add(eDashStyle.DashDot, new System.Windows.Media.Imaging.BitmapImage(new System.Uri("pack://application:,,,/FenteTro;component/Resources/DashStyle_DashDot.png")));
+                        DashStylePicker.scoImageDeDashStyle.Add(eDashStyle.DashDotDot, new System.Windows.Media.Imaging.BitmapImage(new System.Uri("pack://application:,,,/FenteTro;component/Resources/DashStyle_DashDotDot.png")));
                     }
                 }
 

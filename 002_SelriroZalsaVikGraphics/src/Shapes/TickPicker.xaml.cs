@@ -75,15 +75,15 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
                         // A new dictionary is started so that entries added before the exception
                         // cannot make the second round of Add calls fail on a duplicate key.
                         scoImageDeTipoDrPoint = new Dictionary<eTipoDrPoint, BitmapImage>();
-                        scoImageDeTipoDrPoint.Add(eTipoDrPoint.Circulo, new BitmapImage(new System.Uri(@"pack://application:,,,/Resources/eTipoDrPoint_Circulo16x16.png")));
-                        scoImageDeTipoDrPoint.Add(eTipoDrPoint.Cuadrado, new BitmapImage(new System.Uri(@"pack://application:,,,/Resources/eTipoDrPoint_Cuadrado16x16.png")));
-                        scoImageDeTipoDrPoint.Add(eTipoDrPoint.Rombo, new BitmapImage(new System.Uri(@"pack://application:,,,/Resources/eTipoDrPoint_Rombo16x16.png")));
-                        scoImageDeTipoDrPoint.Add(eTipoDrPoint.TrianguloHaciaArriba, new BitmapImage(new System.Uri(@"pack://application:,,,/Resources/eTipoDrPoint_TriangArriba16x16.png")));
-                        scoImageDeTipoDrPoint.Add(eTipoDrPoint.TrianguloHaciaAbajo, new BitmapImage(new System.Uri(@"pack://application:,,,/Resources/eTipoDrPoint_TriangAbajo16x16.png")));
-                        scoImageDeTipoDrPoint.Add(eTipoDrPoint.TrianguloHaciaArribaYAbajo, new BitmapImage(new System.Uri(@"pack://application:,,,/Resources/eTipoDrPoint_TriangArribaAbajo16x16.png")));
-                        scoImageDeTipoDrPoint.Add(eTipoDrPoint.Cruz, new BitmapImage(new System.Uri(@"pack://application:,,,/Resources/eTipoDrPoint_Cruz16x16.png")));
-                        scoImageDeTipoDrPoint.Add(eTipoDrPoint.Cruz45, new BitmapImage(new System.Uri(@"pack://application:,,,/Resources/eTipoDrPoint_Cruz4516x16.png")));
-                        scoImageDeTipoDrPoint.Add(eTipoDrPoint.Tilde, new BitmapImage(new System.Uri(@"pack://application:,,,/Resources/eTipoDrPoint_Tilde16x16.png")));
+                        scoImageDeTipoDrPoint.Add(eTipoDrPoint.Circulo, new BitmapImage(new System.Uri(@"pack://application:,,,/FenteTro;component/Resources/eTipoDrPoint_Circulo16x16.png")));
+                        scoImageDeTipoDrPoint.Add(eTipoDrPoint.Cuadrado, new BitmapImage(new System.Uri(@"pack://application:,,,/FenteTro;component/Resources/eTipoDrPoint_Cuadrado16x16.png")));
+                        scoImageDeTipoDrPoint.Add(eTipoDrPoint.Rombo, new BitmapImage(new System.Uri(@"pack://application:,,,/FenteTro;component/Resources/eTipoDrPoint_Rombo16x16.png")));
+                        scoImageDeTipoDrPoint.Add(eTipoDrPoint.TrianguloHaciaArriba, new BitmapImage(new System.Uri(@"pack://application:,,,/FenteTro;component/Resources/eTipoDrPoint_TriangArriba16x16.png")));
+                        scoImageDeTipoDrPoint.Add(eTipoDrPoint.TrianguloHaciaAbajo, new BitmapImage(new System.Uri(@"pack://application:,,,/FenteTro;component/Resources/eTipoDrPoint_TriangAbajo16x16.png")));
+                        scoImageDeTipoDrPoint.Add(eTipoDrPoint.TrianguloHaciaArribaYAbajo, new BitmapImage(new System.Uri(@"pack://application:,,,/FenteTro;component/Resources/eTipoDrPoint_TriangArribaAbajo16x16.png")));
+                        scoImageDeTipoDrPoint.Add(eTipoDrPoint.Cruz, new BitmapImage(new System.Uri(@"pack://application:,,,/FenteTro;component/Resources/eTipoDrPoint_Cruz16x16.png")));
+                        scoImageDeTipoDrPoint.Add(eTipoDrPoint.Cruz45, new BitmapImage(new System.Uri(@"pack://application:,,,/FenteTro;component/Resources/eTipoDrPoint_Cruz4516x16.png")));
+                        scoImageDeTipoDrPoint.Add(eTipoDrPoint.Tilde, new BitmapImage(new System.Uri(@"pack://application:,,,/FenteTro;component/Resources/eTipoDrPoint_Tilde16x16.png")));
                     }
                 }
                 // Both branches add the same nine keys, so any eTipoDrPoint outside these nine has

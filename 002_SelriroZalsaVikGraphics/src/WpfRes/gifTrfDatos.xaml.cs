@@ -65,7 +65,7 @@ namespace Selriro.ZalsaVik.Graphics.WpfRes {
 
 			// Multiplier and offset are only checked when there is data to check them against and
 			// a transformation is actually chosen.
-			if (maoUniSet != null && trfDatos.ieTipoTrf != eTipoTrfDatos.No_Transformation) {
+			if (maoUniSet != null && trfDatos.ieTipoTrf != eTipoTrf.SinTransformacion) {
 				if (maoUniSet.Length == 1) {
 					UniSet uniSet = (UniSet)maoUniSet[0];
 					double dblMultiplier = trfDatos.ivvalMultiplier;
