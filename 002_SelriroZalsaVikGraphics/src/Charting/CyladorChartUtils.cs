@@ -180,18 +180,10 @@ namespace Selriro.ZalsaVik.Graphics.Charting {
 
         #region Pens y brushes
 
-        private static readonly Dictionary<Color, Brush> mcoBrushes = new Dictionary<Color, Brush>();
-        private static readonly Dictionary<Color, Brush> mcoBrushesSel = new Dictionary<Color, Brush>();
-        private static readonly Dictionary<KeyValuePair<Color, double>, Pen> mcoPens = new Dictionary<KeyValuePair<Color, double>, Pen>();
-
-        /// <summary>A frozen solid brush per colour, cached.</summary>
+        /// <summary>A frozen solid brush of the colour.</summary>
         public static Brush ioBrushDeClr(Color vioClr) {
-            Brush lo;
-            if (!mcoBrushes.TryGetValue(vioClr, out lo)) {
-                lo = new SolidColorBrush(vioClr);
-                lo.Freeze();
-                mcoBrushes[vioClr] = lo;
-            }
+            Brush lo = new SolidColorBrush(vioClr);
+            lo.Freeze();
             return lo;
         }
 
@@ -200,30 +192,21 @@ namespace Selriro.ZalsaVik.Graphics.Charting {
         /// each way, like the styles' selected-point brushes. Left unfrozen, as it is animated.
         /// </summary>
         public static Brush ioBrushSelDeClr(Color vioClr) {
-            Brush lo;
-            if (!mcoBrushesSel.TryGetValue(vioClr, out lo)) {
-                SolidColorBrush loBrush = new SolidColorBrush(vioClr);
-                System.Windows.Media.Animation.ColorAnimation a = new System.Windows.Media.Animation.ColorAnimation();
-                a.From = vioClr;
-                a.To = ColorAux.ioClrBWContrastandoCon(vioClr);
-                a.RepeatBehavior = System.Windows.Media.Animation.RepeatBehavior.Forever;
-                a.AutoReverse = true;
-                a.Duration = new Duration(new TimeSpan(0, 0, 1));
-                loBrush.BeginAnimation(SolidColorBrush.ColorProperty, a);
-                mcoBrushesSel[vioClr] = lo = loBrush;
-            }
-            return lo;
+            SolidColorBrush loBrush = new SolidColorBrush(vioClr);
+            System.Windows.Media.Animation.ColorAnimation a = new System.Windows.Media.Animation.ColorAnimation();
+            a.From = vioClr;
+            a.To = ColorAux.ioClrBWContrastandoCon(vioClr);
+            a.RepeatBehavior = System.Windows.Media.Animation.RepeatBehavior.Forever;
+            a.AutoReverse = true;
+            a.Duration = new Duration(new TimeSpan(0, 0, 1));
+            loBrush.BeginAnimation(SolidColorBrush.ColorProperty, a);
+            return loBrush;
         }
 
-        /// <summary>A frozen pen per colour and thickness, cached.</summary>
+        /// <summary>A frozen pen of the colour and thickness.</summary>
         public static Pen ioPenDeColorYGrosor(Color vioClr, double vivvalGrosor) {
-            Pen lo;
-            var lk = new KeyValuePair<Color, double>(vioClr, vivvalGrosor);
-            if (!mcoPens.TryGetValue(lk, out lo)) {
-                lo = new Pen(ioBrushDeClr(vioClr), vivvalGrosor);
-                lo.Freeze();
-                mcoPens[lk] = lo;
-            }
+            Pen lo = new Pen(ioBrushDeClr(vioClr), vivvalGrosor);
+            lo.Freeze();
             return lo;
         }
 
