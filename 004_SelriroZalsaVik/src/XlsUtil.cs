@@ -63,10 +63,8 @@ namespace Selriro.ZalsaVik {
                 ExcelWorksheet xlsws = xlse.Workbook.Worksheets[vivnomWS];
                 if (xlsws == null) { throw new Exception(string.Format("Worksheet [{0}] not found in file [{1}]", vivnomWS, vivnomXlsFile)); }
 
-                for (int fila = 0; xlsws.GetValue(fila, vivnroColBusqueda) != null; fila++) {
-                    // The match is always read from column 1, whatever vivnroColBusqueda is. That
-                    // parameter only decides where the scan ends.
-                    if (xlsws.GetValue(fila, 1).ToString().Trim() == vivstrABuscar.Trim()) {
+                for (int fila = 1; xlsws.GetValue(fila, vivnroColBusqueda + 1) != null; fila++) {
+                    if (xlsws.GetValue(fila, vivnroColBusqueda + 1).ToString().Trim() == vivstrABuscar.Trim()) {
                         return xlsws.GetValue(fila, vivnroColResultado + 1).ToString().Trim();
                     }
                 }
