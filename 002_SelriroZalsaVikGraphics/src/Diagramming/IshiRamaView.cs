@@ -12,7 +12,6 @@ using System.Collections.ObjectModel;
 using System.Xml.Serialization;
 using System.Windows.Media.Imaging;
 using System.Xml;
-using Selriro.MileVex.Wpf;
 
 namespace Selriro.ZalsaVik.Graphics.Diagramming {
 
