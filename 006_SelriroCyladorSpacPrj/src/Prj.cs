@@ -28,7 +28,7 @@ namespace Selriro.Cylador.SpacPrj
 
         public Prj()
         {
-            Background = Brushes.White;
+            Background = Brushes.Transparent;
             Crear("");
         }
 
