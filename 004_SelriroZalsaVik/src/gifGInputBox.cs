@@ -256,7 +256,7 @@ namespace Selriro.ZalsaVik
                 }
 
                 // A non-empty pattern is checked against the text as it stands after any
-                // reformatting above, and a match returns at once.
+                // reformatting above.
                 if (mioRegExHolder != null)
                 {
                     if (!string.IsNullOrEmpty(mioRegExHolder.ivstrRegEx))
@@ -273,7 +273,6 @@ namespace Selriro.ZalsaVik
                             }
                             return false;
                         }
-                        else return true;
                     }
                 }
 

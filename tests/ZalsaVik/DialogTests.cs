@@ -41,6 +41,19 @@ namespace Selriro.Tests.ZalsaVik
         }
 
         [Fact]
+        public void InputBoxGivesTheTextThatMatchesItsPattern()
+        {
+            using (var lif = new gifGInputBox("Lote", eTipoDatoEmbebidoCorto.Texto, null))
+            {
+                lif.AsignarRegEx(new RegExHolder { ivstrRegEx = "^L[0-9]+$" });
+                lif.Show();
+                Control<TextBox>(lif, "mictxtValor").Text = "L42";
+                Control<Button>(lif, "miccmdOk").PerformClick();
+                Assert.Equal("L42", lif.ioResultado);
+            }
+        }
+
+        [Fact]
         public void InputBoxWithAListGivesTheChosenIndex()
         {
             using (var lif = new gifGInputBox("Elegir", new List<string> { "a", "b", "c" }, 1))
