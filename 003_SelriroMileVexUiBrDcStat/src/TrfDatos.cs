@@ -42,12 +42,13 @@ namespace Selriro.MileVex.UiBrDc.Stat
             if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs(info));
         }
 
-        /// <summary>Setting the type gives it its parameters at their defaults.</summary>
+        /// <summary>Setting another type gives it its parameters at their defaults.</summary>
         public eTipoTrf ieTipoTrf
         {
             get { return mieTipoTrf; }
             set
             {
+                if (mcoTrfDatosParam != null && mieTipoTrf == value) return;
                 mieTipoTrf = value;
                 mcoTrfDatosParam = new List<TrfDatosParam>();
                 if (value == eTipoTrf.BoxCox) mcoTrfDatosParam.Add(new TrfDatosParam(StatResources.TrfDatos_Lambda, 0.5));

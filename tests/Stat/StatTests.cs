@@ -56,6 +56,9 @@ namespace Selriro.Tests.Stat
         {
             UniSet lo = new UniSet(mavvalCap, null, null, -1);
             lo.AsignarEspeCV(new EspeCV(9, 10, 11));
+            // Mean: ∓ t(0.975; 4 effective DF) s/√n, read before any capability index.
+            Assert.Equal(string.Format(StatResources.UniSet_ICIntervalo, MathAux.ivstrFormatDeciRel(9.809553, 4), MathAux.ivstrFormatDeciRel(10.290447, 4)),
+                lo.GetStrParametro(eTipoParametro.Promedio, eTipoIC.IC95));
             Assert.Equal(string.Format(StatResources.UniSet_ICIntervalo, MathAux.ivstrFormatDeciRel(0.668622, 4), MathAux.ivstrFormatDeciRel(2.058198, 4)),
                 lo.GetStrParametro(eTipoParametro.Pp, eTipoIC.IC95));
             Assert.Equal("> " + MathAux.ivstrFormatDeciRel(0.757214, 4), lo.GetStrParametro(eTipoParametro.Pp, eTipoIC.IC95Mayor));

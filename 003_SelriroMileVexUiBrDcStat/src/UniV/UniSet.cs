@@ -1782,8 +1782,8 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
           vieTipoIC == eTipoIC.IC95Menor ||
           vieTipoIC == eTipoIC.IC99Menor;
 
-        // Capability indices use n - 1. Mean and SD use the effective degrees of freedom from the
-        // last CalcularCP, which stay 0 until it has run.
+        // Capability indices use n - 1. Mean and SD use the effective degrees of freedom of
+        // CalcularCP, run here when it has not run yet.
         int lnumGradosLib = 0;
         switch (vieTipoParametro) {
           case eTipoParametro.Pp:
@@ -1795,6 +1795,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
           case eTipoParametro.DesvioEstandarCP:
           case eTipoParametro.DesvioEstandarLP:
           case eTipoParametro.Promedio:
+            if (!mivblnNivel_Cp_Calculado) CalcularCP();
             lnumGradosLib = mivnumDFEfectivos;
             break;
         }
