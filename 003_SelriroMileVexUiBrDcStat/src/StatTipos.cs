@@ -67,3 +67,9 @@ namespace Selriro.MileVex.UiBrDc.Stat
         bool ivblnCuentasAreaDeOportunidadFija { get; }
     }
 }
+
+namespace Selriro.MileVex.UiBrDc.Stat.Spc
+{
+    /// <summary>Rules by which a control-chart point is out of control (fuera de control).</summary>
+    public enum eTipoFdC { PuntosFueraDeLCSuperior, PuntosFueraDeLCInferior, SubSetsReservados_2de3Sobre2s, SubSetsReservados_4de5Sobre1s, SubSetsReservados_8deUnLado, BeyondLimits, BeyondLimits_BJ }
+}
