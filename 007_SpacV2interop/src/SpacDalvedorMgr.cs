@@ -315,32 +315,7 @@ namespace SpacV2interop
 			{
 				if (vioRDalvedorCara == null)
 				{
-					// The dialog result is not checked here. Cancellation is detected by coFlts
-					// being left null, and in that case the method returns false.
-					gifFiltroDalvedor gifFiltroDalvedor = new gifFiltroDalvedor();
-					gifFiltroDalvedor.ShowDialog();
-					if (gifFiltroDalvedor.coFlts == null)
-					{
-						result = false;
-						return result;
-					}
-					// The identifier prompt is shown only in interactive sessions. Choosing No
-					// skips identifier values entirely, leaving vId null.
-					if (Environment.UserInteractive && System.Windows.MessageBox.Show(Resource1.SpacDalvedorMgr_IncorporarId, "", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
-					{
-						gifGSel2 gifGSel = new gifGSel2(new VIds());
-						if (((Form)gifGSel).ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
-						{
-							result = false;
-							return result;
-						}
-						// A picker closed with OK but no selection is treated as a cancel.
-						if (gifGSel.ioVSelItem == null) return false;
-						vId = (gifGSel.ioVSelItem as VId);
-						rivnomId = vId.ivnomId;
-					}
-					rDalvedorCara = new RDalvedorCara();
-					gifFiltroDalvedor.llenarFiltros(rDalvedorCara.coFlts, eTipoObjetoR.RDalvedorCara);
+					if (!FiltrarConDialogo(ref rDalvedorCara, ref vId, ref rivnomId)) return false;
 				}
 				else
 				{
@@ -412,17 +387,17 @@ namespace SpacV2interop
 				string[] array8 = ioRInfoKO.avstr[num++];
 				foreach (NivelKO nivelKO in rDalvedorCara.ioRInfoKO.aoNivelKOs)
 				{
-					using (IEnumerator<NivelKO> enumerator3 = nivelKO.aoNivelKOs.GetEnumerator())
+					using (IEnumerator<NivelKO> enumerator3 = ((IEnumerable<NivelKO>)nivelKO.aoNivelKOs).GetEnumerator())
 					{
 						while (enumerator3.MoveNext())
 						{
 							NivelKO current3 = enumerator3.Current;
-							using (IEnumerator<NivelKO> enumerator4 = current3.aoNivelKOs.GetEnumerator())
+							using (IEnumerator<NivelKO> enumerator4 = ((IEnumerable<NivelKO>)current3.aoNivelKOs).GetEnumerator())
 							{
 								while (enumerator4.MoveNext())
 								{
 									NivelKO current4 = enumerator4.Current;
-									using (IEnumerator<NivelKO> enumerator5 = current4.aoNivelKOs.GetEnumerator())
+									using (IEnumerator<NivelKO> enumerator5 = ((IEnumerable<NivelKO>)current4.aoNivelKOs).GetEnumerator())
 									{
 										while (enumerator5.MoveNext())
 										{
@@ -521,6 +496,42 @@ namespace SpacV2interop
 				throw;
 			}
 			return result;
+		}
+
+		/// <summary>
+		/// Filter dialog (WPF) of GetEnsas, in its own method so that the filter-code path also runs where
+		/// WPF does not load. False when the user cancels.
+		/// </summary>
+		private bool FiltrarConDialogo(ref RDalvedorCara rDalvedorCara, ref VId vId, ref string rivnomId)
+		{
+			bool result;
+			// The dialog result is not checked here. Cancellation is detected by coFlts
+			// being left null, and in that case the method returns false.
+			gifFiltroDalvedor gifFiltroDalvedor = new gifFiltroDalvedor();
+			gifFiltroDalvedor.ShowDialog();
+			if (gifFiltroDalvedor.coFlts == null)
+			{
+				result = false;
+				return result;
+			}
+			// The identifier prompt is shown only in interactive sessions. Choosing No
+			// skips identifier values entirely, leaving vId null.
+			if (Environment.UserInteractive && System.Windows.MessageBox.Show(Resource1.SpacDalvedorMgr_IncorporarId, "", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
+			{
+				gifGSel2 gifGSel = new gifGSel2(new VIds());
+				if (((Form)gifGSel).ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
+				{
+					result = false;
+					return result;
+				}
+				// A picker closed with OK but no selection is treated as a cancel.
+				if (gifGSel.ioVSelItem == null) return false;
+				vId = (gifGSel.ioVSelItem as VId);
+				rivnomId = vId.ivnomId;
+			}
+			rDalvedorCara = new RDalvedorCara();
+			gifFiltroDalvedor.llenarFiltros(rDalvedorCara.coFlts, eTipoObjetoR.RDalvedorCara);
+			return true;
 		}
 
 		/// <summary>
@@ -832,12 +843,12 @@ namespace SpacV2interop
 				double[] array4 = ioRInfoKO.avval[num2++];
 				foreach (NivelKO nivelKO in rDalvedor.ioRInfoKO.aoNivelKOs)
 				{
-					using (IEnumerator<NivelKO> enumerator2 = nivelKO.aoNivelKOs.GetEnumerator())
+					using (IEnumerator<NivelKO> enumerator2 = ((IEnumerable<NivelKO>)nivelKO.aoNivelKOs).GetEnumerator())
 					{
 						while (enumerator2.MoveNext())
 						{
 							NivelKO current2 = enumerator2.Current;
-							using (IEnumerator<NivelKO> enumerator3 = current2.aoNivelKOs.GetEnumerator())
+							using (IEnumerator<NivelKO> enumerator3 = ((IEnumerable<NivelKO>)current2.aoNivelKOs).GetEnumerator())
 							{
 								while (enumerator3.MoveNext())
 								{
@@ -918,7 +929,7 @@ namespace SpacV2interop
 				int num = 0;
 				int num2 = 0;
 				double[] array = ioRInfoKO.avval[num2++];
-				using (IEnumerator<NivelKO> enumerator = rDalvedorCaraPend.ioRInfoKO.aoNivelKOs.GetEnumerator())
+				using (IEnumerator<NivelKO> enumerator = ((IEnumerable<NivelKO>)rDalvedorCaraPend.ioRInfoKO.aoNivelKOs).GetEnumerator())
 				{
 					while (enumerator.MoveNext())
 					{

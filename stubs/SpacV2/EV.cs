@@ -228,7 +228,7 @@ namespace Selriro.Cylador.Spac.Br.EV.ginCara
         eCar_AbierChkFp = 20, caraAEstado = 20,
         eCar_Categoria = 30, caraCOrd = 30
     }
-    public interface IVCara
+    public interface IVCara : Selriro.MileVex.UiBr.IVSelItem
     {
         string ivcodCara { get; }
         string ivnomCara { get; }
