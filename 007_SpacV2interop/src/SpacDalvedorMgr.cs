@@ -969,12 +969,12 @@ namespace SpacV2interop
 			VProd vProd = VProds.Cache.GetVProd(vivcodProd, 0);
 			if (vProd == null)
 			{
-				throw new Exception(Resource1.Dalvedor_ProdInexistente);
+				throw new Exception(string.Format(Resource1.Dalvedor_ProdInexistente, vivcodProd));
 			}
 			VEtap vEtap = VEtaps.Cache.GetVEtap(vivcodEtap, 0);
 			if (vEtap == null)
 			{
-				throw new Exception(Resource1.Dalvedor_EtapInexistente);
+				throw new Exception(string.Format(Resource1.Dalvedor_EtapInexistente, vivcodEtap));
 			}
 			string ivcodFami = vProd.ivcodFami;
 			VProts vProtsDeProdEtap = VProts.Cache.GetVProtsDeProdEtap(vivcodProd, vivcodEtap, 0);
