@@ -45,10 +45,10 @@ namespace Selriro.Tests.SpacV2interop
                 ISpacMgr loSpacMgr = new SpacMgr();
                 Assert.Equal(AppDomain.CurrentDomain.BaseDirectory, loSpacMgr.GetivnomValorConfig("SpacV2Uri"));
                 Assert.True(loSpacMgr.IsSpacV2Disponible);
-                string livcod = "SpacV2interopTests_" + Guid.NewGuid().ToString("N");
-                Assert.Equal("def", loSpacMgr.GetValorDeLocalStorage(livcod, "def"));
-                loSpacMgr.SetValorDeLocalStorage(livcod, "guardado");
-                Assert.Equal("guardado", loSpacMgr.GetValorDeLocalStorage(livcod, "def"));
+                Assert.Equal("def", loSpacMgr.GetValorDeLocalStorage("SpacV2interopTests_Nada", "def"));
+                string livstr = Guid.NewGuid().ToString("N");
+                loSpacMgr.SetValorDeLocalStorage("SpacV2interopTests", livstr);
+                Assert.Equal(livstr, loSpacMgr.GetValorDeLocalStorage("SpacV2interopTests", "def"));
             });
         }
 
