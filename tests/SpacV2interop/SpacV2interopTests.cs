@@ -152,15 +152,15 @@ namespace Selriro.Tests.SpacV2interop
                 HostSpacV2.Login();
                 int livnum = HostSpacV2.Ensayo(9.95, 10.05).ivnumDalvedor;
                 ISpacDalvedorMgr loMgr = new SpacDalvedorMgr();
-                string[] lavcod = { "ivdtmDalvedor.Desde", "ivdtmDalvedor.Hasta", "ivcodProd" };
-                string[] lavstr = { DateTime.Today.ToString("yyyyMMddHHmmss"), DateTime.Today.AddDays(1).ToString("yyyyMMddHHmmss"), "P100" };
+                string[] lavcod = { "ivdtmDalvedor.Desde", "ivdtmDalvedor.Hasta", "ivcodProd", "ivcodId" };
+                string[] lavstr = { DateTime.Today.ToString("yyyyMMddHHmmss"), DateTime.Today.AddDays(1).ToString("yyyyMMddHHmmss"), "P100", "LOTE" };
                 string[] lavcodProds = null, lavcodEtaps = null, lavcodFuens = null, lavtms = null, lavnomValorIds = null, lavcodUsuas = null, lavcodCaras = null, lavbitTipos = null;
                 int[] lavnumEnsas = null; short[] lavnroObss = null; double[] lavvalXms = null, lavvalRSs = null; string livnomId = null;
                 Assert.True(loMgr.GetEnsasDeFiltros(ref lavcod, ref lavstr, ref lavcodProds, ref lavcodEtaps, ref lavcodFuens, ref lavnumEnsas, ref lavtms, ref livnomId, ref lavnomValorIds, ref lavcodUsuas, ref lavcodCaras, ref lavbitTipos, ref lavnroObss, ref lavvalXms, ref lavvalRSs));
                 int i = Array.FindIndex(lavnumEnsas, n => n == livnum);
                 Assert.Equal(new[] { "DIAM", "LARGO" }, new[] { lavcodCaras[i], lavcodCaras[i + 1] });
-                Assert.Equal(new object[] { "P100", "REC", "PROV1", "ANA", "V", (short)2, 10.0, 0.1 },
-                    new object[] { lavcodProds[i], lavcodEtaps[i], lavcodFuens[i], lavcodUsuas[i], lavbitTipos[i], lavnroObss[i], Math.Round(lavvalXms[i], 9), Math.Round(lavvalRSs[i], 9) });
+                Assert.Equal(new object[] { "P100", "REC", "PROV1", "ANA", "L-001", "V", (short)2, 10.0, 0.1 },
+                    new object[] { lavcodProds[i], lavcodEtaps[i], lavcodFuens[i], lavcodUsuas[i], lavnomValorIds[i], lavbitTipos[i], lavnroObss[i], Math.Round(lavvalXms[i], 9), Math.Round(lavvalRSs[i], 9) });
                 Assert.Equal(lavnumEnsas.Length, lavtms.Length);
 
                 lavcod = new[] { "ivcodProd" };
