@@ -156,7 +156,8 @@ namespace Selriro.Cylador.SpacCE
         private void EmitirPPT()
         {
             Type appType = Type.GetTypeFromCLSID(new Guid("91493441-5A91-11CF-8700-00AA0060263B"));
-            Microsoft.Office.Interop.PowerPoint.Application appPowerPoint = (Microsoft.Office.Interop.PowerPoint.Application)(Activator.CreateInstance(appType));
+            // Late-bound: no interop assembly for PowerPoint is served, so its members are called by name.
+            dynamic appPowerPoint = Activator.CreateInstance(appType);
 
             appPowerPoint.Visible = Microsoft.Office.Core.MsoTriState.msoTrue;
             var presentaciones = appPowerPoint.Presentations;
