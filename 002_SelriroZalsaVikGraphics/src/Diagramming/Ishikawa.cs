@@ -179,10 +179,12 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
         }
 
         /// <summary>
-        /// Lays the causes out again from the main bone, with the branch lengths new causes get.
+        /// Lays the causes out again from the main bone, with the branch lengths new causes get;
+        /// before any diagram there is nothing to lay out.
         /// </summary>
         public void ReposicionarHijos()
         {
+            if (mioIshiRamaView == null) return;
             mioIshiRamaView.PosicionarHijos(Math.Abs(ivvalHeight / 2 * Math.Sin(ivvalAngulo)));
             foreach (IshiRamaView lo in mioIshiRamaView.coIshiRamaViews) lo.ReUbicar();
         }
