@@ -65,15 +65,15 @@ namespace Selriro.ZalsaVik.Graphics
                 if(vcoVGrafs != null && vcoVTexts == null) {this.micborTexts.Visibility = Visibility.Collapsed; this.micborGrafs.SetValue(Grid.ColumnSpanProperty, 2);}
             }
             
-            // The printer option stands for eHojaCalculo, here and in micchk_Checked and
+            // The printer option stands for Printer, here and in micchk_Checked and
             // ieTipoSalidaRpt. These three places must stay in step. A null array throws on
             // Contains.
-            if (!vaeTipoSalidaRpts.Contains(eTipoSalidaRpt.eHojaCalculo)) micoptPrinter.Visibility = Visibility.Collapsed;
-            if (!vaeTipoSalidaRpts.Contains(eTipoSalidaRpt.eXls)) micoptXls.Visibility = Visibility.Collapsed;
-            if (!vaeTipoSalidaRpts.Contains(eTipoSalidaRpt.ePpt)) micoptPpt.Visibility = Visibility.Collapsed;
-            if (!vaeTipoSalidaRpts.Contains(eTipoSalidaRpt.eDoc)) micoptDoc.Visibility = Visibility.Collapsed;
-            if (!vaeTipoSalidaRpts.Contains(eTipoSalidaRpt.ePdf)) micoptPdf.Visibility = Visibility.Collapsed;
-            if (!vaeTipoSalidaRpts.Contains(eTipoSalidaRpt.eHtml5)) micoptHtml5.Visibility = Visibility.Collapsed;
+            if (!vaeTipoSalidaRpts.Contains(eTipoSalidaRpt.Printer)) micoptPrinter.Visibility = Visibility.Collapsed;
+            if (!vaeTipoSalidaRpts.Contains(eTipoSalidaRpt.Excel)) micoptXls.Visibility = Visibility.Collapsed;
+            if (!vaeTipoSalidaRpts.Contains(eTipoSalidaRpt.PowerPoint)) micoptPpt.Visibility = Visibility.Collapsed;
+            if (!vaeTipoSalidaRpts.Contains(eTipoSalidaRpt.Word)) micoptDoc.Visibility = Visibility.Collapsed;
+            if (!vaeTipoSalidaRpts.Contains(eTipoSalidaRpt.PDF)) micoptPdf.Visibility = Visibility.Collapsed;
+            if (!vaeTipoSalidaRpts.Contains(eTipoSalidaRpt.Html5)) micoptHtml5.Visibility = Visibility.Collapsed;
 
             // Set last, so the bindings read the already filled visible lists.
             this.DataContext = this;
@@ -119,40 +119,40 @@ namespace Selriro.ZalsaVik.Graphics
 
         /// <summary>
         /// All six radio buttons share this handler. It maps the control's Name to a format, so
-        /// renaming one in XAML silently falls back to ePpt.
+        /// renaming one in XAML silently falls back to PowerPoint.
         /// </summary>
         private void micchk_Checked(object sender, System.Windows.RoutedEventArgs e)
         {
             // Without per-format lists, the visible lists never change.
             if (mcoVGrafEspecificos == null && mcoVTextEspecificos == null) return;
-            eTipoSalidaRpt eTipoSalidaRpt = eTipoSalidaRpt.ePpt;
+            eTipoSalidaRpt lieTipoSalidaRpt = eTipoSalidaRpt.PowerPoint;
             switch ((sender as Control).Name)
             {
                 case "micoptDoc":
-                    eTipoSalidaRpt = eTipoSalidaRpt.eDoc;
+                    lieTipoSalidaRpt = eTipoSalidaRpt.Word;
                     break;
                 case "micoptPrinter":
-                    eTipoSalidaRpt = eTipoSalidaRpt.eHojaCalculo;
+                    lieTipoSalidaRpt = eTipoSalidaRpt.Printer;
                     break;
                 case "micoptPpt":
-                    eTipoSalidaRpt = eTipoSalidaRpt.ePpt;
+                    lieTipoSalidaRpt = eTipoSalidaRpt.PowerPoint;
                     break;
                 case "micoptPdf":
-                    eTipoSalidaRpt = eTipoSalidaRpt.ePdf;
+                    lieTipoSalidaRpt = eTipoSalidaRpt.PDF;
                     break;
                 case "micoptXls":
-                    eTipoSalidaRpt = eTipoSalidaRpt.eXls;
+                    lieTipoSalidaRpt = eTipoSalidaRpt.Excel;
                     break;
                 case "micoptHtml5":
-                    eTipoSalidaRpt = eTipoSalidaRpt.eHtml5;
+                    lieTipoSalidaRpt = eTipoSalidaRpt.Html5;
                     break;
             }
             if (mcoVTextEspecificos != null)
             {
-                if (mcoVTextEspecificos.ContainsKey(eTipoSalidaRpt))
+                if (mcoVTextEspecificos.ContainsKey(lieTipoSalidaRpt))
                 {
                     // The dictionary's own list is bound as the source, not a copy of it.
-                    mcoVTextVisibles = mcoVTextEspecificos[eTipoSalidaRpt];
+                    mcoVTextVisibles = mcoVTextEspecificos[lieTipoSalidaRpt];
                 }
                 else
                 {
@@ -164,9 +164,9 @@ namespace Selriro.ZalsaVik.Graphics
             }
             if (mcoVGrafEspecificos != null)
             {
-                if (mcoVGrafEspecificos.ContainsKey(eTipoSalidaRpt))
+                if (mcoVGrafEspecificos.ContainsKey(lieTipoSalidaRpt))
                 {
-                    mcoVGrafVisibles = mcoVGrafEspecificos[eTipoSalidaRpt];
+                    mcoVGrafVisibles = mcoVGrafEspecificos[lieTipoSalidaRpt];
                 }
                 else
                 {
@@ -180,14 +180,14 @@ namespace Selriro.ZalsaVik.Graphics
         {
             get{
                 // The shared GroupName allows at most one checked option. If none is checked, the
-                // result is ePdf.
-                if (micoptPdf.IsChecked.Value) return eTipoSalidaRpt.ePdf;
-                else if (micoptPrinter.IsChecked.Value) return eTipoSalidaRpt.eHojaCalculo;
-                else if (micoptXls.IsChecked.Value) return eTipoSalidaRpt.eXls;
-                else if (micoptPpt.IsChecked.Value) return eTipoSalidaRpt.ePpt;
-                else if (micoptDoc.IsChecked.Value) return eTipoSalidaRpt.eDoc;
-                else if (micoptHtml5.IsChecked.Value) return eTipoSalidaRpt.eHtml5;
-                else return eTipoSalidaRpt.ePdf;
+                // result is PDF.
+                if (micoptPdf.IsChecked.Value) return eTipoSalidaRpt.PDF;
+                else if (micoptPrinter.IsChecked.Value) return eTipoSalidaRpt.Printer;
+                else if (micoptXls.IsChecked.Value) return eTipoSalidaRpt.Excel;
+                else if (micoptPpt.IsChecked.Value) return eTipoSalidaRpt.PowerPoint;
+                else if (micoptDoc.IsChecked.Value) return eTipoSalidaRpt.Word;
+                else if (micoptHtml5.IsChecked.Value) return eTipoSalidaRpt.Html5;
+                else return eTipoSalidaRpt.PDF;
             }
         }
         /// <summary>

@@ -35,6 +35,11 @@ namespace Selriro.MileVex.UiBrDc
 			ivblnExpanded = vivblnExpanded;
 		}
 
+		public TernaInfoJerarquica(BitmapSource vioImg, string vivcod, string vivnom)
+			: this(vioImg, vivcod, vivnom, null)
+		{
+		}
+
 		public TernaInfoJerarquica(BitmapSource vioImg, string vivcod, string vivnom, string vivstr)
 			: this()
 		{

@@ -37,7 +37,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
     /// - ivvalAnchoTotalPunto
     /// - ivblnActivo
     /// </summary>
-    public class ComparDataDSDimN : IDSDimN, IComparDataDSDimPref, IComparDataDSDimStyle, INotifyPropertyChanged
+    public class ComparDataDSDimN : IDSDimN, IDataGrup, IComparDataDSDimPref, IComparDataDSDimStyle, INotifyPropertyChanged
     {
         #region Atributos privados
         //No uso la clase Scatter porque no tendría control sobre el drawing, y de todas formas la he mejorado un pelín

@@ -1,3 +1,4 @@
+using UniV = Selriro.MileVex.UiBrDc.Stat.UniV;
 using System;
 using System.Collections.Generic;
 using System.Linq;

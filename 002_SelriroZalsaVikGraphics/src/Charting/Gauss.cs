@@ -1,3 +1,4 @@
+using TextAlignment = System.Windows.TextAlignment;
 using Stat = Selriro.MileVex.UiBrDc.Stat;
 using Selriro.MileVex.UiBrDc.Math;
 using Selriro.MileVex.UiBrDc.Stat.Spc;

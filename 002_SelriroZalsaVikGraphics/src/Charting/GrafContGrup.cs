@@ -1,3 +1,4 @@
+using TextAlignment = System.Windows.TextAlignment;
 #region usings...
 using System;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using TextAlignment = System.Windows.TextAlignment;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -308,9 +308,9 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             if (mioPareto.aoParetoClases.Length == 0)
                 return;
             List<eTipoSalidaRpt> vioLista = new List<eTipoSalidaRpt>();
-            vioLista.Add(eTipoSalidaRpt.ePDF);
-            vioLista.Add(eTipoSalidaRpt.ePPT);
-            vioLista.Add(eTipoSalidaRpt.eXLS);
+            vioLista.Add(eTipoSalidaRpt.PDF);
+            vioLista.Add(eTipoSalidaRpt.PowerPoint);
+            vioLista.Add(eTipoSalidaRpt.Excel);
 
             VTextos lvtxInfoAIncluir = new VTextos();
             // "Graf" and "TablaFrecuencias" are the codes returned in cvcodSeleccionados.
@@ -328,8 +328,8 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             // For PowerPoint only the chart entry is offered, and none is preselected.
             lcoInfoCrearPorRenglonPPT.Add((IVSelItem)((System.Collections.ObjectModel.ReadOnlyCollection<VTexto>)lvtxInfoAIncluir)[0]);
 
-            ldicSelInfoCrearPorRenglon.Add(eTipoSalidaRpt.ePPT, lcoInfoCrearPorRenglonPPT);
-            ldicSelInfoSeleccionadoPorDef.Add(eTipoSalidaRpt.ePPT, lcoInfoSeleccionadoPorDefPPT);
+            ldicSelInfoCrearPorRenglon.Add(eTipoSalidaRpt.PowerPoint, lcoInfoCrearPorRenglonPPT);
+            ldicSelInfoSeleccionadoPorDef.Add(eTipoSalidaRpt.PowerPoint, lcoInfoSeleccionadoPorDefPPT);
 
             gifGrafOut lfrm = new gifGrafOut(vioLista.ToArray(),
                 lvtxInfoAIncluir,
@@ -349,13 +349,13 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             {
                 switch (lfrm.ieTipoSalidaRpt)
                 {
-                    case eTipoSalidaRpt.ePDF:
+                    case eTipoSalidaRpt.PDF:
                         this.EmitirPdf(lfrm.cvcodSeleccionados);
                         break;
-                    case eTipoSalidaRpt.ePPT:
+                    case eTipoSalidaRpt.PowerPoint:
                         this.EmitirPPT();
                         break;
-                    case eTipoSalidaRpt.eXLS:
+                    case eTipoSalidaRpt.Excel:
                         this.EmitirExcel(lfrm.cvcodSeleccionados);
                         break;
                 }
@@ -476,7 +476,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
                 {
                     lioRptHelper.irsctActual.AddGap().Height = new FixedHeight(8);
                     ICell lclParaCOltab = null;
-                    vitab = lioRptHelper.AddTabla(FenteTro.Graf_TablaFrecuencias, 1, 0, ref lclParaCOltab);
+                    vitab = lioRptHelper.AddTabla(FenteTro.Graf_TablaFrecuencias, 1, 0, out lclParaCOltab);
 
                     // The cell returned by AddTabla takes a caption with the base description. The
                     // reference description is added only when the chart holds both base and

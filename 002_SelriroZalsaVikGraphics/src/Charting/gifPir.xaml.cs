@@ -278,8 +278,8 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             if (mioPir.ioPirSegmentSet == null) return;
 
             List<eTipoSalidaRpt> loeTipoSalidaRpt = new List<eTipoSalidaRpt>();
-            loeTipoSalidaRpt.Add(eTipoSalidaRpt.Pdf);
-            loeTipoSalidaRpt.Add(eTipoSalidaRpt.Ppt);
+            loeTipoSalidaRpt.Add(eTipoSalidaRpt.PDF);
+            loeTipoSalidaRpt.Add(eTipoSalidaRpt.PowerPoint);
             loeTipoSalidaRpt.Add(eTipoSalidaRpt.Excel);
 
             VTextos loivtxCaptionensEnviables = new VTextos();
@@ -297,8 +297,8 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             List<IVSelItem> loinCaptionAenviar = new List<IVSelItem>();
 
             loinTernaNivelesAenviar.Add(loivtxCaptionensEnviables[0]);
-            loCoCodAEnviarPredeterminadosPorTipoSalidaRpt.Add(eTipoSalidaRpt.Ppt, loinTernaNivelesAenviar);
-            loCoCaptionceabledAEnviarPredeterminadosPorTipoSalidaRpt.Add(eTipoSalidaRpt.Ppt, loinCaptionAenviar);
+            loCoCodAEnviarPredeterminadosPorTipoSalidaRpt.Add(eTipoSalidaRpt.PowerPoint, loinTernaNivelesAenviar);
+            loCoCaptionceabledAEnviarPredeterminadosPorTipoSalidaRpt.Add(eTipoSalidaRpt.PowerPoint, loinCaptionAenviar);
 
 
             gifGrafOut fgotargo = new gifGrafOut(loeTipoSalidaRpt.ToArray(),
@@ -316,12 +316,12 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             {
                 switch (fgotargo.ieTipoSalidaRpt)
                 {
-                    case eTipoSalidaRpt.Pdf:
+                    case eTipoSalidaRpt.PDF:
                         // PDF and Excel receive the selected codes and draw the chart only when
                         // "Graf" is among them. PowerPoint always includes the chart.
                         EmitirPdf(fgotargo.cvcodSeleccionados);
                         break;
-                    case eTipoSalidaRpt.Ppt:
+                    case eTipoSalidaRpt.PowerPoint:
                         EmitirPPT();
                         break;
                     case eTipoSalidaRpt.Excel:
