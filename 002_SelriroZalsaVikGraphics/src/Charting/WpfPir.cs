@@ -44,11 +44,11 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             mioPir.Render(drawingContext);
         }
 
-        protected override void OnMouseLeftButtonUp(MouseButtonEventArgs e)
+        protected override void OnMouseUp(MouseButtonEventArgs e)
         {
-            base.OnMouseLeftButtonUp(e);
-            ParetoClaseSegmento lo = mioPir.GetParetoClaseDePt(e.GetPosition(this));
-            if (lo != null && ParetoSegmentSelected != null) ParetoSegmentSelected(this, lo);
+            base.OnMouseUp(e);
+            PirSegmentInfo lo = mioPir.GetPirSegmentInfoDePt(e.GetPosition(this));
+            if (lo != null && PirSegmentSelected != null) PirSegmentSelected(this, lo, e.ChangedButton);
         }
 
         public string ivstrEMFDeCyladorDV(double vivvalWidth, double vivvalHeight) { return mioPir.ivstrEMFDeCyladorDV(vivvalWidth, vivvalHeight); }
