@@ -1,3 +1,4 @@
+using TextAlignment = System.Windows.TextAlignment;
 using Selriro.ZalsaVik.Wpf;
 using System;
 using System.ComponentModel;
