@@ -22,6 +22,8 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
 
         public Grafo()
         {
+            // Holds the "DesignerItemTemplate" that the nodes take.
+            Resources.MergedDictionaries.Add(new ResourceDictionary() { Source = new Uri("pack://application:,,,/FenteTro;component/src/WpfRes/GrafoDesignerItem.xaml") });
             Width = mioGrafoPref.ivvalWidth;
             Height = mioGrafoPref.ivvalHeight;
         }

@@ -69,6 +69,8 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
 
         public Ishikawa()
         {
+            // Holds the "DesignerItemTemplate" that the branch boxes take.
+            Resources.MergedDictionaries.Add(new ResourceDictionary() { Source = new Uri("pack://application:,,,/FenteTro;component/src/WpfRes/IshikawaDesignerItem.xaml") });
             AsignarDefaults();
         }
 
