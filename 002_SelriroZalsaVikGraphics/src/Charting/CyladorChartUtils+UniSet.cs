@@ -1,4 +1,5 @@
 using System;
+using Selriro.MileVex.UiBrDc.Stat;
 using Selriro.MileVex.UiBrDc.Stat.UniV;
 
 namespace Selriro.ZalsaVik.Graphics.Charting {
@@ -7,9 +8,9 @@ namespace Selriro.ZalsaVik.Graphics.Charting {
         /// The per-subgroup style dictionary stored under vivcod in the UniSet's cos, checked to
         /// be of type vioType; null when the key holds null.
         /// </summary>
-        public static object VerificarFactibilidadDeDictStyle(UniSet vioUniSet, string vivcod, Type vioType) {
+        public static object VerificarFactibilidadDeDictStyle(IDataGrup vioUniSet, string vivcod, Type vioType) {
             if (vioUniSet == null) throw new ApplicationException(string.Format("DictStyle: Key[{0}] UniSet NULL", vivcod));
-            if (!vioUniSet.ivblnHaySGKeys) throw new ApplicationException(string.Format("DictStyle: Key[{0}] UniSet does not support SGKeys", vivcod));
+            if (vioUniSet is UniSet && !((UniSet)vioUniSet).ivblnHaySGKeys) throw new ApplicationException(string.Format("DictStyle: Key[{0}] UniSet does not support SGKeys", vivcod));
             object lo;
             if (!vioUniSet.cos.TryGetValue(vivcod, out lo)) throw new ApplicationException(string.Format("DictStyle: Key[{0}] not found in UniSet.co.", vivcod));
             if (lo == null) return null;

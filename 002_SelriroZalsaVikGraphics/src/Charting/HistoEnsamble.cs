@@ -12,6 +12,7 @@ using Selriro.MileVex.UiBrDc.Stat;
 using Selriro.MileVex.UiBrDc.Stat.Spc;
 using Selriro.MileVex.UiBrDc;
 using Siberix.Report;
+using TextAlignment = System.Windows.TextAlignment;
 
 
 namespace Selriro.ZalsaVik.Graphics.Charting {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using Selriro.ZalsaVik.Graphics.Shapes;
 
 namespace Selriro.ZalsaVik.Graphics.Charting
@@ -23,7 +24,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
         public string ivstr { get; set; }
         public double ivvalPesoRelativo { get; set; }
         public PirSegmentInfo ioPirSegmentInfoPadre { get; set; }
-        public List<PirSegmentInfo> coPirSegmentInfos { get { return mcoPirSegmentInfos; } }
+        public ReadOnlyCollection<PirSegmentInfo> coPirSegmentInfos { get { return mcoPirSegmentInfos.AsReadOnly(); } }
         public Dictionary<string, object> cos { get { return mcos; } }
         public string ivstrSvgClass { get; set; }
         public string ivstrSvgId { get; set; }
