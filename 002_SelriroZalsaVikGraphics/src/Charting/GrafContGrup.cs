@@ -23,6 +23,7 @@ using Selriro.MileVex.UiBrDc.Stat;
 using Selriro.MileVex.UiBrDc.Stat.UniV;
 using Selriro.MileVex.UiBrDc.Stat.Spc;
 using Siberix.Report;
+using TextAlignment = System.Windows.TextAlignment;
 
 using System.Windows.Media.Animation;
 # endregion

@@ -15,6 +15,7 @@ using Selriro.MileVex.UiBrDc.Stat;
 using Selriro.ZalsaVik.Graphics;
 using Selriro.ZalsaVik.Graphics.Shapes;
 using Siberix.Report;
+using TextAlignment = System.Windows.TextAlignment;
 using System.Xml.Serialization;
 using System.ComponentModel;
 
