@@ -1,3 +1,4 @@
+using TextAlignment = System.Windows.TextAlignment;
 #region usings...
 using System;
 using System.Collections.Generic;
@@ -23,7 +24,6 @@ using Selriro.MileVex.UiBrDc.Stat;
 using Selriro.MileVex.UiBrDc.Stat.UniV;
 using Selriro.MileVex.UiBrDc.Stat.Spc;
 using Siberix.Report;
-using TextAlignment = System.Windows.TextAlignment;
 
 using System.Windows.Media.Animation;
 # endregion

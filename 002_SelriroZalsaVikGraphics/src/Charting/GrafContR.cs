@@ -1,3 +1,4 @@
+using TextAlignment = System.Windows.TextAlignment;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +16,6 @@ using Selriro.MileVex.UiBrDc.Stat;
 using Selriro.ZalsaVik.Graphics;
 using Selriro.ZalsaVik.Graphics.Shapes;
 using Siberix.Report;
-using TextAlignment = System.Windows.TextAlignment;
 using System.Xml.Serialization;
 using System.ComponentModel;
 
