@@ -2,266 +2,314 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media;
-using System.Xml;
+using Selriro.MileVex.UiBrDc.Math;
 using Selriro.MileVex.UiBrDc.Stat.UniV;
 using Selriro.MileVex.UiBrDc.Stat.Spc;
-using Selriro.ZalsaVik.Graphics.Shapes;
 using Selriro.ZalsaVik.Wpf;
+using Selriro.ZalsaVik.Graphics.Shapes;
 
 namespace Selriro.ZalsaVik.Graphics.Charting
 {
     /// <summary>
-    /// Histogram of a UniSet: equal-width classes over the data (HistoPref's count, else
-    /// Sturges' rule), bars, frequency polygon, normal curves for the long-term and within-subgroup
-    /// sigma scaled to the counts, and lines for specs, Xm±2σ/3σ and median/Q1/Q3. The X axis
-    /// can be shared with the other plots of a HistoEnsamble.
+    /// Histogram of a UniSet over the X axis it shares with its ensemble: class bars, frequency
+    /// polygon, normal curves with the long-term (Gauss) and short-term (GaussCP) sigma, and the
+    /// vertical lines of specs, median/Q1/Q3 and Xm±2s/3s. Its own Y axis counts the data.
     /// </summary>
     public class Histo : FrameworkElement, ICyladorDV, ICyladorChartData
     {
         private UniSet mioUniSet;
-        private readonly EjeContinuo mioEjeX;
-        private readonly EjeContinuo mioEjeY;
-        private readonly HistoPref mioHistoPref;
-        private readonly HistoStyle mioHistoStyle;
-        private readonly List<CyladorShape> mcoDrShapes = new List<CyladorShape>();
-        private double mivvalClaseIni, mivvalClaseAncho;
-        private int[] mavnumFrec = new int[0];
-        private Rect[] maoRectClases = new Rect[0];
+        private EjeContinuo mioEjeX;
+        private EjeContinuo mioEjeY;
+        private HistoPref mioHistoPref;
+        private HistoStyle mioHistoStyle;
+        private List<CyladorShape> mcoDrShapes = new List<CyladorShape>();
         private Rect mioRectRender;
-        private double mivvalPxEjeYTransversal, mivvalPxEjeYDerecha, mivvalPxEjeYIzquierda;
-        private double mivvalPxEjeXTransversal, mivvalPxEjeXDerecha, mivvalPxEjeXIzquierda;
+        private int[] mavnumFrecuencias = new int[0];
+        private double mivvalInicio, mivvalIntervalo = 1;
+        private double mivvalPxEspacioEjeYTransversal, mivvalPxEspacioEjeYDerecha, mivvalPxEspacioEjeYIzquierda;
 
         public Histo(UniSet vioUniSet, EjeContinuo vioEjeX, EjeContinuo vioEjeY, HistoPref vioHistoPref, HistoStyle vioHistoStyle)
         {
             mioHistoPref = vioHistoPref ?? new HistoPref(true);
             mioHistoStyle = vioHistoStyle ?? new HistoStyle(true);
-            if (vioEjeX == null)
+            mioUniSet = vioUniSet;
+            mioEjeX = vioEjeX;
+            mioEjeY = vioEjeY;
+            if (mioEjeY == null)
             {
-                mioEjeX = new EjeContinuo(null, null);
-                mioEjeX.ieEjeOrientacion = eEjeOrientacion.HorizontalInferior;
-                AddVisualChild(mioEjeX);
+                mioEjeY = new EjeContinuo(null, null);
+                mioEjeY.ieEjeOrientacion = eEjeOrientacion.VerticalIzquierdo;
+                mioEjeY.ieTipoDatoTick = eTipoDatoTick.EnteroPositivo;
+                AddVisualChild(mioEjeY);
             }
-            else
-            {
-                mioEjeX = vioEjeX;
-                mioHistoPref.ivblnMostrarEjeX = false;
-            }
-            mioEjeY = vioEjeY ?? new EjeContinuo(null, null);
-            mioEjeY.ieEjeOrientacion = eEjeOrientacion.VerticalIzquierdo;
-            mioEjeY.ieTipoDatoTick = eTipoDatoTick.EnteroPositivo;
-            if (vioEjeY == null) AddVisualChild(mioEjeY);
-            ioUniSet = vioUniSet;
+            Calcular();
         }
 
-        public UniSet ioUniSet { get { return mioUniSet; } set { mioUniSet = value; CalcularClases(); } }
+        public UniSet ioUniSet
+        {
+            get { return mioUniSet; }
+            set { mioUniSet = value; Calcular(); Invalidar(); }
+        }
+
         public EjeContinuo ioEjeY { get { return mioEjeY; } }
-        public short ivnroClases { get { return mioHistoPref.ivnroClases; } set { mioHistoPref.ivnroClases = value; CalcularClases(); } }
-        public bool ivblnMostrarHistoClases { get { return mioHistoPref.ivblnMostrarHistoClases; } set { mioHistoPref.ivblnMostrarHistoClases = value; } }
-        public bool ivblnMostrarPoligonoFrecuencia { get { return mioHistoPref.ivblnMostrarPoligonoFrecuencia; } set { mioHistoPref.ivblnMostrarPoligonoFrecuencia = value; } }
-        public bool ivblnMostrarGauss { get { return mioHistoPref.ivblnMostrarGauss; } set { mioHistoPref.ivblnMostrarGauss = value; } }
-        public bool ivblnMostrarGaussCP { get { return mioHistoPref.ivblnMostrarGaussCP; } set { mioHistoPref.ivblnMostrarGaussCP = value; } }
-        public bool ivblnMostrarEspe { get { return mioHistoPref.ivblnMostrarEspe; } set { mioHistoPref.ivblnMostrarEspe = value; } }
-        public bool ivblnMostrarLabelsEspe { get { return mioHistoPref.ivblnMostrarLabelsEspe; } set { mioHistoPref.ivblnMostrarLabelsEspe = value; } }
-        public bool ivblnMostrarMedianaQ1Q3 { get { return mioHistoPref.ivblnMostrarMedianaQ1Q3; } set { mioHistoPref.ivblnMostrarMedianaQ1Q3 = value; } }
-        public bool ivblnMostrarLabelsMedianaQ1Q3 { get { return mioHistoPref.ivblnMostrarLabelsMedianaQ1Q3; } set { mioHistoPref.ivblnMostrarLabelsMedianaQ1Q3 = value; } }
-        public bool ivblnMostrarXm2Sigma { get { return mioHistoPref.ivblnMostrarXm2Sigma; } set { mioHistoPref.ivblnMostrarXm2Sigma = value; } }
-        public bool ivblnMostrarLabelsXm2Sigma { get { return mioHistoPref.ivblnMostrarLabelsXm2Sigma; } set { mioHistoPref.ivblnMostrarLabelsXm2Sigma = value; } }
-        public bool ivblnMostrarXm3Sigma { get { return mioHistoPref.ivblnMostrarXm3Sigma; } set { mioHistoPref.ivblnMostrarXm3Sigma = value; } }
-        public bool ivblnMostrarLabelsXm3Sigma { get { return mioHistoPref.ivblnMostrarLabelsXm3Sigma; } set { mioHistoPref.ivblnMostrarLabelsXm3Sigma = value; } }
+
+        /// <summary>Classes asked for; 0 lets Sturges' rule choose. Setting it bins the data again.</summary>
+        public short ivnroClases
+        {
+            get { return mioHistoPref.ivnroClases; }
+            set { mioHistoPref.ivnroClases = value; Calcular(); Invalidar(); }
+        }
+
+        private void Calcular()
+        {
+            if (mioUniSet == null) return;
+            mavnumFrecuencias = HistoCalc.avnumFrecuencias(mioUniSet.avvalX, mioHistoPref.ivnroClases, mioHistoPref.ivvalInicioClases,
+                mioHistoPref.ivvalIntervaloClase, out mivvalInicio, out mivvalIntervalo);
+        }
+
+        private void Invalidar()
+        {
+            InvalidateMeasure();
+            InvalidateVisual();
+        }
+
+        private double ivvalFrecuenciaMax
+        {
+            get
+            {
+                double lvalMax = 0;
+                foreach (int lnum in mavnumFrecuencias) lvalMax = Math.Max(lvalMax, lnum);
+                if (mioHistoPref.ivblnMostrarGauss && mioUniSet.ivvalDesvioEstandarLP > 0)
+                    lvalMax = Math.Max(lvalMax, HistoCalc.ivvalFrecuenciaNormal(0, 0, mioUniSet.ivvalDesvioEstandarLP, mioUniSet.ivnumDatos, mivvalIntervalo));
+                double? lvalSigmaCP = mioUniSet.ivvalDesvioEstandarCP;
+                if (mioHistoPref.ivblnMostrarGaussCP && lvalSigmaCP > 0)
+                    lvalMax = Math.Max(lvalMax, HistoCalc.ivvalFrecuenciaNormal(0, 0, lvalSigmaCP.Value, mioUniSet.ivnumDatos, mivvalIntervalo));
+                return lvalMax;
+            }
+        }
+
+        /// <summary>Measures the count axis; the caller's left space grows to its width.</summary>
+        public void Medir(ref double rivvalPxALaDerecha, ref double rivvalPxALaIzquierda)
+        {
+            if (mioUniSet == null) return;
+            mivvalPxEspacioEjeYTransversal = 0; mivvalPxEspacioEjeYDerecha = 0; mivvalPxEspacioEjeYIzquierda = 0;
+            mioEjeY.Medir(mioHistoPref.ivblnMostrarEjeY, 0, ivvalFrecuenciaMax, null,
+                ref mivvalPxEspacioEjeYTransversal, ref mivvalPxEspacioEjeYDerecha, ref mivvalPxEspacioEjeYIzquierda);
+            if (mivvalPxEspacioEjeYTransversal > rivvalPxALaIzquierda) rivvalPxALaIzquierda = mivvalPxEspacioEjeYTransversal;
+        }
 
         public void AsignarSchema(ColorSchema vioColorSchema)
         {
             mioHistoStyle.AsignarSchema(vioColorSchema);
-            if (mioHistoPref.ivblnMostrarEjeX) mioEjeX.AsignarSchema(vioColorSchema);
             mioEjeY.AsignarSchema(vioColorSchema);
+            InvalidateVisual();
         }
 
-        private void CalcularClases()
-        {
-            int n = mioUniSet == null ? 0 : mioUniSet.ivnumDatos;
-            if (n == 0) { mavnumFrec = new int[0]; return; }
-            double min = mioUniSet.ivvalMinSoloDatos, max = mioUniSet.ivvalMaxSoloDatos;
-            int k = mioHistoPref.ivnroClases > 0 ? mioHistoPref.ivnroClases : (int)Math.Ceiling(Math.Log(n, 2) + 1);
-            mivvalClaseIni = min;
-            mivvalClaseAncho = max > min ? (max - min) / k : 1;
-            mavnumFrec = new int[k];
-            double[] avval = mioUniSet.avvalX;
-            for (int i = 0; i < n; i++) mavnumFrec[Clase(avval[i])]++;
-        }
+        #region Preferencias
+        public bool ivblnMostrarHistoClases { get { return mioHistoPref.ivblnMostrarHistoClases; } set { mioHistoPref.ivblnMostrarHistoClases = value; Invalidar(); } }
+        public bool ivblnMostrarPoligonoFrecuencia { get { return mioHistoPref.ivblnMostrarPoligonoFrecuencia; } set { mioHistoPref.ivblnMostrarPoligonoFrecuencia = value; Invalidar(); } }
+        public bool ivblnMostrarGauss { get { return mioHistoPref.ivblnMostrarGauss; } set { mioHistoPref.ivblnMostrarGauss = value; Invalidar(); } }
+        public bool ivblnMostrarGaussCP { get { return mioHistoPref.ivblnMostrarGaussCP; } set { mioHistoPref.ivblnMostrarGaussCP = value; Invalidar(); } }
+        public bool ivblnMostrarEspe { get { return mioHistoPref.ivblnMostrarEspe; } set { mioHistoPref.ivblnMostrarEspe = value; Invalidar(); } }
+        public bool ivblnMostrarLabelsEspe { get { return mioHistoPref.ivblnMostrarLabelsEspe; } set { mioHistoPref.ivblnMostrarLabelsEspe = value; Invalidar(); } }
+        public bool ivblnMostrarMedianaQ1Q3 { get { return mioHistoPref.ivblnMostrarMedianaQ1Q3; } set { mioHistoPref.ivblnMostrarMedianaQ1Q3 = value; Invalidar(); } }
+        public bool ivblnMostrarLabelsMedianaQ1Q3 { get { return mioHistoPref.ivblnMostrarLabelsMedianaQ1Q3; } set { mioHistoPref.ivblnMostrarLabelsMedianaQ1Q3 = value; Invalidar(); } }
+        public bool ivblnMostrarXm2Sigma { get { return mioHistoPref.ivblnMostrarXm2Sigma; } set { mioHistoPref.ivblnMostrarXm2Sigma = value; Invalidar(); } }
+        public bool ivblnMostrarLabelsXm2Sigma { get { return mioHistoPref.ivblnMostrarLabelsXm2Sigma; } set { mioHistoPref.ivblnMostrarLabelsXm2Sigma = value; Invalidar(); } }
+        public bool ivblnMostrarXm3Sigma { get { return mioHistoPref.ivblnMostrarXm3Sigma; } set { mioHistoPref.ivblnMostrarXm3Sigma = value; Invalidar(); } }
+        public bool ivblnMostrarLabelsXm3Sigma { get { return mioHistoPref.ivblnMostrarLabelsXm3Sigma; } set { mioHistoPref.ivblnMostrarLabelsXm3Sigma = value; Invalidar(); } }
+        #endregion
 
-        private int Clase(double vivval)
+        #region Lineas de referencia (shared with ProbPlot)
+        /// <summary>
+        /// Vertical reference lines of a UniSet: value, label and group (0 specs, 1 median/Q1/Q3,
+        /// 2 Xm±2s, 3 Xm and Xm±3s).
+        /// </summary>
+        internal static List<Tuple<double, string, int>> coLineasRef(UniSet vioUniSet, bool vivblnEspe, bool vivblnMedianaQ1Q3, bool vivblnXm2Sigma, bool vivblnXm3Sigma)
         {
-            return Math.Max(0, Math.Min(mavnumFrec.Length - 1, (int)Math.Floor((vivval - mivvalClaseIni) / mivvalClaseAncho)));
-        }
-
-        private double ivvalFrecMax
-        {
-            get
+            var lco = new List<Tuple<double, string, int>>();
+            double xm = vioUniSet.ivvalPromedio, s = vioUniSet.ivvalDesvioEstandarLP;
+            EspeCV lioEspe = vioUniSet.ioEspeCVActual;
+            if (vivblnEspe && lioEspe != null)
             {
-                double max = 1;
-                foreach (int f in mavnumFrec) max = Math.Max(max, f);
-                if (mioUniSet != null && mioUniSet.ivnumDatos > 1 && mioUniSet.ivvalDesvioEstandarLP > 0)
-                    max = Math.Max(max, mioUniSet.ivnumDatos * mivvalClaseAncho / (mioUniSet.ivvalDesvioEstandarLP * Math.Sqrt(2 * Math.PI)));
-                return max;
+                if (lioEspe.ivvalLIE.HasValue) lco.Add(Tuple.Create((double)lioEspe.ivvalLIE.Value, "LIE", 0));
+                if (lioEspe.ivvalVN.HasValue) lco.Add(Tuple.Create((double)lioEspe.ivvalVN.Value, "VN", 0));
+                if (lioEspe.ivvalLSE.HasValue) lco.Add(Tuple.Create((double)lioEspe.ivvalLSE.Value, "LSE", 0));
+            }
+            if (vivblnMedianaQ1Q3)
+            {
+                lco.Add(Tuple.Create(vioUniSet.ivvalQ1, "Q1", 1));
+                lco.Add(Tuple.Create(vioUniSet.ivvalMediana, "Me", 1));
+                lco.Add(Tuple.Create(vioUniSet.ivvalQ3, "Q3", 1));
+            }
+            if (vivblnXm2Sigma) { lco.Add(Tuple.Create(xm - 2 * s, "Xm-2s", 2)); lco.Add(Tuple.Create(xm + 2 * s, "Xm+2s", 2)); }
+            if (vivblnXm3Sigma) { lco.Add(Tuple.Create(xm - 3 * s, "Xm-3s", 3)); lco.Add(Tuple.Create(xm + 3 * s, "Xm+3s", 3)); }
+            if (vivblnXm2Sigma || vivblnXm3Sigma) lco.Add(Tuple.Create(xm, "Xm", 3));
+            return lco;
+        }
+
+        /// <summary>
+        /// Draws the lines across vioRect at their place on the X axis; the label of a group whose
+        /// flag is on goes in a box near the top, in original units.
+        /// </summary>
+        internal static void AgregarLineasRef(List<CyladorShape> vcoDrShapes, List<Tuple<double, string, int>> vcoLineas, bool[] vavblnLabels,
+            UniSet vioUniSet, EjeContinuo vioEjeX, Rect vioRect, Pen vioPenEspe, Pen vioPenEstimadores, Typeface vioTypeFace, double vivvalFontSize)
+        {
+            List<Rect> lcoRectsOcupados = new List<Rect>();
+            short lnroDecimales = vioUniSet.ioEspeCVActual != null ? vioUniSet.ioEspeCVActual.ivnroDecimales : (short)2;
+            foreach (var lio in vcoLineas)
+            {
+                double x = vioEjeX.ivvalEscA + vioEjeX.ivvalEscB * lio.Item1;
+                Pen lioPen = lio.Item3 == 0 ? vioPenEspe : vioPenEstimadores;
+                vcoDrShapes.Add(new DrLine(new Point(x, vioRect.Top), new Point(x, vioRect.Bottom), lioPen));
+                if (!vavblnLabels[lio.Item3]) continue;
+                string lstr = string.Format("{0} {1} {2}", lio.Item2,
+                    MathAux.ivstrFormatDeciAbs(vioUniSet.ioTrfDatos.AntiTransformar(lio.Item1), (short)(lnroDecimales + 1)), vioUniSet.ivcodUnid);
+                double lvalTop = vioRect.Top + 2;
+                CyladorChartUtils.GraficarCuadroTexto(lstr, x, TextAlignment.Center, vioTypeFace, vivvalFontSize, lioPen.Brush, lioPen,
+                    Brushes.White, ref lvalTop, ref lcoRectsOcupados, vcoDrShapes);
             }
         }
+        #endregion
 
-        public void Medir(ref double rivvalPxALaDerecha, ref double rivvalPxALaIzquierda)
+        #region ICyladorChartData
+        void ICyladorChartData.CorregirExtremos(eCoordenadaCartesiana vieCoordenada, ref double rivvalDtIni, ref double rivvalDtFin)
         {
-            if (mioHistoPref.ivblnMostrarEjeY)
-            {
-                mioEjeY.Medir(true, 0, ivvalFrecMax, null, ref mivvalPxEjeYTransversal, ref mivvalPxEjeYDerecha, ref mivvalPxEjeYIzquierda);
-                if (mivvalPxEjeYTransversal > rivvalPxALaIzquierda) rivvalPxALaIzquierda = mivvalPxEjeYTransversal;
-            }
-            if (mioHistoPref.ivblnMostrarEjeX && mioUniSet != null)
-            {
-                double ini = double.PositiveInfinity, fin = double.NegativeInfinity;
-                CorregirExtremos(eCoordenadaCartesiana.X, ref ini, ref fin);
-                mivvalPxEjeXIzquierda = mivvalPxEjeYTransversal;
-                mioEjeX.Medir(true, ini, fin, mioUniSet.ioTrfDatos, ref mivvalPxEjeXTransversal, ref mivvalPxEjeXDerecha, ref mivvalPxEjeXIzquierda);
-            }
-        }
-
-        public void CorregirExtremos(eCoordenadaCartesiana vieCoordenada, ref double rivvalDtIni, ref double rivvalDtFin)
-        {
-            if (mioUniSet == null || mavnumFrec.Length == 0) return;
+            if (mioUniSet == null) return;
             if (vieCoordenada == eCoordenadaCartesiana.Y)
             {
                 rivvalDtIni = Math.Min(rivvalDtIni, 0);
-                rivvalDtFin = Math.Max(rivvalDtFin, ivvalFrecMax);
+                rivvalDtFin = Math.Max(rivvalDtFin, ivvalFrecuenciaMax);
                 return;
             }
-            rivvalDtIni = Math.Min(rivvalDtIni, mivvalClaseIni);
-            rivvalDtFin = Math.Max(rivvalDtFin, mivvalClaseIni + mivvalClaseAncho * mavnumFrec.Length);
-            foreach (double? v in ValoresEspe())
+            // The polygon reaches half a class beyond the first and last classes.
+            double lvalMedia = mioHistoPref.ivblnMostrarPoligonoFrecuencia ? mivvalIntervalo / 2 : 0;
+            rivvalDtIni = Math.Min(rivvalDtIni, mivvalInicio - lvalMedia);
+            rivvalDtFin = Math.Max(rivvalDtFin, mivvalInicio + mavnumFrecuencias.Length * mivvalIntervalo + lvalMedia);
+            foreach (var lio in coLineasRef(mioUniSet, ivblnMostrarEspe, ivblnMostrarMedianaQ1Q3, ivblnMostrarXm2Sigma, ivblnMostrarXm3Sigma))
             {
-                rivvalDtIni = Math.Min(rivvalDtIni, v.Value);
-                rivvalDtFin = Math.Max(rivvalDtFin, v.Value);
+                rivvalDtIni = Math.Min(rivvalDtIni, lio.Item1);
+                rivvalDtFin = Math.Max(rivvalDtFin, lio.Item1);
             }
         }
 
-        private IEnumerable<double?> ValoresEspe()
-        {
-            EspeCV lo = mioUniSet.ioEspeCVActual;
-            if (!mioHistoPref.ivblnMostrarEspe || lo == null) yield break;
-            if (lo.ivvalLIE.HasValue) yield return lo.ivvalLIE;
-            if (lo.ivvalVN.HasValue) yield return lo.ivvalVN;
-            if (lo.ivvalLSE.HasValue) yield return lo.ivvalLSE;
-        }
-
-        public void Arrange(Rect vioRect, double vivvalEspacioEjeYIzquierda, double vivvalEspacioEjeYDerecha, double vivvalEspacioEjeXInferior, double vivvalEspacioEjeXSuperior)
+        void ICyladorChartData.Arrange(Rect vioRect, double vivvalEspacioEjeYIzquierda, double vivvalEspacioEjeYDerecha, double vivvalEspacioEjeXInferior, double vivvalEspacioEjeXSuperior)
         {
             mioRectRender = vioRect;
             mcoDrShapes.Clear();
-            if (mioUniSet == null || mavnumFrec.Length == 0) return;
-            double izq = Math.Max(vivvalEspacioEjeYIzquierda, mivvalPxEjeYTransversal);
-            double inf = vivvalEspacioEjeXInferior;
-            if (mioHistoPref.ivblnMostrarEjeX)
-            {
-                inf = Math.Min(vioRect.Height, Math.Max(inf, mivvalPxEjeXTransversal));
-                mioEjeX.Arrange(true, new Rect(vioRect.Left, vioRect.Bottom - inf, vioRect.Width, inf), izq, vivvalEspacioEjeYDerecha);
-            }
-            mioEjeY.Arrange(mioHistoPref.ivblnMostrarEjeY, new Rect(vioRect.Left, vioRect.Top, Math.Min(vioRect.Width, izq), vioRect.Height), inf, vivvalEspacioEjeXSuperior);
+            if (mioUniSet == null) return;
+            double lvalAnchoEjeY = Math.Min(Math.Max(vivvalEspacioEjeYIzquierda, mivvalPxEspacioEjeYTransversal), vioRect.Width);
+            mioEjeY.Arrange(mioHistoPref.ivblnMostrarEjeY, new Rect(vioRect.Left, vioRect.Top, lvalAnchoEjeY, vioRect.Height),
+                Math.Max(vivvalEspacioEjeXInferior, mivvalPxEspacioEjeYIzquierda), Math.Max(vivvalEspacioEjeXSuperior, mivvalPxEspacioEjeYDerecha));
 
-            double xA = mioEjeX.ivvalEscA, xB = mioEjeX.ivvalEscB, yA = mioEjeY.ivvalEscA, yB = mioEjeY.ivvalEscB;
-            Func<double, double, Point> Pt = (x, f) => new Point(xA + xB * x, yA + yB * f);
-            maoRectClases = new Rect[mavnumFrec.Length];
-            for (int i = 0; i < mavnumFrec.Length; i++)
+            double ax = mioEjeX.ivvalEscA, bx = mioEjeX.ivvalEscB, ay = mioEjeY.ivvalEscA, by = mioEjeY.ivvalEscB;
+            if (mioHistoPref.ivblnMostrarHistoClases)
             {
-                double x0 = mivvalClaseIni + i * mivvalClaseAncho;
-                maoRectClases[i] = new Rect(Pt(x0, 0), Pt(x0 + mivvalClaseAncho, mavnumFrec[i]));
-                if (mioHistoPref.ivblnMostrarHistoClases && mavnumFrec[i] > 0)
-                    mcoDrShapes.Add(new DrRectangle(maoRectClases[i], mioHistoStyle.ioPenBordeClase, ClaseSeleccionada(i) ? mioHistoStyle.ioBrushInteriorClaseSel : mioHistoStyle.ioBrushInteriorClase));
+                for (int i = 0; i < mavnumFrecuencias.Length; i++)
+                {
+                    if (mavnumFrecuencias[i] == 0) continue;
+                    Point lioP1 = new Point(ax + bx * (mivvalInicio + i * mivvalIntervalo), ay + by * mavnumFrecuencias[i]);
+                    Point lioP2 = new Point(ax + bx * (mivvalInicio + (i + 1) * mivvalIntervalo), ay);
+                    DrRectangle lioDrClase = new DrRectangle(new Rect(lioP1, lioP2), mioHistoStyle.ioPenBordeClase, mioHistoStyle.ioBrushInteriorClase);
+                    lioDrClase.ivvalRadious = mioHistoStyle.ivvalRadioRectClase;
+                    mcoDrShapes.Add(lioDrClase);
+                }
             }
             if (mioHistoPref.ivblnMostrarPoligonoFrecuencia)
             {
-                Point lpt = Pt(mivvalClaseIni - mivvalClaseAncho / 2, 0);
-                for (int i = 0; i <= mavnumFrec.Length; i++)
+                Point lioPtAnterior = new Point(ax + bx * (mivvalInicio - mivvalIntervalo / 2), ay);
+                for (int i = 0; i <= mavnumFrecuencias.Length; i++)
                 {
-                    Point lptSig = Pt(mivvalClaseIni + (i + 0.5) * mivvalClaseAncho, i < mavnumFrec.Length ? mavnumFrec[i] : 0);
-                    mcoDrShapes.Add(new DrLine(lpt, lptSig, mioHistoStyle.ioPenLineaPoligonoFrecuencia));
-                    lpt = lptSig;
+                    double lvalF = i < mavnumFrecuencias.Length ? mavnumFrecuencias[i] : 0;
+                    Point lioPt = new Point(ax + bx * (mivvalInicio + (i + 0.5) * mivvalIntervalo), ay + by * lvalF);
+                    mcoDrShapes.Add(new DrLine(lioPtAnterior, lioPt, mioHistoStyle.ioPenLineaPoligonoFrecuencia));
+                    lioPtAnterior = lioPt;
                 }
             }
-            double xm = mioUniSet.ivvalPromedio, sLP = mioUniSet.ivvalDesvioEstandarLP;
-            if (mioHistoPref.ivblnMostrarGauss) AgregarGauss(xm, sLP, mioHistoStyle.ioPenLineaGauss, Pt);
-            if (mioHistoPref.ivblnMostrarGaussCP && mioUniSet.ivvalDesvioEstandarCP.HasValue) AgregarGauss(xm, mioUniSet.ivvalDesvioEstandarCP.Value, mioHistoStyle.ioPenLineaGaussCP, Pt);
-            double fMax = ivvalFrecMax;
-            foreach (double? v in ValoresEspe()) mcoDrShapes.Add(new DrLine(Pt(v.Value, 0), Pt(v.Value, fMax), mioHistoStyle.ioPenLineasEspe));
-            List<double> lcoEstim = new List<double>();
-            if (mioHistoPref.ivblnMostrarXm2Sigma) lcoEstim.AddRange(new[] { xm - 2 * sLP, xm + 2 * sLP });
-            if (mioHistoPref.ivblnMostrarXm3Sigma) lcoEstim.AddRange(new[] { xm - 3 * sLP, xm + 3 * sLP });
-            if (mioHistoPref.ivblnMostrarMedianaQ1Q3) lcoEstim.AddRange(new[] { mioUniSet.ivvalQ1, mioUniSet.ivvalMediana, mioUniSet.ivvalQ3 });
-            foreach (double v in lcoEstim) mcoDrShapes.Add(new DrLine(Pt(v, 0), Pt(v, fMax), mioHistoStyle.ioPenLineasEstimadores));
+            if (mioHistoPref.ivblnMostrarGauss) AgregarGauss(mioUniSet.ivvalDesvioEstandarLP, mioHistoStyle.ioPenLineaGauss);
+            double? lvalSigmaCP = mioUniSet.ivvalDesvioEstandarCP;
+            if (mioHistoPref.ivblnMostrarGaussCP && lvalSigmaCP.HasValue) AgregarGauss(lvalSigmaCP.Value, mioHistoStyle.ioPenLineaGaussCP);
+
+            AgregarLineasRef(mcoDrShapes, coLineasRef(mioUniSet, ivblnMostrarEspe, ivblnMostrarMedianaQ1Q3, ivblnMostrarXm2Sigma, ivblnMostrarXm3Sigma),
+                new[] { ivblnMostrarLabelsEspe, ivblnMostrarLabelsMedianaQ1Q3, ivblnMostrarLabelsXm2Sigma, ivblnMostrarLabelsXm3Sigma },
+                mioUniSet, mioEjeX, vioRect, mioHistoStyle.ioPenLineasEspe, mioHistoStyle.ioPenLineasEstimadores, mioHistoStyle.ioTypeFace, mioHistoStyle.ivvalFontSizeLabel);
         }
 
-        // Normal density times n and class width, so the curve sits on the bars' scale.
-        private void AgregarGauss(double vivvalXm, double vivvalSigma, Pen vioPen, Func<double, double, Point> Pt)
+        /// <summary>Normal curve scaled to the class counts, as 100 segments across the X axis.</summary>
+        private void AgregarGauss(double vivvalSigma, Pen vioPen)
         {
             if (vivvalSigma <= 0) return;
-            double k = mioUniSet.ivnumDatos * mivvalClaseAncho / (vivvalSigma * Math.Sqrt(2 * Math.PI));
-            Point lpt = new Point();
-            for (int i = 0; i <= 60; i++)
+            double lvalIni = mioEjeX.ivvalDtIni, lvalPaso = (mioEjeX.ivvalDtFin - lvalIni) / 100;
+            Point? lioPtAnterior = null;
+            for (int i = 0; i <= 100; i++)
             {
-                double x = vivvalXm - 4 * vivvalSigma + i * 8 * vivvalSigma / 60;
-                Point lptSig = Pt(x, k * Math.Exp(-0.5 * Math.Pow((x - vivvalXm) / vivvalSigma, 2)));
-                if (i > 0) mcoDrShapes.Add(new DrLine(lpt, lptSig, vioPen));
-                lpt = lptSig;
+                double x = lvalIni + i * lvalPaso;
+                double f = HistoCalc.ivvalFrecuenciaNormal(x, mioUniSet.ivvalPromedio, vivvalSigma, mioUniSet.ivnumDatos, mivvalIntervalo);
+                Point lioPt = new Point(mioEjeX.ivvalEscA + mioEjeX.ivvalEscB * x, mioEjeY.ivvalEscA + mioEjeY.ivvalEscB * f);
+                if (lioPtAnterior.HasValue) mcoDrShapes.Add(new DrLine(lioPtAnterior.Value, lioPt, vioPen));
+                lioPtAnterior = lioPt;
             }
-        }
-
-        private bool ClaseSeleccionada(int vivnumClase)
-        {
-            foreach (int idx in mioUniSet.cvnumIdxSel)
-                if (Clase(mioUniSet.avvalX[idx]) == vivnumClase) return true;
-            return false;
         }
 
         public bool RectPerteneciente(Rect vioRect) { return mioRectRender.IntersectsWith(vioRect); }
+
         public bool PointPerteneciente(Point vioPoint) { return mioRectRender.Contains(vioPoint); }
 
-        /// <summary>Selects the data of every bar that the rect touches.</summary>
+        /// <summary>Selects the data of every class whose span on the X axis the rect touches.</summary>
         public bool Seleccionar(Rect vioRect)
         {
-            bool lbln = false;
-            for (int i = 0; i < maoRectClases.Length; i++)
+            ResetSel();
+            if (mioUniSet == null) return false;
+            double lvalDesde = (vioRect.Left - mioEjeX.ivvalEscA) / mioEjeX.ivvalEscB;
+            double lvalHasta = (vioRect.Right - mioEjeX.ivvalEscA) / mioEjeX.ivvalEscB;
+            int lidxDesde = Math.Max(0, (int)Math.Floor((lvalDesde - mivvalInicio) / mivvalIntervalo));
+            int lidxHasta = Math.Min(mavnumFrecuencias.Length - 1, (int)Math.Floor((lvalHasta - mivvalInicio) / mivvalIntervalo));
+            if (lidxDesde > lidxHasta) return false;
+            double lvalIni = mivvalInicio + lidxDesde * mivvalIntervalo, lvalFin = mivvalInicio + (lidxHasta + 1) * mivvalIntervalo;
+            bool lblnUltima = lidxHasta == mavnumFrecuencias.Length - 1;
+            double[] lavval = mioUniSet.avvalX;
+            bool lblnHay = false;
+            for (int i = 0; i < lavval.Length; i++)
             {
-                if (mavnumFrec[i] == 0 || !maoRectClases[i].IntersectsWith(vioRect)) continue;
-                for (int idx = 0; idx < mioUniSet.ivnumDatos; idx++)
-                    if (Clase(mioUniSet.avvalX[idx]) == i && !mioUniSet.cvnumIdxSel.Contains(idx)) mioUniSet.cvnumIdxSel.Add(idx);
-                lbln = true;
+                if (lavval[i] >= lvalIni && (lavval[i] < lvalFin || (lblnUltima && lavval[i] == lvalFin)))
+                {
+                    mioUniSet.AddIdxSel(i);
+                    lblnHay = true;
+                }
             }
-            return lbln;
+            return lblnHay;
         }
 
-        public void ResetSel() { if (mioUniSet != null) mioUniSet.cvnumIdxSel.Clear(); }
+        public void ResetSel()
+        {
+            if (mioUniSet != null) mioUniSet.ResetSel();
+        }
+        #endregion
 
+        #region ICyladorDV
         public void Render(System.Drawing.Graphics vioG)
         {
-            if (mioHistoPref.ivblnMostrarEjeX) mioEjeX.Render(vioG);
             if (mioHistoPref.ivblnMostrarEjeY) mioEjeY.Render(vioG);
-            foreach (CyladorShape lo in mcoDrShapes) lo.Render(vioG);
+            foreach (CyladorShape lio in mcoDrShapes) lio.Render(vioG);
         }
 
         public void Render(DrawingContext vioCtx)
         {
-            if (mioHistoPref.ivblnMostrarEjeX) mioEjeX.Render(vioCtx);
             if (mioHistoPref.ivblnMostrarEjeY) mioEjeY.Render(vioCtx);
-            foreach (CyladorShape lo in mcoDrShapes) lo.Render(vioCtx);
+            foreach (CyladorShape lio in mcoDrShapes) lio.Render(vioCtx);
         }
 
         public void Render(Siberix.Report.ICanvas vioCanvas)
         {
-            if (mioHistoPref.ivblnMostrarEjeX) mioEjeX.Render(vioCanvas);
             if (mioHistoPref.ivblnMostrarEjeY) mioEjeY.Render(vioCanvas);
-            foreach (CyladorShape lo in mcoDrShapes) lo.Render(vioCanvas);
+            foreach (CyladorShape lio in mcoDrShapes) lio.Render(vioCanvas);
         }
 
-        public void Render(XmlWriter vioXml)
+        public void Render(System.Xml.XmlWriter vioXml)
         {
-            if (mioHistoPref.ivblnMostrarEjeX) mioEjeX.Render(vioXml);
             if (mioHistoPref.ivblnMostrarEjeY) mioEjeY.Render(vioXml);
-            foreach (CyladorShape lo in mcoDrShapes) lo.Render(vioXml);
+            foreach (CyladorShape lio in mcoDrShapes) lio.Render(vioXml);
         }
+        #endregion
     }
 }

@@ -2,226 +2,208 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media;
-using System.Xml;
 using Selriro.MileVex.UiBrDc.Stat.UniV;
-using Selriro.MileVex.UiBrDc.Stat.Spc;
-using Selriro.ZalsaVik.Graphics.Shapes;
 using Selriro.ZalsaVik.Wpf;
-using Selriro.MileVex.UiBrDc.GenFunc;
+using Selriro.ZalsaVik.Graphics.Shapes;
 
 namespace Selriro.ZalsaVik.Graphics.Charting
 {
     /// <summary>
-    /// Normal probability plot of a UniSet: each ordered datum against the normal quantile of
-    /// its plotting position ((i - a) / (n + 1 - 2a) with a the rank adjustment, or Filliben's
-    /// positions), with the least-squares line and the lines for specs, Xm±2σ/3σ and
-    /// median/Q1/Q3. The X axis can be shared with the other plots of a HistoEnsamble.
+    /// Normal probability plot of a UniSet over the X axis it shares with its ensemble: each sorted
+    /// value against its normal score on the own Y axis, the least-squares line through them, and
+    /// the vertical lines of specs, median/Q1/Q3 and Xm±2s/3s.
     /// </summary>
     public class ProbPlot : FrameworkElement, ICyladorDV, ICyladorChartData
     {
         private UniSet mioUniSet;
-        private readonly EjeContinuo mioEjeX;
-        private readonly EjeContinuo mioEjeY;
-        private readonly ProbPlotPref mioProbPlotPref;
-        private readonly ProbPlotStyle mioProbPlotStyle;
-        private readonly List<CyladorShape> mcoDrShapes = new List<CyladorShape>();
-        private readonly List<Point> mcoPtsDibujados = new List<Point>();
-        private double[] mavvalX = new double[0], mavvalZ = new double[0];
+        private EjeContinuo mioEjeX;
+        private EjeContinuo mioEjeY;
+        private ProbPlotPref mioProbPlotPref;
+        private ProbPlotStyle mioProbPlotStyle;
+        private List<CyladorShape> mcoDrShapes = new List<CyladorShape>();
         private Rect mioRectRender;
-        private double mivvalPxEjeYTransversal, mivvalPxEjeYDerecha, mivvalPxEjeYIzquierda;
-        private double mivvalPxEjeXTransversal, mivvalPxEjeXDerecha, mivvalPxEjeXIzquierda;
+        private double[] mavvalZ = new double[0];
+        private double mivvalPxEspacioEjeYTransversal, mivvalPxEspacioEjeYDerecha, mivvalPxEspacioEjeYIzquierda;
 
         public ProbPlot(UniSet vioUniSet, EjeContinuo vioEjeX, EjeContinuo vioEjeY, ProbPlotPref vioProbPlotPref, ProbPlotStyle vioProbPlotStyle)
         {
             mioProbPlotPref = vioProbPlotPref ?? new ProbPlotPref(true);
             mioProbPlotStyle = vioProbPlotStyle ?? new ProbPlotStyle(true);
-            if (vioEjeX == null)
+            mioEjeX = vioEjeX;
+            mioEjeY = vioEjeY;
+            if (mioEjeY == null)
             {
-                mioEjeX = new EjeContinuo(null, null);
-                mioEjeX.ieEjeOrientacion = eEjeOrientacion.HorizontalInferior;
-                AddVisualChild(mioEjeX);
+                mioEjeY = new EjeContinuo(null, null);
+                mioEjeY.ieEjeOrientacion = eEjeOrientacion.VerticalIzquierdo;
+                mioEjeY.ieTipoDatoTick = eTipoDatoTick.PuntoFlotante;
+                AddVisualChild(mioEjeY);
             }
-            else
-            {
-                mioEjeX = vioEjeX;
-                mioProbPlotPref.ivblnMostrarEjeX = false;
-            }
-            mioEjeY = vioEjeY ?? new EjeContinuo(null, null);
-            mioEjeY.ieEjeOrientacion = eEjeOrientacion.VerticalIzquierdo;
-            if (vioEjeY == null) AddVisualChild(mioEjeY);
             ioUniSet = vioUniSet;
         }
 
-        public UniSet ioUniSet { get { return mioUniSet; } set { mioUniSet = value; CalcularPosiciones(); } }
-        public EjeContinuo ioEjeY { get { return mioEjeY; } }
-        public bool ivblnMostrarLineaRegresion { get { return mioProbPlotPref.ivblnMostrarLineaRegresion; } set { mioProbPlotPref.ivblnMostrarLineaRegresion = value; } }
-        public bool ivblnMostrarEspe { get { return mioProbPlotPref.ivblnMostrarEspe; } set { mioProbPlotPref.ivblnMostrarEspe = value; } }
-        public bool ivblnMostrarMedianaQ1Q3 { get { return mioProbPlotPref.ivblnMostrarMedianaQ1Q3; } set { mioProbPlotPref.ivblnMostrarMedianaQ1Q3 = value; } }
-        public bool ivblnMostrarXm2Sigma { get { return mioProbPlotPref.ivblnMostrarXm2Sigma; } set { mioProbPlotPref.ivblnMostrarXm2Sigma = value; } }
-        public bool ivblnMostrarXm3Sigma { get { return mioProbPlotPref.ivblnMostrarXm3Sigma; } set { mioProbPlotPref.ivblnMostrarXm3Sigma = value; } }
-
-        public void AsignarSchema(ColorSchema vioColorSchema)
+        public UniSet ioUniSet
         {
-            mioProbPlotStyle.AsignarSchema(vioColorSchema);
-            if (mioProbPlotPref.ivblnMostrarEjeX) mioEjeX.AsignarSchema(vioColorSchema);
-            mioEjeY.AsignarSchema(vioColorSchema);
+            get { return mioUniSet; }
+            set
+            {
+                mioUniSet = value;
+                Invalidar();
+            }
         }
 
-        private void CalcularPosiciones()
+        public EjeContinuo ioEjeY { get { return mioEjeY; } }
+
+        /// <summary>Normal scores of the sorted data, worked out again when the count changes.</summary>
+        private double[] avvalZ
         {
-            int n = mioUniSet == null ? 0 : mioUniSet.ivnumDatos;
-            mavvalX = new double[n];
-            mavvalZ = new double[n];
-            if (n == 0) return;
-            Array.Copy(mioUniSet.avvalXOrdenadas, mavvalX, n);
-            double a = mioProbPlotPref.ivvalRankAdjustment;
-            for (int i = 1; i <= n; i++)
+            get
             {
-                double p;
-                if (mioProbPlotPref.ivblnCorreccionFilliben)
-                    p = i == n ? Math.Pow(0.5, 1.0 / n) : i == 1 ? 1 - Math.Pow(0.5, 1.0 / n) : (i - 0.3175) / (n + 0.365);
-                else
-                    p = (i - a) / (n + 1 - 2 * a);
-                mavvalZ[i - 1] = Distributions.Instancia.normal_01_cdf_inv(p);
+                if (mioUniSet != null && mavvalZ.Length != mioUniSet.ivnumDatos)
+                    mavvalZ = HistoCalc.avvalZ(mioUniSet.ivnumDatos, mioProbPlotPref.ivvalRankAdjustment, mioProbPlotPref.ivblnCorreccionFilliben);
+                return mavvalZ;
             }
+        }
+
+        private void Invalidar()
+        {
+            InvalidateMeasure();
+            InvalidateVisual();
         }
 
         public void Medir(ref double rivvalPxALaDerecha, ref double rivvalPxALaIzquierda)
         {
-            double zIni = 0, zFin = 0;
-            CorregirExtremos(eCoordenadaCartesiana.Y, ref zIni, ref zFin);
-            if (mioProbPlotPref.ivblnMostrarEjeY)
-            {
-                mioEjeY.Medir(true, zIni, zFin, null, ref mivvalPxEjeYTransversal, ref mivvalPxEjeYDerecha, ref mivvalPxEjeYIzquierda);
-                if (mivvalPxEjeYTransversal > rivvalPxALaIzquierda) rivvalPxALaIzquierda = mivvalPxEjeYTransversal;
-            }
-            if (mioProbPlotPref.ivblnMostrarEjeX && mavvalX.Length > 0)
-            {
-                double ini = double.PositiveInfinity, fin = double.NegativeInfinity;
-                CorregirExtremos(eCoordenadaCartesiana.X, ref ini, ref fin);
-                mivvalPxEjeXIzquierda = mivvalPxEjeYTransversal;
-                mioEjeX.Medir(true, ini, fin, mioUniSet.ioTrfDatos, ref mivvalPxEjeXTransversal, ref mivvalPxEjeXDerecha, ref mivvalPxEjeXIzquierda);
-            }
+            if (mioUniSet == null || avvalZ.Length == 0) return;
+            mivvalPxEspacioEjeYTransversal = 0; mivvalPxEspacioEjeYDerecha = 0; mivvalPxEspacioEjeYIzquierda = 0;
+            mioEjeY.Medir(mioProbPlotPref.ivblnMostrarEjeY, avvalZ[0], avvalZ[avvalZ.Length - 1], null,
+                ref mivvalPxEspacioEjeYTransversal, ref mivvalPxEspacioEjeYDerecha, ref mivvalPxEspacioEjeYIzquierda);
+            if (mivvalPxEspacioEjeYTransversal > rivvalPxALaIzquierda) rivvalPxALaIzquierda = mivvalPxEspacioEjeYTransversal;
         }
 
-        public void CorregirExtremos(eCoordenadaCartesiana vieCoordenada, ref double rivvalDtIni, ref double rivvalDtFin)
+        public void AsignarSchema(ColorSchema vioColorSchema)
         {
-            int n = mavvalX.Length;
-            if (n == 0) return;
+            mioProbPlotStyle.AsignarSchema(vioColorSchema);
+            mioEjeY.AsignarSchema(vioColorSchema);
+            InvalidateVisual();
+        }
+
+        #region Preferencias
+        public bool ivblnMostrarLineaRegresion { get { return mioProbPlotPref.ivblnMostrarLineaRegresion; } set { mioProbPlotPref.ivblnMostrarLineaRegresion = value; Invalidar(); } }
+        public bool ivblnMostrarEspe { get { return mioProbPlotPref.ivblnMostrarEspe; } set { mioProbPlotPref.ivblnMostrarEspe = value; Invalidar(); } }
+        public bool ivblnMostrarMedianaQ1Q3 { get { return mioProbPlotPref.ivblnMostrarMedianaQ1Q3; } set { mioProbPlotPref.ivblnMostrarMedianaQ1Q3 = value; Invalidar(); } }
+        public bool ivblnMostrarXm2Sigma { get { return mioProbPlotPref.ivblnMostrarXm2Sigma; } set { mioProbPlotPref.ivblnMostrarXm2Sigma = value; Invalidar(); } }
+        public bool ivblnMostrarXm3Sigma { get { return mioProbPlotPref.ivblnMostrarXm3Sigma; } set { mioProbPlotPref.ivblnMostrarXm3Sigma = value; Invalidar(); } }
+        #endregion
+
+        private List<Tuple<double, string, int>> coLineasRef
+        {
+            get { return Histo.coLineasRef(mioUniSet, ivblnMostrarEspe, ivblnMostrarMedianaQ1Q3, ivblnMostrarXm2Sigma, ivblnMostrarXm3Sigma); }
+        }
+
+        #region ICyladorChartData
+        void ICyladorChartData.CorregirExtremos(eCoordenadaCartesiana vieCoordenada, ref double rivvalDtIni, ref double rivvalDtFin)
+        {
+            if (mioUniSet == null || avvalZ.Length == 0) return;
             if (vieCoordenada == eCoordenadaCartesiana.Y)
             {
-                rivvalDtIni = Math.Min(rivvalDtIni, mavvalZ[0]);
-                rivvalDtFin = Math.Max(rivvalDtFin, mavvalZ[n - 1]);
+                rivvalDtIni = Math.Min(rivvalDtIni, avvalZ[0]);
+                rivvalDtFin = Math.Max(rivvalDtFin, avvalZ[avvalZ.Length - 1]);
                 return;
             }
-            rivvalDtIni = Math.Min(rivvalDtIni, mavvalX[0]);
-            rivvalDtFin = Math.Max(rivvalDtFin, mavvalX[n - 1]);
-            foreach (double? v in ValoresEspe())
+            double[] lavval = mioUniSet.avvalXOrdenadas;
+            rivvalDtIni = Math.Min(rivvalDtIni, lavval[0]);
+            rivvalDtFin = Math.Max(rivvalDtFin, lavval[lavval.Length - 1]);
+            foreach (var lio in coLineasRef)
             {
-                rivvalDtIni = Math.Min(rivvalDtIni, v.Value);
-                rivvalDtFin = Math.Max(rivvalDtFin, v.Value);
+                rivvalDtIni = Math.Min(rivvalDtIni, lio.Item1);
+                rivvalDtFin = Math.Max(rivvalDtFin, lio.Item1);
             }
         }
 
-        private IEnumerable<double?> ValoresEspe()
-        {
-            EspeCV lo = mioUniSet.ioEspeCVActual;
-            if (!mioProbPlotPref.ivblnMostrarEspe || lo == null) yield break;
-            if (lo.ivvalLIE.HasValue) yield return lo.ivvalLIE;
-            if (lo.ivvalVN.HasValue) yield return lo.ivvalVN;
-            if (lo.ivvalLSE.HasValue) yield return lo.ivvalLSE;
-        }
-
-        public void Arrange(Rect vioRect, double vivvalEspacioEjeYIzquierda, double vivvalEspacioEjeYDerecha, double vivvalEspacioEjeXInferior, double vivvalEspacioEjeXSuperior)
+        void ICyladorChartData.Arrange(Rect vioRect, double vivvalEspacioEjeYIzquierda, double vivvalEspacioEjeYDerecha, double vivvalEspacioEjeXInferior, double vivvalEspacioEjeXSuperior)
         {
             mioRectRender = vioRect;
             mcoDrShapes.Clear();
-            mcoPtsDibujados.Clear();
-            int n = mavvalX.Length;
-            if (n == 0) return;
-            double izq = Math.Max(vivvalEspacioEjeYIzquierda, mivvalPxEjeYTransversal);
-            double inf = vivvalEspacioEjeXInferior;
-            if (mioProbPlotPref.ivblnMostrarEjeX)
-            {
-                inf = Math.Min(vioRect.Height, Math.Max(inf, mivvalPxEjeXTransversal));
-                mioEjeX.Arrange(true, new Rect(vioRect.Left, vioRect.Bottom - inf, vioRect.Width, inf), izq, vivvalEspacioEjeYDerecha);
-            }
-            mioEjeY.Arrange(mioProbPlotPref.ivblnMostrarEjeY, new Rect(vioRect.Left, vioRect.Top, Math.Min(vioRect.Width, izq), vioRect.Height), inf, vivvalEspacioEjeXSuperior);
+            if (mioUniSet == null || avvalZ.Length == 0) return;
+            double lvalAnchoEjeY = Math.Min(Math.Max(vivvalEspacioEjeYIzquierda, mivvalPxEspacioEjeYTransversal), vioRect.Width);
+            mioEjeY.Arrange(mioProbPlotPref.ivblnMostrarEjeY, new Rect(vioRect.Left, vioRect.Top, lvalAnchoEjeY, vioRect.Height),
+                Math.Max(vivvalEspacioEjeXInferior, mivvalPxEspacioEjeYIzquierda), Math.Max(vivvalEspacioEjeXSuperior, mivvalPxEspacioEjeYDerecha));
 
-            double xA = mioEjeX.ivvalEscA, xB = mioEjeX.ivvalEscB, yA = mioEjeY.ivvalEscA, yB = mioEjeY.ivvalEscB;
-            Func<double, double, Point> Pt = (x, z) => new Point(xA + xB * x, yA + yB * z);
-            double zIni = mavvalZ[0], zFin = mavvalZ[n - 1];
-            foreach (double? v in ValoresEspe()) mcoDrShapes.Add(new DrLine(Pt(v.Value, zIni), Pt(v.Value, zFin), mioProbPlotStyle.ioPenLineasEspe));
-            double xm = mioUniSet.ivvalPromedio, sLP = mioUniSet.ivvalDesvioEstandarLP;
-            List<double> lcoEstim = new List<double>();
-            if (mioProbPlotPref.ivblnMostrarXm2Sigma) lcoEstim.AddRange(new[] { xm - 2 * sLP, xm + 2 * sLP });
-            if (mioProbPlotPref.ivblnMostrarXm3Sigma) lcoEstim.AddRange(new[] { xm - 3 * sLP, xm + 3 * sLP });
-            if (mioProbPlotPref.ivblnMostrarMedianaQ1Q3) lcoEstim.AddRange(new[] { mioUniSet.ivvalQ1, mioUniSet.ivvalMediana, mioUniSet.ivvalQ3 });
-            foreach (double v in lcoEstim) mcoDrShapes.Add(new DrLine(Pt(v, zIni), Pt(v, zFin), mioProbPlotStyle.ioPenLineasEstimadores));
-            if (mioProbPlotPref.ivblnMostrarLineaRegresion && n > 1)
+            Histo.AgregarLineasRef(mcoDrShapes, coLineasRef,
+                new[] { mioProbPlotPref.ivblnMostrarLabelsEspe, mioProbPlotPref.ivblnMostrarLabelsMedianaQ1Q3, mioProbPlotPref.ivblnMostrarLabelsXm2Sigma, mioProbPlotPref.ivblnMostrarLabelsXm3Sigma },
+                mioUniSet, mioEjeX, vioRect, mioProbPlotStyle.ioPenLineasEspe, mioProbPlotStyle.ioPenLineasEstimadores, mioProbPlotStyle.ioTypeFace, mioProbPlotStyle.ivvalFontSize);
+
+            double ax = mioEjeX.ivvalEscA, bx = mioEjeX.ivvalEscB, ay = mioEjeY.ivvalEscA, by = mioEjeY.ivvalEscB;
+            double[] lavval = mioUniSet.avvalXOrdenadas;
+            double a, b;
+            if (mioProbPlotPref.ivblnMostrarLineaRegresion && HistoCalc.Regresion(lavval, avvalZ, out a, out b))
             {
-                // Least squares of z on x, drawn across the data.
-                double mx = 0, mz = 0, sxz = 0, sxx = 0;
-                for (int i = 0; i < n; i++) { mx += mavvalX[i]; mz += mavvalZ[i]; }
-                mx /= n; mz /= n;
-                for (int i = 0; i < n; i++) { sxz += (mavvalX[i] - mx) * (mavvalZ[i] - mz); sxx += (mavvalX[i] - mx) * (mavvalX[i] - mx); }
-                double b = sxx > 0 ? sxz / sxx : 0;
-                mcoDrShapes.Add(new DrLine(Pt(mavvalX[0], mz + b * (mavvalX[0] - mx)), Pt(mavvalX[n - 1], mz + b * (mavvalX[n - 1] - mx)), mioProbPlotStyle.ioPenLineaRegresion));
+                double x1 = mioEjeX.ivvalDtIni, x2 = mioEjeX.ivvalDtFin;
+                mcoDrShapes.Add(new DrLine(new Point(ax + bx * x1, ay + by * (a + b * x1)), new Point(ax + bx * x2, ay + by * (a + b * x2)),
+                    mioProbPlotStyle.ioPenLineaRegresion));
             }
-            for (int i = 0; i < n; i++)
+            int[] lavnumIdx = mioUniSet.avnumIdxOriginalesDeXOrdenadas;
+            for (int i = 0; i < lavval.Length; i++)
             {
-                Point lpt = Pt(mavvalX[i], mavvalZ[i]);
-                mcoPtsDibujados.Add(lpt);
-                mcoDrShapes.Add(new DrPoint(lpt, mioProbPlotStyle.ieTipoDrPoint, mioProbPlotStyle.ioPenBordePunto, mioProbPlotStyle.ioBrushInteriorPunto, mioProbPlotStyle.ivvalAnchoTotalPunto));
+                bool lblnSel = mioUniSet.cvnumIdxSel.Contains(lavnumIdx[i]);
+                mcoDrShapes.Add(new DrPoint(new Point(ax + bx * lavval[i], ay + by * avvalZ[i]), mioProbPlotStyle.ieTipoDrPoint,
+                    lblnSel ? mioProbPlotStyle.ioPenBordePuntoSeleccionado : mioProbPlotStyle.ioPenBordePunto,
+                    lblnSel ? mioProbPlotStyle.ioBrushInteriorPuntoSeleccionado : mioProbPlotStyle.ioBrushInteriorPunto,
+                    mioProbPlotStyle.ivvalAnchoTotalPunto));
             }
         }
 
         public bool RectPerteneciente(Rect vioRect) { return mioRectRender.IntersectsWith(vioRect); }
+
         public bool PointPerteneciente(Point vioPoint) { return mioRectRender.Contains(vioPoint); }
 
-        /// <summary>Selects the data whose points lie in the rect.</summary>
+        /// <summary>Selects the data whose point falls in the rect.</summary>
         public bool Seleccionar(Rect vioRect)
         {
-            bool lbln = false;
-            double[] avval = mioUniSet.avvalX;
-            for (int i = 0; i < mcoPtsDibujados.Count; i++)
+            ResetSel();
+            if (mioUniSet == null) return false;
+            double[] lavval = mioUniSet.avvalXOrdenadas;
+            int[] lavnumIdx = mioUniSet.avnumIdxOriginalesDeXOrdenadas;
+            bool lblnHay = false;
+            for (int i = 0; i < lavval.Length; i++)
             {
-                if (!vioRect.Contains(mcoPtsDibujados[i])) continue;
-                for (int idx = 0; idx < mioUniSet.ivnumDatos; idx++)
-                    if (avval[idx] == mavvalX[i] && !mioUniSet.cvnumIdxSel.Contains(idx)) { mioUniSet.cvnumIdxSel.Add(idx); break; }
-                lbln = true;
+                Point lioPt = new Point(mioEjeX.ivvalEscA + mioEjeX.ivvalEscB * lavval[i], mioEjeY.ivvalEscA + mioEjeY.ivvalEscB * avvalZ[i]);
+                if (!vioRect.Contains(lioPt)) continue;
+                mioUniSet.AddIdxSel(lavnumIdx[i]);
+                lblnHay = true;
             }
-            return lbln;
+            return lblnHay;
         }
 
-        public void ResetSel() { if (mioUniSet != null) mioUniSet.cvnumIdxSel.Clear(); }
+        public void ResetSel()
+        {
+            if (mioUniSet != null) mioUniSet.ResetSel();
+        }
+        #endregion
 
+        #region ICyladorDV
         public void Render(System.Drawing.Graphics vioG)
         {
-            if (mioProbPlotPref.ivblnMostrarEjeX) mioEjeX.Render(vioG);
             if (mioProbPlotPref.ivblnMostrarEjeY) mioEjeY.Render(vioG);
-            foreach (CyladorShape lo in mcoDrShapes) lo.Render(vioG);
+            foreach (CyladorShape lio in mcoDrShapes) lio.Render(vioG);
         }
 
         public void Render(DrawingContext vioCtx)
         {
-            if (mioProbPlotPref.ivblnMostrarEjeX) mioEjeX.Render(vioCtx);
             if (mioProbPlotPref.ivblnMostrarEjeY) mioEjeY.Render(vioCtx);
-            foreach (CyladorShape lo in mcoDrShapes) lo.Render(vioCtx);
+            foreach (CyladorShape lio in mcoDrShapes) lio.Render(vioCtx);
         }
 
         public void Render(Siberix.Report.ICanvas vioCanvas)
         {
-            if (mioProbPlotPref.ivblnMostrarEjeX) mioEjeX.Render(vioCanvas);
             if (mioProbPlotPref.ivblnMostrarEjeY) mioEjeY.Render(vioCanvas);
-            foreach (CyladorShape lo in mcoDrShapes) lo.Render(vioCanvas);
+            foreach (CyladorShape lio in mcoDrShapes) lio.Render(vioCanvas);
         }
 
-        public void Render(XmlWriter vioXml)
+        public void Render(System.Xml.XmlWriter vioXml)
         {
-            if (mioProbPlotPref.ivblnMostrarEjeX) mioEjeX.Render(vioXml);
             if (mioProbPlotPref.ivblnMostrarEjeY) mioEjeY.Render(vioXml);
-            foreach (CyladorShape lo in mcoDrShapes) lo.Render(vioXml);
+            foreach (CyladorShape lio in mcoDrShapes) lio.Render(vioXml);
         }
+        #endregion
     }
 }

@@ -2,18 +2,18 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
-using System.Xml;
-using Siberix.Report;
+using Selriro.ZalsaVik.Graphics.Shapes;
 
 namespace Selriro.ZalsaVik.Graphics.Charting
 {
     /// <summary>
-    /// WPF host of a Pareto chart: measures, lays out and draws it, and raises
-    /// ParetoSegmentSelected for the bar segment under a left click.
+    /// WPF host of a Pareto: lays it out in the element's size, draws it over a transparent
+    /// background (so the whole area gets mouse events) and reports the segment clicked.
     /// </summary>
-    public class WpfPareto : FrameworkElement, ICyladorChart
+    public class WpfPareto : FrameworkElement
     {
-        private readonly Pareto mioPareto;
+        private Pareto mioPareto = null;
+        private DrRectangle mioDrFondo = null;
 
         public event ParetoSegmentSelectedEventHandler ParetoSegmentSelected;
 
@@ -22,8 +22,6 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             mioPareto = vioPareto;
             mioPareto.PropertyChanged += mioPareto_PropertyChanged;
         }
-
-        public Pareto ioPareto { get { return mioPareto; } }
 
         private void mioPareto_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
@@ -39,26 +37,22 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 
         protected override Size ArrangeOverride(Size finalSize)
         {
-            mioPareto.Arrange(new Rect(finalSize), 0, 0, 0, 0);
+            mioDrFondo = new DrRectangle(new Rect(finalSize), null, Brushes.Transparent);
+            ((ICyladorChartData)mioPareto).Arrange(new Rect(finalSize), 0, 0, 0, 0);
             return base.ArrangeOverride(finalSize);
         }
 
         protected override void OnRender(DrawingContext drawingContext)
         {
-            // A transparent background lets clicks anywhere in the area reach the control.
-            drawingContext.DrawRectangle(Brushes.Transparent, null, new Rect(RenderSize));
+            mioDrFondo.Render(drawingContext);
             mioPareto.Render(drawingContext);
         }
 
         protected override void OnMouseLeftButtonUp(MouseButtonEventArgs e)
         {
             base.OnMouseLeftButtonUp(e);
-            ParetoClaseSegmento lo = mioPareto.GetParetoClaseDePt(e.GetPosition(this));
-            if (lo != null && ParetoSegmentSelected != null) ParetoSegmentSelected(this, lo);
+            ParetoClaseSegmento lioSegmento = mioPareto.GetParetoClaseDePt(e.GetPosition(this));
+            if (lioSegmento != null && ParetoSegmentSelected != null) ParetoSegmentSelected(this, lioSegmento);
         }
-
-        public string ivstrEMFDeCyladorDV(double vivvalWidth, double vivvalHeight) { return mioPareto.ivstrEMFDeCyladorDV(vivvalWidth, vivvalHeight); }
-        public void Render(ICanvas vioCanvas, Rect vioRect) { mioPareto.Render(vioCanvas, vioRect); }
-        public void Render(XmlWriter vioXml, Rect vioRect) { mioPareto.Render(vioXml, vioRect); }
     }
 }

@@ -2,18 +2,18 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
-using System.Xml;
-using Siberix.Report;
+using Selriro.ZalsaVik.Graphics.Shapes;
 
 namespace Selriro.ZalsaVik.Graphics.Charting
 {
     /// <summary>
-    /// WPF host of a pie, pyramid or radar: lays out and draws it, and raises
-    /// PirSegmentSelected with the button for the segment under a click.
+    /// WPF host of a Pir: lays it out in the element's size, draws it over a transparent
+    /// background and reports the segment clicked, with the mouse button.
     /// </summary>
-    public class WpfPir : FrameworkElement, ICyladorChart
+    public class WpfPir : FrameworkElement
     {
-        private readonly Pir mioPir;
+        private Pir mioPir = null;
+        private DrRectangle mioDrFondo = null;
 
         public event PirSegmentSelectedEventHandler PirSegmentSelected;
 
@@ -23,36 +23,30 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             mioPir.PropertyChanged += mioPir_PropertyChanged;
         }
 
-        public Pir ioPir { get { return mioPir; } }
-
         private void mioPir_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            InvalidateMeasure();
+            InvalidateArrange();
             InvalidateVisual();
         }
 
         protected override Size ArrangeOverride(Size finalSize)
         {
+            mioDrFondo = new DrRectangle(new Rect(finalSize), null, Brushes.Transparent);
             ((ICyladorChartData)mioPir).Arrange(new Rect(finalSize), 0, 0, 0, 0);
             return base.ArrangeOverride(finalSize);
         }
 
         protected override void OnRender(DrawingContext drawingContext)
         {
-            // A transparent background lets clicks anywhere in the area reach the control.
-            drawingContext.DrawRectangle(Brushes.Transparent, null, new Rect(RenderSize));
+            mioDrFondo.Render(drawingContext);
             mioPir.Render(drawingContext);
         }
 
         protected override void OnMouseUp(MouseButtonEventArgs e)
         {
             base.OnMouseUp(e);
-            PirSegmentInfo lo = mioPir.GetPirSegmentInfoDePt(e.GetPosition(this));
-            if (lo != null && PirSegmentSelected != null) PirSegmentSelected(this, lo, e.ChangedButton);
+            PirSegmentInfo lioPSI = mioPir.GetPirSegmentInfoDePt(e.GetPosition(this));
+            if (lioPSI != null && PirSegmentSelected != null) PirSegmentSelected(this, lioPSI, e.ChangedButton);
         }
-
-        public string ivstrEMFDeCyladorDV(double vivvalWidth, double vivvalHeight) { return mioPir.ivstrEMFDeCyladorDV(vivvalWidth, vivvalHeight); }
-        public void Render(ICanvas vioCanvas, Rect vioRect) { mioPir.Render(vioCanvas, vioRect); }
-        public void Render(XmlWriter vioXml, Rect vioRect) { mioPir.Render(vioXml, vioRect); }
     }
 }
