@@ -34,6 +34,9 @@ namespace Selriro.Tests.SpacV2interop
                 File.WriteAllText(lsoCfg, "<configuration><appSettings><add key=\"SpacV2Uri\" value=\"" + lsoDir + "\"/></appSettings>"
                     + "<system.serviceModel><client><endpoint address=\"http://127.0.0.1:8733/SpacFL/Habilitador\" binding=\"basicHttpBinding\" contract=\"IHabilitador\"/></client></system.serviceModel></configuration>");
                 var loDomain = AppDomain.CreateDomain("SpacV2Host", null, new AppDomainSetup { ApplicationBase = lsoDir, ConfigurationFile = lsoCfg });
+                // Mono's WCF looks the config's contract name up assembly by assembly, in load order,
+                // and stops at the first one whose types need WPF: 007 goes first, as in a COM host.
+                loDomain.Load(typeof(SpacMgr).Assembly.FullName);
                 sioHost = (HostSpacV2)loDomain.CreateInstanceAndUnwrap(typeof(HostSpacV2).Assembly.FullName, typeof(HostSpacV2).FullName);
             }
             string lsoError = sioHost.Ejecutar(vio);
