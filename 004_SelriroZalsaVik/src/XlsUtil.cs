@@ -48,10 +48,11 @@ namespace Selriro.ZalsaVik {
         }
 
         /// <summary>
-        /// Scans the sheet for the first row whose column 1 text, trimmed, equals vivstrABuscar
-        /// trimmed. It returns the trimmed text of column vivnroColResultado + 1 on that row. The
-        /// scan stops at the first row where column vivnroColBusqueda is null, and the method
-        /// returns null if nothing matched before that. A missing file or worksheet throws instead.
+        /// Scans the sheet from row 1 for the first row whose search column (vivnroColBusqueda,
+        /// counted from 0) text, trimmed, equals vivstrABuscar trimmed. It returns the trimmed text
+        /// of the result column (vivnroColResultado, counted from 0) on that row. The scan stops at
+        /// the first row where the search column is empty, and the method returns null if nothing
+        /// matched before that. A missing file or worksheet throws instead.
         /// </summary>
         public static object ioCellValueDeTablaXls(string vivnomXlsFile, string vivnomWS, string vivstrABuscar, int vivnroColBusqueda, int vivnroColResultado) {
             /* NROS DE COL COMIENZAN EN 0, A=0, B=01 AZ=52, BA=53, ETC */

@@ -190,7 +190,7 @@ namespace Selriro.ZalsaVik
         }
 
         /// <summary>
-        /// strx is what the list constructors rely on, since they never set the type.
+        /// Texto is what the list constructors rely on, since they never set the type.
         /// </summary>
         private eTipoDatoEmbebidoCorto mieGInputBoxTipo = eTipoDatoEmbebidoCorto.Texto;
         private Object mioResultado = null;

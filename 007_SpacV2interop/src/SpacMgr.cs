@@ -629,7 +629,7 @@ namespace SpacV2interop
 
         public eTipoCnn GetIeTipoCnn()
         {
-            // Falls back to read-only (Solo_Consulta) when no session is available.
+            // Falls back to NoInicializada when no session is available.
             if (string.IsNullOrEmpty(sivstrPathAssemblies) && !File.Exists("SpacBRG.dll"))
                 return eTipoCnn.NoInicializada;
             else if (System.Threading.Thread.CurrentPrincipal as SpacPrincipal != null)

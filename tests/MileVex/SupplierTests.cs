@@ -1,3 +1,5 @@
+// Test stand-ins: SupplierDc plays the data server behind ICyladorSupplierDc (it serves the rows
+// the test gives it) and Principal plays the signed-in user (ICyladorPrincipal) for the supplier list.
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;

@@ -17,11 +17,12 @@ namespace Selriro.Tests.SpacV2interop
 {
     /// <summary>
     /// 007's host for the tests: an AppDomain whose config names the folder of the SPAC V2
-    /// stand-in (SpacV2Uri) and the licence endpoint on 127.0.0.1, as a COM host's exe config does.
+    /// stand-in (SpacV2Uri) and the licence service's stand-in on 127.0.0.1, as a COM host's exe config does.
     /// </summary>
     public class HostSpacV2 : MarshalByRefObject
     {
         static HostSpacV2 sioHost;
+        static Selriro.Tests.MileVex.LoopbackHttpServer sioLicencias;
         static bool sivblnDatos;
 
         /// <summary>Runs vio in the host; whatever it throws fails the calling test.</summary>
@@ -29,10 +30,12 @@ namespace Selriro.Tests.SpacV2interop
         {
             if (sioHost == null)
             {
+                // Stand-in for the licence service: it refuses every request.
+                sioLicencias = new Selriro.Tests.MileVex.LoopbackHttpServer(lio => lio.Response.StatusCode = 403);
                 string lsoDir = AppDomain.CurrentDomain.BaseDirectory;
                 string lsoCfg = Path.Combine(Path.GetTempPath(), "SpacV2Host.config");
                 File.WriteAllText(lsoCfg, "<configuration><appSettings><add key=\"SpacV2Uri\" value=\"" + lsoDir + "\"/></appSettings>"
-                    + "<system.serviceModel><client><endpoint address=\"http://127.0.0.1:8733/SpacFL/Habilitador\" binding=\"basicHttpBinding\" contract=\"IHabilitador\"/></client></system.serviceModel></configuration>");
+                    + "<system.serviceModel><client><endpoint address=\"" + sioLicencias.ivstrUrl + "SpacFL/Habilitador\" binding=\"basicHttpBinding\" contract=\"IHabilitador\"/></client></system.serviceModel></configuration>");
                 var loDomain = AppDomain.CreateDomain("SpacV2Host", null, new AppDomainSetup { ApplicationBase = lsoDir, ConfigurationFile = lsoCfg });
                 // Mono's WCF looks the config's contract name up assembly by assembly, in load order,
                 // and stops at the first one whose types need WPF: 007 goes first, as in a COM host.

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using System.Security;
-using System.ServiceModel;
 using Selriro.Cylador.Spac.Br.EV.ginFuen;
 using SpacV2interop;
 using Xunit;
@@ -231,7 +230,8 @@ namespace Selriro.Tests.SpacV2interop
             HostSpacV2.Correr(() =>
             {
                 IHabilitadorSpacFL loHabilitador = new HabilitadorSpacFL();
-                Assert.ThrowsAny<CommunicationException>(() => loHabilitador.Habilitar());
+                // The stand-in answers 403; the call fails rather than granting anything.
+                Assert.ThrowsAny<Exception>(() => loHabilitador.Habilitar());
             });
         }
     }

@@ -1,12 +1,10 @@
-using Selriro.MileVex.BrDc.Instrum;
-
 namespace Selriro.MileVex.UiBrDc
 {
     /// <summary>
-    /// Elapsed ticks of a request, as the data server reports them in a LogTimerKO.
+    /// Elapsed ticks of a request, as ICyladorPrincipal.GetLogTimer returns them (wire form:
+    /// BrDc.Instrum.LogTimerKO).
     /// </summary>
     public class LogTimer
     {
-        public LogTimerKO ioLogTimerKO;
     }
 }

@@ -5,7 +5,5 @@ namespace Selriro.MileVex.UiBrDc.Math
     /// </summary>
     public class Symbol
     {
-        public Type ieType;
-        public object ioValue;
     }
 }
