@@ -62,6 +62,9 @@ namespace Selriro.Tests.Stat
             Assert.Equal(string.Format(StatResources.UniSet_ICIntervalo, MathAux.ivstrFormatDeciRel(0.668622, 4), MathAux.ivstrFormatDeciRel(2.058198, 4)),
                 lo.GetStrParametro(eTipoParametro.Pp, eTipoIC.IC95));
             Assert.Equal("> " + MathAux.ivstrFormatDeciRel(0.757214, 4), lo.GetStrParametro(eTipoParametro.Pp, eTipoIC.IC95Mayor));
+            // Both Ppk bounds start from the estimate itself.
+            Assert.Equal(string.Format(StatResources.UniSet_ICIntervalo, MathAux.ivstrFormatDeciRel(0.577286, 4), MathAux.ivstrFormatDeciRel(2.020608, 4)),
+                lo.GetStrParametro(eTipoParametro.Ppk, eTipoIC.IC95));
             Assert.Equal(string.Format(StatResources.UniSet_ICDescripcion, "Cpk", "99"), UniSet.GetDescripcionParametro(eTipoParametro.Cpk, eTipoIC.IC99Menor));
         }
 

@@ -1861,7 +1861,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
                   lvalAlfa :
                   1 - (1 - lvalAlfa) / 2
                 )
-              ) * System.Math.Sqrt(lval1 * lval1 / (2 * lnumGradosLib)
+              ) * System.Math.Sqrt(lval2 * lval2 / (2 * lnumGradosLib)
                   + 1.0 / (9.0 * (lnumGradosLib - 1.0)));
             }
             break;
