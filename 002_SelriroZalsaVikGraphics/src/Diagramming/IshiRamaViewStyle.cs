@@ -51,8 +51,8 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
         [DataMember]
         private string ivstrClrFont
         {
-            get { return SerializationHelper.ColorSerializado(mioClrFont); }
-            set { ioClrFont = SerializationHelper.ColorDeSerializado(value); }
+            get { return mioClrFont.ColorSerializado(); }
+            set { ioClrFont = value.ColorDeSerializado(); }
         }
 
         private Color mioClrBg;
@@ -68,8 +68,8 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
         [DataMember]
         private string ivstrClrBg
         {
-            get { return SerializationHelper.ColorSerializado(mioClrBg); }
-            set { ioClrBg = SerializationHelper.ColorDeSerializado(value); }
+            get { return mioClrBg.ColorSerializado(); }
+            set { ioClrBg = value.ColorDeSerializado(); }
         }
 
 
@@ -94,7 +94,7 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
         private string ivstrFontStyle
         {
             get { return ieFontStyle.ToString(); }
-            set { ieFontStyle = SerializationHelper.FontStyleDeserializado(value); }
+            set { ieFontStyle = value.FontStyleDeserializado(); }
         }
 
         private FontWeight mieFontWeight;
@@ -111,7 +111,7 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
         private string ivstrFontWeight
         {
             get { return ieFontWeight.ToString(); }
-            set { ieFontWeight = SerializationHelper.FontWeightDeserializado(value); }
+            set { ieFontWeight = value.FontWeightDeserializado(); }
         }
         private string mivstrFontFamily;
         [DataMember]
