@@ -107,7 +107,8 @@ namespace Selriro.Tests.MileVex
                 };
                 lioCfg.avstrServer.Add("127.0.0.1");
                 var lioAuth = new Selriro.MileVex.BrDc.AuthenticationManager(lioCfg);
-                Assert.True(lioAuth.Login("ana", "clave"));
+                // Three sign-ins in a row: each must give its connection back.
+                for (int i = 0; i < 3; i++) Assert.True(lioAuth.Login("ana", "clave"));
                 Assert.Equal("{\"user\":\"ana\",\"password\":\"clave\",\"app\":\"spac\"}", lvstrBody);
                 Assert.False(lioAuth.Login("ana", "mala"));
             }

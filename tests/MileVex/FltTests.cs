@@ -135,6 +135,17 @@ namespace Selriro.Tests.MileVex
                 FltFecha.DeterminarRangoFecha(eTipoFltFecha.EstaSemana, out ldtmDesde, out ldtmHasta);
                 Assert.Equal(DateTime.Today.AddDays(-6), ldtmDesde);
                 Assert.Equal(DateTime.MaxValue, ldtmHasta);
+
+                // Last week ends one second before this week's start, for weeks from Monday and from Sunday.
+                foreach (short lnroDia in new short[] { 1, 0 })
+                {
+                    FltFecha.ivnroDiaIniSem = lnroDia;
+                    DateTime ldtmIniSem = DateTime.Today;
+                    while ((int)ldtmIniSem.DayOfWeek != lnroDia) ldtmIniSem = ldtmIniSem.AddDays(-1);
+                    FltFecha.DeterminarRangoFecha(eTipoFltFecha.SemanaPasada, out ldtmDesde, out ldtmHasta);
+                    Assert.Equal(ldtmIniSem.AddDays(-7), ldtmDesde);
+                    Assert.Equal(ldtmIniSem.AddSeconds(-1), ldtmHasta);
+                }
             }
             finally { FltFecha.ivnroDiaIniSem = lnroDiaIniSem; }
 

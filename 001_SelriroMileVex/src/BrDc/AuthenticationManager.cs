@@ -283,15 +283,16 @@ namespace Selriro.MileVex.BrDc
                 {
                     try
                     {
-                        HttpWebResponse myHttpWebResponse = (HttpWebResponse)request.GetResponse();
-
-                        if (midInfo != null)
+                        using (HttpWebResponse myHttpWebResponse = (HttpWebResponse)request.GetResponse())
                         {
-                            StreamReader readStream = new StreamReader(myHttpWebResponse.GetResponseStream(), Encoding.GetEncoding("utf-8"));
-                            midInfo("" + readStream.ReadToEnd() + "", 10);
+                            if (midInfo != null)
+                            {
+                                StreamReader readStream = new StreamReader(myHttpWebResponse.GetResponseStream(), Encoding.GetEncoding("utf-8"));
+                                midInfo("" + readStream.ReadToEnd() + "", 10);
 
+                            }
+                            return true;
                         }
-                        return true;
                     }
                     catch (System.Net.WebException vexc)
                     {

@@ -59,11 +59,10 @@ namespace Selriro.MileVex.UiBr
           rivdtmHasta = DateTime.MaxValue;
           break;
         case eTipoFltFecha.SemanaPasada:
-          // Uses Monday rather than ivnroDiaIniSem: the end is one second before this week's
-          // Monday (on or before today) at the day-start offset, and the start is exactly 7 days
-          // earlier, e.g. Mon 06:00 minus 1 s gives Mon 05:59:59 the week before.
-          rivdtmHasta = DateTime.Today.AddDays(-(((int)DateTime.Now.DayOfWeek + 6) % 7)).AddMinutes(ivnroMinIniDia).AddSeconds(-1);
-          rivdtmDesde = rivdtmHasta.AddDays(-7);
+          // The 7 days before this week's start as EstaSemana computes it (ivnroDiaIniSem, at the
+          // day-start offset): from that start minus 7 days to one second before that start.
+          rivdtmDesde = DateTime.Today.AddDays(-(((int)DateTime.Now.DayOfWeek - ivnroDiaIniSem + 7) % 7) - 7).AddMinutes(ivnroMinIniDia);
+          rivdtmHasta = rivdtmDesde.AddDays(7).AddSeconds(-1);
           break;
         case eTipoFltFecha.EsteMes:
           rivdtmHasta = DateTime.MaxValue;
