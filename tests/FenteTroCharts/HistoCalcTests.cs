@@ -9,14 +9,17 @@ namespace Selriro.Tests.FenteTroCharts
     public class HistoCalcTests
     {
         [Fact]
-        public void Classes_BySturges_FromTheMinimum_MaximumInTheLastClass()
+        public void Classes_BySturgesOrAsked_FromTheMinimum_MaximumInTheLastClass()
         {
-            UniSet lo = new UniSet(new[] { 10, 1, 2, 3, 4, 5, 6, 7, 8, 9.0 }, null, null, -1);
+            // 5.6 wide data: the class width is not exact, yet every value is counted once.
+            UniSet lo = new UniSet(new[] { 7.7, 2.1, 2.5, 3.0, 3.3, 3.9, 4.4, 4.8, 5.0, 5.6, 6.2, 7.0 }, null, null, -1);
             double lvalIni, lvalAncho;
             int[] lav = HistoCalc.avnumFrecuencias(lo.avvalX, 0, 0, 0, out lvalIni, out lvalAncho);
-            Assert.Equal(new[] { 2, 2, 2, 2, 2 }, lav);
-            Assert.Equal(1, lvalIni);
-            Assert.Equal(1.8, lvalAncho, 10);
+            Assert.Equal(new[] { 3, 2, 3, 2, 2 }, lav);
+            Assert.Equal(2.1, lvalIni);
+            Assert.Equal(1.12, lvalAncho, 10);
+            lav = HistoCalc.avnumFrecuencias(lo.avvalX, 3, 0, 0, out lvalIni, out lvalAncho);
+            Assert.Equal(new[] { 5, 4, 3 }, lav);
             // A value on a border goes to the upper class.
             lav = HistoCalc.avnumFrecuencias(new[] { 0, 1, 1, 2, 3, 4.0 }, 4, 0, 0, out lvalIni, out lvalAncho);
             Assert.Equal(new[] { 1, 2, 1, 2 }, lav);

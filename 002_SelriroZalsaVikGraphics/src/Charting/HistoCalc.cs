@@ -40,7 +40,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             foreach (double lval in vavval)
             {
                 int lidx = (int)Math.Floor((lval - rivvalInicio) / rivvalIntervalo);
-                if (lidx == lnroClases && lval <= rivvalInicio + lnroClases * rivvalIntervalo) lidx--;
+                if (lidx == lnroClases) lidx--;
                 if (lidx >= 0 && lidx < lnroClases) lavnum[lidx]++;
             }
             return lavnum;

@@ -14,6 +14,7 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
         private GrafoStyle mioGrafoStyle = new GrafoStyle(true);
         private GrafoElemento mioGrafoElemento = null;
         private GrafoElemento mioSelectedItem = null;
+        private IGrafoLocator mioGrafoLocator = null;
 
         /// <summary>
         /// Raised on a double click on an element, with the element as sender.
@@ -38,8 +39,10 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
         {
             get
             {
-                if (mioGrafoPref.ieGrafoLocatorType == eGrafoLocatorType.Radial) return new GrafoLocatorRadial();
-                return new GrafoLocatorTree();
+                // The locator that laid the graph out is kept, so that it places the nodes added later.
+                if (mioGrafoPref.ieGrafoLocatorType == eGrafoLocatorType.Radial && !(mioGrafoLocator is GrafoLocatorRadial)) mioGrafoLocator = new GrafoLocatorRadial();
+                if (mioGrafoPref.ieGrafoLocatorType != eGrafoLocatorType.Radial && !(mioGrafoLocator is GrafoLocatorTree)) mioGrafoLocator = new GrafoLocatorTree();
+                return mioGrafoLocator;
             }
         }
 

@@ -712,14 +712,19 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
 
         public override bool ivblnIntersect(CyladorShape vioCyladorShape)
         {
-            throw new NotImplementedException();
+            return vioCyladorShape.ivblnIntersect(ioRectDeTexto());
+        }
+
+        public override bool ivblnIntersect(Rect vioRect)
+        {
+            return ioRectDeTexto().IntersectsWith(vioRect);
         }
 
         /// <summary>
         /// The hit test uses the unrotated box, shifted the same way the origin alignments shift
         /// the drawing.
         /// </summary>
-        public override bool ivblnIntersect(Rect vioRect)
+        private Rect ioRectDeTexto()
         {
             Point lvioP0 = this.ioPointOrigen;
 
@@ -734,8 +739,7 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
                 var lvValor = (float)ioFormattedText.Width / 2;
                 lvioP0.X = lvioP0.X - lvValor;
             }
-            var lvioRect = new Rect(lvioP0.X, lvioP0.Y, ioFormattedText.Width, ioFormattedText.Height);
-            return lvioRect.IntersectsWith(vioRect);
+            return new Rect(lvioP0.X, lvioP0.Y, ioFormattedText.Width, ioFormattedText.Height);
         }
 
         public override void Render(XmlWriter vioXml)
