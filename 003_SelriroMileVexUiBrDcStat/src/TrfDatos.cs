@@ -138,7 +138,7 @@ namespace Selriro.MileVex.UiBrDc.Stat
                 case eTipoTrf.BoxCox: z = p == 0 ? System.Math.Exp(vivval) : System.Math.Pow(vivval * p + 1, 1 / p); break;
                 case eTipoTrf.Log: z = System.Math.Exp(vivval); break;
                 case eTipoTrf.Raiz: z = vivval * vivval; break;
-                case eTipoTrf.Potencia: z = System.Math.Pow(vivval, 1 / p); break;
+                case eTipoTrf.Potencia: z = vivval < 0 ? -System.Math.Pow(-vivval, 1 / p) : System.Math.Pow(vivval, 1 / p); break;
                 case eTipoTrf.ArcSin: z = System.Math.Pow(System.Math.Sin(vivval), 2); break;
                 case eTipoTrf.LogIt: z = 1 / (1 + System.Math.Exp(-vivval)); break;
                 case eTipoTrf.Inversa: z = 1 / vivval; break;

@@ -26,6 +26,8 @@ namespace Selriro.Tests.Stat
             Assert.Equal(0.2, lo.ivvalProporcionBajoLIE);
             Assert.Equal(0.2, lo.ivvalProporcionSobreLSE);
             Assert.Equal(1, lo.ivvalMinIncluyendoLimites);
+            // Position 30 × 6 / 100 = 1.8 lies 0.8 of the way from the 1st value to the 2nd.
+            Assert.Equal(1.8, lo.ivvalPercentil(30), 10);
         }
 
         [Fact]
@@ -55,15 +57,20 @@ namespace Selriro.Tests.Stat
         public void ConfidenceIntervalText()
         {
             UniSet lo = new UniSet(mavvalCap, null, null, -1);
-            lo.AsignarEspeCV(new EspeCV(9, 10, 11));
-            // Mean: ∓ t(0.975; 4 effective DF) s/√n, read before any capability index.
-            Assert.Equal(string.Format(StatResources.UniSet_ICIntervalo, MathAux.ivstrFormatDeciRel(9.809553, 4), MathAux.ivstrFormatDeciRel(10.290447, 4)),
+            lo.AsignarEspeCV(new EspeCV(9, 10, 11) { ivnroDecimales = 2 });
+            // Untransformed, with the spec's decimals + 1. Mean: ∓ t(0.975; n - 1 = 7) s/√n; overall s
+            // with χ²(7); within σ (moving ranges, 0.316616) with χ²(4 effective DF).
+            Assert.Equal(string.Format(StatResources.UniSet_ICIntervalo, MathAux.ivstrFormatDeciAbs(9.845218, 3), MathAux.ivstrFormatDeciAbs(10.254782, 3)),
                 lo.GetStrParametro(eTipoParametro.Promedio, eTipoIC.IC95));
+            Assert.Equal(string.Format(StatResources.UniSet_ICIntervalo, MathAux.ivstrFormatDeciAbs(0.161954, 3), MathAux.ivstrFormatDeciAbs(0.498538, 3)),
+                lo.GetStrParametro(eTipoParametro.DesvioEstandarLP, eTipoIC.IC95));
+            Assert.Equal(string.Format(StatResources.UniSet_ICIntervalo, MathAux.ivstrFormatDeciAbs(0.189695, 3), MathAux.ivstrFormatDeciAbs(0.909814, 3)),
+                lo.GetStrParametro(eTipoParametro.DesvioEstandarCP, eTipoIC.IC95));
             Assert.Equal(string.Format(StatResources.UniSet_ICIntervalo, MathAux.ivstrFormatDeciRel(0.668622, 4), MathAux.ivstrFormatDeciRel(2.058198, 4)),
                 lo.GetStrParametro(eTipoParametro.Pp, eTipoIC.IC95));
             Assert.Equal("> " + MathAux.ivstrFormatDeciRel(0.757214, 4), lo.GetStrParametro(eTipoParametro.Pp, eTipoIC.IC95Mayor));
-            // Both Ppk bounds start from the estimate itself.
-            Assert.Equal(string.Format(StatResources.UniSet_ICIntervalo, MathAux.ivstrFormatDeciRel(0.577286, 4), MathAux.ivstrFormatDeciRel(2.020608, 4)),
+            // Both Ppk bounds start from the estimate itself, both with 1 / (9n).
+            Assert.Equal(string.Format(StatResources.UniSet_ICIntervalo, MathAux.ivstrFormatDeciRel(0.577286, 4), MathAux.ivstrFormatDeciRel(2.008286, 4)),
                 lo.GetStrParametro(eTipoParametro.Ppk, eTipoIC.IC95));
             Assert.Equal(string.Format(StatResources.UniSet_ICDescripcion, "Cpk", "99"), UniSet.GetDescripcionParametro(eTipoParametro.Cpk, eTipoIC.IC99Menor));
         }
@@ -102,6 +109,10 @@ namespace Selriro.Tests.Stat
             Assert.Equal(0, lo.ioEspeCVActual.ivvalLIE.Value, 10);
             Assert.Equal(5, lo.ioEspeCVActual.ivvalLSE.Value, 10);
             Assert.Equal("ln(mm)", lo.ivcodUnidConTrf);
+            // Setting a value replaces its transformed value: 5, 1, 2, 3, 4.
+            lo[0] = lav[0] = Math.Exp(5);
+            Assert.Equal(5, lo[0], 10);
+            Assert.Equal(3, lo.ivvalPromedio, 10);
             lo.AplicarTrf(null);
             Assert.Equal(lav.Average(), lo.ivvalPromedio, 10);
             lo.AplicarTrf(new TrfDatos(eTipoTrf.Log));
@@ -120,6 +131,11 @@ namespace Selriro.Tests.Stat
                 Assert.True(lo.ivblnOkParaTransformar(3));
                 Assert.Equal(3, lo.AntiTransformar(lo.Transformar(3)), 9);
             }
+            // An odd integer power takes negative data and gives them back.
+            TrfDatos loCubo = new TrfDatos(eTipoTrf.Potencia);
+            loCubo.coTrfDatosParam[0].ivval = 3;
+            Assert.True(loCubo.ivblnOkParaTransformar(-2));
+            Assert.Equal(-2, loCubo.AntiTransformar(loCubo.Transformar(-2)), 9);
         }
 
         [Fact]

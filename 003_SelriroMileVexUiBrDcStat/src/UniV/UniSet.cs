@@ -214,13 +214,15 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
       AddTrfYResto(vivval);
     }
     /// <summary>
-    /// The transformed value is appended in step with the raw value. A value the transform rejects
-    /// throws ApplicationException with the value and the transform's description.
+    /// The transformed value is appended in step with the raw value, or replaces the one at
+    /// vivnumIdx when given. A value the transform rejects throws ApplicationException with the
+    /// value and the transform's description.
     /// </summary>
-    private void AddTrfYResto(double vivval) {
+    private void AddTrfYResto(double vivval, int vivnumIdx = -1) {
       if (mioTrf.ieTipoTrf != eTipoTrf.SinTransformacion) {
         if (mioTrf.ivblnOkParaTransformar(vivval)) {
-          mcvvalXTransformados.Add(mioTrf.Transformar(vivval));
+          if (vivnumIdx < 0) mcvvalXTransformados.Add(mioTrf.Transformar(vivval));
+          else mcvvalXTransformados[vivnumIdx] = mioTrf.Transformar(vivval);
         } else {
           throw new ApplicationException(
             string.Format(
@@ -395,7 +397,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
       }
       set {
         mcvvalX[vivnumIdx] = value;
-        AddTrfYResto(value);
+        AddTrfYResto(value, vivnumIdx);
       }
     }
     public int ivnumKeyDeIdx(int vivnumIdx) {
@@ -710,14 +712,15 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
     }
     private double ivvalPercentilInterno(double[] vcvval, short vivnro) {
       int lnumDatos = mcvvalX.Count;
-      // vivnro × (n + 1) is divided by 100 in integer arithmetic before the result becomes double.
-      // Example: 25 with n = 10 gives 275 / 100 = 2, so Q1 = (sorted[1] + sorted[2]) / 2.
-      double lvalPosicion = vivnro * (lnumDatos + 1) / 100;
+      // The position vivnro × (n + 1) / 100 is real and the value lies between its two neighbours
+      // in proportion to its fraction. Example: 25 with n = 10 gives 2.75, so Q1 = sorted[1] + 0.75
+      // × (sorted[2] - sorted[1]).
+      double lvalPosicion = vivnro * (lnumDatos + 1) / 100.0;
       int lnumIdx = Convert.ToInt32(System.Math.Floor(lvalPosicion));
       // Position 0 clamps to the smallest value and a position ≥ n clamps to the largest.
       if (lnumIdx == 0) return vcvval[0];
       else if (lnumIdx >= lnumDatos) return vcvval[lnumDatos - 1];
-      else return (vcvval[lnumIdx - 1] + vcvval[lnumIdx]) / 2;
+      else return vcvval[lnumIdx - 1] + (lvalPosicion - lnumIdx) * (vcvval[lnumIdx] - vcvval[lnumIdx - 1]);
     }
     public double ivvalMediana {
       get {
@@ -1782,19 +1785,19 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
           vieTipoIC == eTipoIC.IC95Menor ||
           vieTipoIC == eTipoIC.IC99Menor;
 
-        // Capability indices use n - 1. Mean and SD use the effective degrees of freedom of
-        // CalcularCP, run here when it has not run yet.
+        // Capability indices, the mean and the overall SD use n - 1. The within SD uses the
+        // effective degrees of freedom of CalcularCP, run here when it has not run yet.
         int lnumGradosLib = 0;
         switch (vieTipoParametro) {
           case eTipoParametro.Pp:
           case eTipoParametro.Ppk:
           case eTipoParametro.Cp:
           case eTipoParametro.Cpk:
+          case eTipoParametro.DesvioEstandarLP:
+          case eTipoParametro.Promedio:
             lnumGradosLib = ivnumDatos - 1;
             break;
           case eTipoParametro.DesvioEstandarCP:
-          case eTipoParametro.DesvioEstandarLP:
-          case eTipoParametro.Promedio:
             if (!mivblnNivel_Cp_Calculado) CalcularCP();
             lnumGradosLib = mivnumDFEfectivos;
             break;
@@ -1843,7 +1846,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
               lval1 = (double)ivvalPpk.Value;
             lval2 = lval1;
 
-            // Bounds = index ∓ |z| × √(index² / (2df) + 1 / (9(df ± 1))).
+            // Bounds = index ∓ |z| × √(index² / (2df) + 1 / (9(df + 1))), with df + 1 = n.
             if (!lblnEsAlaIzqDomMayorIC || !lblnEsHastaDerIC) {
               lval1 -= System.Math.Abs(
                 Distributions.Instancia.normal_01_cdf_inv(
@@ -1862,13 +1865,13 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
                   1 - (1 - lvalAlfa) / 2
                 )
               ) * System.Math.Sqrt(lval2 * lval2 / (2 * lnumGradosLib)
-                  + 1.0 / (9.0 * (lnumGradosLib - 1.0)));
+                  + 1.0 / (9.0 * (lnumGradosLib + 1.0)));
             }
             break;
           case eTipoParametro.Promedio:
             //Se calcula IC utilizando la distribucion Student.
             lnumPrec = 0;
-            if (mioTrf == null && ioEspeCVActual != null) {
+            if (mioTrf.ieTipoTrf == eTipoTrf.SinTransformacion && ioEspeCVActual != null) {
               lnumPrec = 1 + ioEspeCVActual.ivnroDecimales;
             }
             lval1 = ivvalPromedio;
@@ -1899,10 +1902,10 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
           case eTipoParametro.DesvioEstandarCP:
             lnumPrec = 0;
             //Se calcula IC utilizando la distribución Chi-Cuadrado.
-            if (mioTrf == null && ioEspeCVActual != null) {
+            if (mioTrf.ieTipoTrf == eTipoTrf.SinTransformacion && ioEspeCVActual != null) {
               lnumPrec = 1 + ioEspeCVActual.ivnroDecimales;
             }
-            lval1 = ivvalPromedio;
+            lval1 = vieTipoParametro == eTipoParametro.DesvioEstandarCP ? (double)ivvalDesvioEstandarCP.Value : ivvalDesvioEstandarLP;
             lval2 = lval1;
 
             // Bound = √(s² × df / χ²-quantile), so the lower SD bound uses the upper chi-square
@@ -1910,7 +1913,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
             if (!lblnEsAlaIzqDomMayorIC || !lblnEsHastaDerIC) {
               lval1 =
                 System.Math.Sqrt(
-                  ivvalDesvioEstandarLP * ivvalDesvioEstandarLP *
+                  lval1 * lval1 *
                   lnumGradosLib /
                   Distributions.Instancia.chi_square_cdf_inv(
                     lblnEsAlaIzqDomMayorIC ?
@@ -1923,7 +1926,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
             if (!lblnEsAlaIzqDomMayorIC || lblnEsHastaDerIC) {
               lval2 =
                 System.Math.Sqrt(
-                  ivvalDesvioEstandarLP * ivvalDesvioEstandarLP *
+                  lval2 * lval2 *
                   lnumGradosLib /
                   Distributions.Instancia.chi_square_cdf_inv(
                     lblnEsAlaIzqDomMayorIC ?
