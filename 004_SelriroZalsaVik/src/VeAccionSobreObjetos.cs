@@ -57,6 +57,14 @@ using UiBrDc = Selriro.MileVex.UiBrDc;
 			Add(new VeAccionSobreObjeto(Resources.GlosarioToolsUi.eAccionSobreObjeto_VersionableCreacionBorradorClonado, Selriro.MileVex.UiBrDc.eAccionSobreObjeto.VersionableCreacionBorradorClonado));
 			Add(new VeAccionSobreObjeto(Resources.GlosarioToolsUi.eAccionSobreObjeto_VersionableTransferenciaDeAutoria, Selriro.MileVex.UiBrDc.eAccionSobreObjeto.VersionableTransferenciaDeAutoria));
 			Add(new VeAccionSobreObjeto(Resources.GlosarioToolsUi.eAccionSobreObjeto_VersionableNuevaVersionManual, Selriro.MileVex.UiBrDc.eAccionSobreObjeto.VersionableNuevaVersionManual));
+			Add(new VeAccionSobreObjeto(Resources.GlosarioToolsUi.eAccionSobreObjeto_ObjetoBorrado_Ya, Selriro.MileVex.UiBrDc.eAccionSobreObjeto.ObjetoBorrado_Ya));
+			Add(new VeAccionSobreObjeto(Resources.GlosarioToolsUi.eAccionSobreObjeto_SetHijoEsResultado, Selriro.MileVex.UiBrDc.eAccionSobreObjeto.SetHijoEsResultado));
+			Add(new VeAccionSobreObjeto(Resources.GlosarioToolsUi.eAccionSobreObjeto_EliminarAfijo, Selriro.MileVex.UiBrDc.eAccionSobreObjeto.EliminarAfijo));
+			Add(new VeAccionSobreObjeto(Resources.GlosarioToolsUi.eAccionSobreObjeto_CrearAfijoGenerico, Selriro.MileVex.UiBrDc.eAccionSobreObjeto.CrearAfijoGenerico));
+			Add(new VeAccionSobreObjeto(Resources.GlosarioToolsUi.eAccionSobreObjeto_ObjetoSiendoModificado, Selriro.MileVex.UiBrDc.eAccionSobreObjeto.ObjetoSiendoModificado));
+			Add(new VeAccionSobreObjeto(Resources.GlosarioToolsUi.eAccionSobreObjeto_ObjetoTittled, Selriro.MileVex.UiBrDc.eAccionSobreObjeto.ObjetoTittled));
+			Add(new VeAccionSobreObjeto(Resources.GlosarioToolsUi.eAccionSobreObjeto_ContenidoEfectivoCambiado, Selriro.MileVex.UiBrDc.eAccionSobreObjeto.ContenidoEfectivoCambiado));
+			Add(new VeAccionSobreObjeto(Resources.GlosarioToolsUi.eAccionSobreObjeto_RequisitoEfectivoCambiado, Selriro.MileVex.UiBrDc.eAccionSobreObjeto.RequisitoEfectivoCambiado));
 		}
 		protected override Selriro.MileVex.UiBrDc.eAccionSobreObjeto GetKeyForItem(VeAccionSobreObjeto item) {
 			return item.ie;

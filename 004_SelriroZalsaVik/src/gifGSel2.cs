@@ -1880,8 +1880,8 @@ namespace Selriro.ZalsaVik
                 loNode.Tag = loV;
                 loNode.Nodes.Add("");      //Caballo de troya para que muestre el plus
             }
-            mictab1.SelectedTab = mictbpTree;
             mictab1.TabPages.Add(mictbpTree);
+            mictab1.SelectedTab = mictbpTree;
         }
 
         /// <summary>

@@ -164,6 +164,8 @@ namespace SpacV2interop
 						// Switches the identifier-value filter to a between comparison that treats
 						// the text as numeric.
 						fltTexto.ieTipoFltTexto = eTipoFltTexto.RangoNumerico;
+						fltTexto.AddStr(text);
+						fltTexto.AddStr(text2);
 					}
 				}
 				else if (text != null || text2 != null)
@@ -263,6 +265,8 @@ namespace SpacV2interop
 					{
 						FltTexto fltTexto = rDalvedorCara.coFlts["DalvedorId.ivnomValorId"] as FltTexto;
 						fltTexto.ieTipoFltTexto = eTipoFltTexto.RangoNumerico;
+						fltTexto.AddStr(text);
+						fltTexto.AddStr(text2);
 					}
 				}
 				else if (text != null || text2 != null)

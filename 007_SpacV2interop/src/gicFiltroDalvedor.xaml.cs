@@ -53,6 +53,9 @@ namespace SpacV2interop
 		#region Constructores/Destructores
 		public gicFiltroDalvedor()
 		{
+			// The WinForms pickers opened from here and from GetEnsas take their colours from
+			// ColorPattern, which has none until the scheme in use is made.
+			_ = Selriro.ZalsaVik.Wpf.ColorSchema.Instancia;
 			this.InitializeComponent();
 
 			AsignarEtapas();

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using Selriro.MileVex.BrDc.R;
@@ -74,6 +75,11 @@ namespace Selriro.Cylador.Spac.Br.G.ginLib
             var loFecha = vioFlt as FltFecha;
             if (loFecha != null) return (DateTime)vio >= loFecha.ivdtmDesde && (DateTime)vio <= loFecha.ivdtmHasta;
             var loNum = vioFlt as FltNumero;
+            var loTexto = vioFlt as FltTexto;
+            // A numeric range takes the text as a number, bounds included; text that is no number is outside it.
+            if (loTexto != null && loTexto.ieTipoFltTexto == eTipoFltTexto.RangoNumerico)
+                return double.TryParse(Convert.ToString(vio), NumberStyles.Float, CultureInfo.InvariantCulture, out double lval2)
+                    && lval2 >= double.Parse(loTexto.costr[0], CultureInfo.InvariantCulture) && lval2 <= double.Parse(loTexto.costr[1], CultureInfo.InvariantCulture);
             if (loNum == null) return ((FltTexto)vioFlt).IsMatch(Convert.ToString(vio));
             double lval = Convert.ToDouble(vio);
             if (loNum.ieTipoFltNumero == eTipoFltNumero.Intervalo) return lval >= loNum.ivvalDesde && lval <= loNum.ivvalHasta;

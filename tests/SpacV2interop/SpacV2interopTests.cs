@@ -172,6 +172,35 @@ namespace Selriro.Tests.SpacV2interop
         }
 
         [Fact]
+        public void ARangeOfIdentifierValuesReadsOnlyTheTestsInsideIt()
+        {
+            HostSpacV2.Correr(() =>
+            {
+                HostSpacV2.Login();
+                // A source of its own keeps these tests out of the other tests' groups.
+                VFuens.Cache.Add(new VFuen { ivcodFuen = "PROV7", ivnomFuen = "Proveedor siete", coFuenFamiEtaps = { new Selriro.Cylador.Spac.Br.E.ginFuen.FuenFamiEtap { ivcodFami = "F1", ivcodEtap = "REC" } } });
+                var lcoNums = new System.Collections.Generic.List<int>();
+                // "100" lies between "10" and "20" as text, not as a number.
+                foreach (string livLote in new[] { "5", "15", "100" })
+                {
+                    IDalvedor loDalvedor = new Dalvedor();
+                    loDalvedor.PrepararEnsayoNuevo("P100", "REC", "PR1", "PROV7", "IF_BAL");
+                    loDalvedor.AsignarDalvedorCaraDato("DIAM", 10);
+                    loDalvedor.AsignarDalvedorId("LOTE", livLote);
+                    lcoNums.Add(loDalvedor.ConfirmarEdicion().ivnumDalvedor);
+                }
+                ISpacDalvedorMgr loMgr = new SpacDalvedorMgr();
+                string[] lavcod = { "ivdtmDalvedor.Desde", "ivcodId", "ivnomValorId.Desde", "ivnomValorId.Hasta" };
+                string[] lavstr = { DateTime.Today.ToString("yyyyMMddHHmmss"), "LOTE", "10", "20" };
+                string[] lavcodProds = null, lavcodEtaps = null, lavcodFuens = null, lavtms = null, lavnomValorIds = null, lavcodUsuas = null, lavcodCaras = null, lavbitTipos = null;
+                int[] lavnumEnsas = null; short[] lavnroObss = null; double[] lavvalXms = null, lavvalRSs = null; string livnomId = null;
+                Assert.True(loMgr.GetEnsasDeFiltros(ref lavcod, ref lavstr, ref lavcodProds, ref lavcodEtaps, ref lavcodFuens, ref lavnumEnsas, ref lavtms, ref livnomId, ref lavnomValorIds, ref lavcodUsuas, ref lavcodCaras, ref lavbitTipos, ref lavnroObss, ref lavvalXms, ref lavvalRSs));
+                Assert.Equal(new[] { lcoNums[1] }, lavnumEnsas);
+                Assert.Equal(new[] { "15" }, lavnomValorIds);
+            });
+        }
+
+        [Fact]
         public void MasterDataLookups()
         {
             HostSpacV2.Correr(() =>

@@ -107,14 +107,16 @@ namespace Selriro.Tests.ZalsaVik
             {
                 new AccionKIO { ieAccionSobreObjeto = (short)eAccionSobreObjeto.HijoAgregado, ivnomSubObj = "Caracteristica", ivstrIdSubObj = "7", ivnomUsua = "ana" },
                 new AccionKIO { ieAccionSobreObjeto = (short)eAccionSobreObjeto.VersionableEnvioARevision, ivobsInfoAdicional = "luis", ivnomUsua = "eva" },
+                new AccionKIO { ieAccionSobreObjeto = (short)eAccionSobreObjeto.EliminarAfijo, ivobsPrev = "A1", ivobsNew = "A2", ivnomUsua = "eva" },
             };
             using (var lif = new gifGAccionKIOInfo("Pieza 12", "Historial", laoAcciones))
             {
                 var lgrd = Control<DataGridView>(lif, "micgrd1");
-                Assert.Equal(2, lgrd.Rows.Count);
+                Assert.Equal(3, lgrd.Rows.Count);
                 Assert.Contains("7", (string)lgrd.Rows[0].Cells[1].Value);
                 Assert.Equal("ana", lgrd.Rows[0].Cells[2].Value);
                 Assert.Contains("luis", (string)lgrd.Rows[1].Cells[4].Value);
+                Assert.Equal(new object[] { "Eliminar Afijo", "A1->A2" }, new[] { lgrd.Rows[2].Cells[1].Value, lgrd.Rows[2].Cells[4].Value });
             }
         }
     }

@@ -735,9 +735,27 @@ namespace Selriro.ZalsaVik.Resources {
             }
         }
         
+        public static string eAccionSobreObjeto_ContenidoEfectivoCambiado {
+            get {
+                return ResourceManager.GetString("eAccionSobreObjeto_ContenidoEfectivoCambiado", resourceCulture);
+            }
+        }
+        
         public static string eAccionSobreObjeto_Creacion {
             get {
                 return ResourceManager.GetString("eAccionSobreObjeto_Creacion", resourceCulture);
+            }
+        }
+        
+        public static string eAccionSobreObjeto_CrearAfijoGenerico {
+            get {
+                return ResourceManager.GetString("eAccionSobreObjeto_CrearAfijoGenerico", resourceCulture);
+            }
+        }
+        
+        public static string eAccionSobreObjeto_EliminarAfijo {
+            get {
+                return ResourceManager.GetString("eAccionSobreObjeto_EliminarAfijo", resourceCulture);
             }
         }
         
@@ -759,9 +777,39 @@ namespace Selriro.ZalsaVik.Resources {
             }
         }
         
+        public static string eAccionSobreObjeto_ObjetoBorrado_Ya {
+            get {
+                return ResourceManager.GetString("eAccionSobreObjeto_ObjetoBorrado_Ya", resourceCulture);
+            }
+        }
+        
+        public static string eAccionSobreObjeto_ObjetoSiendoModificado {
+            get {
+                return ResourceManager.GetString("eAccionSobreObjeto_ObjetoSiendoModificado", resourceCulture);
+            }
+        }
+        
+        public static string eAccionSobreObjeto_ObjetoTittled {
+            get {
+                return ResourceManager.GetString("eAccionSobreObjeto_ObjetoTittled", resourceCulture);
+            }
+        }
+        
         public static string eAccionSobreObjeto_PropiedadModificada {
             get {
                 return ResourceManager.GetString("eAccionSobreObjeto_PropiedadModificada", resourceCulture);
+            }
+        }
+        
+        public static string eAccionSobreObjeto_RequisitoEfectivoCambiado {
+            get {
+                return ResourceManager.GetString("eAccionSobreObjeto_RequisitoEfectivoCambiado", resourceCulture);
+            }
+        }
+        
+        public static string eAccionSobreObjeto_SetHijoEsResultado {
+            get {
+                return ResourceManager.GetString("eAccionSobreObjeto_SetHijoEsResultado", resourceCulture);
             }
         }
         

@@ -103,7 +103,7 @@ namespace Selriro.ZalsaVik.Wpf.Controls
                                 {
                                     vivstrNomObj = vioAccionKIO.ivnomSubObj;
                                 }
-                                if (vioAccionKIO.ieAccionSobreObjeto == (Int32)eAccionSobreObjeto.HijoBorrado)
+                                if (vioAccionKIO.ieAccionSobreObjeto == (Int32)eAccionSobreObjeto.HijoAgregado)
                                     vioAccionKIOInfoRow.ivstrTitulo = string.Format(GlosarioToolsUi.gifGAccionKIOInfo_HijoAgregado,vivstrNomObj,vioAccionKIO.ivstrIdSubObj);
                                 else
                                 {
