@@ -789,7 +789,7 @@ namespace Selriro.ZalsaVik
 							vivcodGCnn ?? "",
 							out lvobsAuxParaEvitarLSMessage))
 						{
-							// The state changes to Completa only if an approver was actually
+							// The state changes to BorradorEsperandoRevision only if an approver was actually
 							// assigned and the note was accepted.
 							vio.ioControladorVersion.ModificarEstado(
 								eEstadoVersion.BorradorEsperandoRevision, lvobsAuxParaEvitarLSMessage);

@@ -822,7 +822,7 @@ namespace Selriro.ZalsaVik
                                     case eTipoDatoEmbebidoCorto.Fecha:
                                         // Date dependents start at the current date, written in
                                         // the current culture so that DateTime.TryParse in Buscar
-                                        // reads it back. FechaSinHora uses the short date pattern.
+                                        // reads it back. Fecha uses the short date pattern.
                                         lmictxtFltDependiente.Text = DateTime.Now.ToString("d");
                                         break;
                                     case eTipoDatoEmbebidoCorto.FechaHora:

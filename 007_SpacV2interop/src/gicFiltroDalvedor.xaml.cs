@@ -57,7 +57,7 @@ namespace SpacV2interop
 
 			AsignarEtapas();
 
-			// The last connection is restored only for ADO connections, the same condition
+			// The last connection is restored only for Padre connections, the same condition
 			// ivblnVerGCnn uses for the connection row's visibility.
 			if (ginSeg.SpacPrincipal.ioSpacPrincipal.ieTipoCnn == Tools.UiBrDc.eTipoCnn.Padre)
 			{

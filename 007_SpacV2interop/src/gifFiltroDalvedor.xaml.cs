@@ -37,7 +37,7 @@ namespace SpacV2interop
 
     private void Ok_Click(object sender, RoutedEventArgs e)
     {
-      // On conPedreGen the dialog stays open until a connection is picked, so mcoFlts keeps its
+      // On a Padre connection the dialog stays open until a connection is picked, so mcoFlts keeps its
       // previous value.
       if(SpacPrincipal.ioSpacPrincipal.ieTipoCnn == Selriro.MileVex.UiBrDc.eTipoCnn.Padre)
       {

@@ -1,5 +1,6 @@
-// Test stand-ins: SupplierDc plays the data server behind ICyladorSupplierDc (it serves the rows
-// the test gives it) and Principal plays the signed-in user (ICyladorPrincipal) for the supplier list.
+// Test stand-ins: SupplierDc plays the data server behind ICyladorSupplierDc (it serves three fixed
+// rows, B, A and C, and keeps the language and filters it is asked with) and Principal plays the
+// signed-in user (ICyladorPrincipal) for the supplier list.
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;

@@ -48,6 +48,7 @@ namespace Selriro.Tests.SpacV2interop
                 string livstr = Guid.NewGuid().ToString("N");
                 loSpacMgr.SetValorDeLocalStorage("SpacV2interopTests", livstr);
                 Assert.Equal(livstr, loSpacMgr.GetValorDeLocalStorage("SpacV2interopTests", "def"));
+                using (var loKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Cylador\Spac2", true)) loKey.DeleteValue("SpacV2interopTests");
             });
         }
 
@@ -57,12 +58,18 @@ namespace Selriro.Tests.SpacV2interop
             HostSpacV2.Correr(() =>
             {
                 HostSpacV2.Login();
-                var loTc = new TraceSource("SpacV2Interop", SourceLevels.Off);
+                var loTc = new TraceSource("SpacV2Interop", SourceLevels.All);
+                var loLog = new System.IO.StringWriter();
+                loTc.Listeners.Add(new TextWriterTraceListener(loLog));
                 string livnom = typeof(VFuen).Assembly.FullName;
                 Assert.Equal(livnom, SpacMgr.FindAssembliesInDirectory(livnom, loTc).FullName);
                 Assert.Same(typeof(VFuen).Assembly, SpacMgr.GetAssembly(livnom, AppDomain.CurrentDomain, loTc));
                 Assert.Null(SpacMgr.GetAssembly("Nada, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null", AppDomain.CurrentDomain, loTc));
+                loLog.GetStringBuilder().Clear();
                 Assert.Null(SpacMgr.GetAssembly("Nada, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null", AppDomain.CurrentDomain, loTc));
+                // The second miss comes from the cache: the folder is not searched again.
+                Assert.Contains("Cached Assembly [Nada,", loLog.ToString());
+                Assert.DoesNotContain("FindAssembliesInDirectory", loLog.ToString());
             });
         }
 
@@ -230,8 +237,9 @@ namespace Selriro.Tests.SpacV2interop
             HostSpacV2.Correr(() =>
             {
                 IHabilitadorSpacFL loHabilitador = new HabilitadorSpacFL();
-                // The stand-in answers 403; the call fails rather than granting anything.
-                Assert.ThrowsAny<Exception>(() => loHabilitador.Habilitar());
+                // The call reaches the stand-in, which refuses it with 403, rather than granting anything.
+                var loEx = Assert.ThrowsAny<Exception>(() => loHabilitador.Habilitar());
+                Assert.Contains("403", loEx.Message);
             });
         }
     }

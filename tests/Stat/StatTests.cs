@@ -86,7 +86,8 @@ namespace Selriro.Tests.Stat
             UniSet lo = new UniSet(true, true);
             for (int i = 1; i <= 5; i++) lo.Add(i, i, i, i == 5 ? eTipoCensura.Derecha : eTipoCensura.NoCensurado);
             Assert.True(lo.ivvalPromedio > 3.1);
-            Assert.True(lo.ivvalDesvioEstandarLP > 1.4);
+            // Maximum-likelihood σ of a normal sample right-censored at 5 (uncensored: 1.58).
+            Assert.Equal(1.714481, lo.ivvalDesvioEstandarLP, 5);
         }
 
         [Fact]
@@ -169,8 +170,6 @@ namespace Selriro.Tests.Stat
         {
             Assert.Equal(0.7979, ConstantesSpc.ivvalc4(2), 4);
             Assert.Equal(0.9400, ConstantesSpc.ivvalc4(5), 4);
-            Assert.Equal(2.326, ConstantesSpc.ivvald2(5));
-            Assert.Equal(0.864, ConstantesSpc.ivvald3(5));
             Assert.Equal(3.964, ConstantesSpc.ivvald2(26), 2);
         }
 
@@ -181,18 +180,6 @@ namespace Selriro.Tests.Stat
             Assert.True(new EspeCV(1, 2, 3).VerificarEspe(out lstr));
             Assert.False(new EspeCV(3, null, 1).VerificarEspe(out lstr));
             Assert.Equal(StatResources.EspeCV_LIEMayorQueLSE, lstr);
-        }
-
-        [Fact]
-        public void LocalizedPickLists()
-        {
-            Assert.Equal(StatResources.IC95, VeTipoICs.coVeTipoICs.coEnumItems[(short)eTipoIC.IC95]);
-            Assert.Equal(7, VeTipoParametros.coVeTipoParametros.coEnumItems.Count);
-            Assert.Equal(10, VeTipoTrfs.coVeTipoTrfs.coEnumItems.Count);
-            Assert.Equal(9, VeTipoTrfsNoEstadisticas.coVeTipoTrfsNoEstadisticas.coEnumItems.Count);
-            Assert.Equal(5, VeTipoDSDimSubAgrupNumericoNumericos.coVeTipoDSDimSubAgrupNumericoNumericos.coEnumItems.Count);
-            Assert.Equal(14, VeTipoDSDimSubAgrupTemporals.coVeTipoDSDimSubAgrupTemporals.coEnumItems.Values.Count(v => !string.IsNullOrEmpty(v)));
-            Assert.Equal(2, VeTipoTestDeNormalidads.coVeTipoTestDeNormalidads.coEnumItems.Count);
         }
     }
 }

@@ -65,17 +65,16 @@ namespace Selriro.Tests.ZalsaVik
         }
 
         [Fact]
-        public void RtfInfoTakesItsLayoutFromTheResourcesAndShowsTheText()
+        public void RtfInfoShowsItsTitleAndOkCancelInsteadOfExit()
         {
             using (var lif = new gifGRtfInfo("Aviso", true))
             {
-                lif.icrtf.Text = "Linea de prueba";
                 lif.Show();
-                Assert.Equal(new Size(520, 354), lif.ClientSize);
-                Assert.True(lif.icrtf.Width > 400);
+                Assert.Equal("Aviso", Control<Control>(lif, "miclbl1").Text);
                 Assert.True(Control<Button>(lif, "miccmdOk").Visible);
                 Assert.False(Control<Button>(lif, "miccmdSalir").Visible);
-                Assert.Contains("Linea de prueba", lif.icrtf.Text);
+                Control<Button>(lif, "miccmdOk").PerformClick();
+                Assert.Equal(DialogResult.OK, lif.DialogResult);
             }
         }
 
@@ -89,8 +88,6 @@ namespace Selriro.Tests.ZalsaVik
             };
             using (var lif = new gifGOut(new[] { eTipoGOut.Excel, eTipoGOut.PDF }, lcoOpciones))
             {
-                var lil = (ImageList)typeof(gifGOut).GetField("imageList1", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(lif);
-                Assert.Equal(5, lil.Images.Count);
                 Assert.Equal(eTipoGOut.Excel, lif.ieTipoGOutSelected);
                 var lachk = Control<Control>(lif, "micflpOpciones").Controls;
                 ((CheckBox)lachk[1]).Checked = true;

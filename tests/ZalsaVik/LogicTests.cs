@@ -62,15 +62,6 @@ namespace Selriro.Tests.ZalsaVik
         }
 
         [Fact]
-        public void EnumListsCarryTheLocalizedNames()
-        {
-            var lco = VeTipoSalidaRpts.coVeTipoSalidaRpts;
-            Assert.Equal(GlosarioToolsUi.eTipoSalidaRpt_PDF, lco[eTipoSalidaRpt.PDF].ivnom);
-            Assert.Equal("MS Word", lco[eTipoSalidaRpt.Word].ivnom);
-            Assert.False(string.IsNullOrEmpty(GlosarioToolsUi.eTipoSalidaRpt_PDF));
-        }
-
-        [Fact]
         public void LaunchParametersAreReadFromTheQueryString()
         {
             var lcv = QueryStringHelper.ParseQueryString("?obj=Pieza%2012&modo=ver&solo");

@@ -59,7 +59,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting {
             if (ivblnUtilizarEspeCVDePrueba) {
                 mioUniSet.ivblnUtilizarEspeCVDePrueba = true;
             }
-            // No transform is applied when the preference's type is Sin_P.
+            // No transform is applied when the preference's type is SinTransformacion.
             if (ioTrfDatos.ieTipoTrf != eTipoTrf.SinTransformacion) {
                 mioUniSet.AplicarTrf(ioTrfDatos);
             }
