@@ -92,7 +92,7 @@ namespace Selriro.MileVex.UiBrDc.Stat
                 case eTipoTrf.Raiz:
                     return z >= 0;
                 case eTipoTrf.Potencia:
-                    return z > 0 || vivvalParam == System.Math.Floor(vivvalParam) && (z != 0 || vivvalParam > 0);
+                    return z > 0 || vivvalParam == System.Math.Floor(vivvalParam) && (z == 0 ? vivvalParam > 0 : z < 0 && vivvalParam % 2 != 0);
                 case eTipoTrf.ArcSin:
                     return z >= 0 && z <= 1;
                 case eTipoTrf.LogIt:

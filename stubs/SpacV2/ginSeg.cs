@@ -41,11 +41,11 @@ namespace Selriro.Cylador.Spac.Br.G.ginSeg
 
     /// <summary>
     /// Authenticates a user of VUsuas.Cache on a connection of VCnns.Cache. On success it becomes
-    /// ioSpacPrincipal and the thread's principal; three wrong passwords lock the user out.
+    /// the thread's principal, which ioSpacPrincipal reads; three wrong passwords lock the user out.
     /// </summary>
     public class SpacPrincipal : ISpacPrincipal, IIdentity
     {
-        public static ISpacPrincipal ioSpacPrincipal { get; private set; }
+        public static ISpacPrincipal ioSpacPrincipal { get { return Thread.CurrentPrincipal as ISpacPrincipal; } }
         readonly VUsua mioVUsua;
         int mivnumCnnOriginal;
 
@@ -66,7 +66,6 @@ namespace Selriro.Cylador.Spac.Br.G.ginSeg
             mioVUsua.ivnroIntentosFallidos = 0;
             ieResultadoAutenticacion = eResultadoAutenticacion.UsuaAutenticado;
             ivcodLng = mioVUsua.ivcodLng;
-            ioSpacPrincipal = this;
             Thread.CurrentPrincipal = this;
         }
 

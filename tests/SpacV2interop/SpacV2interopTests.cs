@@ -257,6 +257,14 @@ namespace Selriro.Tests.SpacV2interop
                 Assert.Contains(VFuens.Cache.GetVFuensDeProdEtap("P100", "REC", 0), f => f.ivcodFuen == "PROV9");
                 var loEx = Assert.ThrowsAny<Exception>(() => loFuen.AgregarOModificarFuente(1, "ANA", "ana1", "PROV8", "Proveedor 8", "F9", "REC"));
                 Assert.Contains("Fami [F9] NOT EXISTS", loEx.Message);
+                // A change made with another user's name leaves the session user's: a test recorded next is ANA's.
+                loFuen.AgregarOModificarFuente(1, "LUIS", "luis1", "PROV9", "Proveedor nueve", "F1", "REC");
+                int livnum = HostSpacV2.Ensayo(10.0).ivnumDalvedor;
+                string[] lavcod = { "ivdtmDalvedor.Desde" }, lavstr = { DateTime.Today.ToString("yyyyMMddHHmmss") };
+                string[] lavcodProds = null, lavcodEtaps = null, lavcodFuens = null, lavcodClies = null, lavtms = null, lavcodUsuas = null;
+                int[] lavnumEnsas = null;
+                Assert.True(new SpacDalvedorMgr().GetDalvedorCabsDeFiltros(ref lavcod, ref lavstr, ref lavcodProds, ref lavcodEtaps, ref lavcodFuens, ref lavcodClies, ref lavnumEnsas, ref lavtms, ref lavcodUsuas));
+                Assert.Equal("ANA", lavcodUsuas[Array.IndexOf(lavnumEnsas, livnum)]);
             });
         }
 

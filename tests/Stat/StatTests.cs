@@ -132,7 +132,8 @@ namespace Selriro.Tests.Stat
                 Assert.True(lo.ivblnOkParaTransformar(3));
                 Assert.Equal(3, lo.AntiTransformar(lo.Transformar(3)), 9);
             }
-            // An odd integer power takes negative data and gives them back.
+            // An odd integer power takes negative data and gives them back; the default square refuses them.
+            Assert.False(new TrfDatos(eTipoTrf.Potencia).ivblnOkParaTransformar(-2));
             TrfDatos loCubo = new TrfDatos(eTipoTrf.Potencia);
             loCubo.coTrfDatosParam[0].ivval = 3;
             Assert.True(loCubo.ivblnOkParaTransformar(-2));
