@@ -66,13 +66,13 @@ namespace Selriro.MileVex.UiBr
                 enc.Frames.Add(BitmapFrame.Create(bitmapsource));
                 enc.Save(outStream);
                 zzBmp = new System.Drawing.Bitmap(outStream);
-            }
 
-            Bitmap bitmap = new Bitmap(zzBmp.Width, zzBmp.Height);
-            Graphics zzGraphics = Graphics.FromImage(bitmap);
-            zzGraphics.DrawImage(zzBmp, new Rectangle(0, 0, bitmap.Width, bitmap.Height), 0, 0, zzBmp.Width, zzBmp.Height, GraphicsUnit.Pixel);
-            zzBmp.Dispose();
-            zzBmp = bitmap;
+                Bitmap bitmap = new Bitmap(zzBmp.Width, zzBmp.Height);
+                Graphics zzGraphics = Graphics.FromImage(bitmap);
+                zzGraphics.DrawImage(zzBmp, new Rectangle(0, 0, bitmap.Width, bitmap.Height), 0, 0, zzBmp.Width, zzBmp.Height, GraphicsUnit.Pixel);
+                zzBmp.Dispose();
+                zzBmp = bitmap;
+            }
 
             return zzBmp;
         }
@@ -87,22 +87,40 @@ namespace Selriro.MileVex.UiBr
         {
             object xlsApp = Activator.CreateInstance(Type.GetTypeFromProgID("Excel.Application"));
 
-            object xlsWorkbooks = xlsApp.GetType().InvokeMember("Workbooks", BindingFlags.GetProperty, 
-                        null, xlsApp, null);
-            Thread.Sleep(10);
-            object xlsWorkbook = xlsWorkbooks.GetType().InvokeMember("Open", BindingFlags.InvokeMethod, 
-                        null, xlsWorkbooks, new object[] { vivnomXlsFile });
-            Thread.Sleep(10);
-            object xlsWorksheets = xlsWorkbook.GetType().InvokeMember("Sheets", BindingFlags.GetProperty, 
-                        null, xlsApp, null);
-            Thread.Sleep(10);
+            object xlsWorkbooks = null, xlsWorkbook = null, xlsWorksheets = null, xlsWorksheet = null, xlsUsedRange = null;
+            try
+            {
+                xlsWorkbooks = xlsApp.GetType().InvokeMember("Workbooks", BindingFlags.GetProperty,
+                            null, xlsApp, null);
+                Thread.Sleep(10);
+                xlsWorkbook = xlsWorkbooks.GetType().InvokeMember("Open", BindingFlags.InvokeMethod,
+                            null, xlsWorkbooks, new object[] { vivnomXlsFile });
+                Thread.Sleep(10);
+                xlsWorksheets = xlsWorkbook.GetType().InvokeMember("Sheets", BindingFlags.GetProperty,
+                            null, xlsApp, null);
+                Thread.Sleep(10);
 
-            object xlsWorksheet = xlsWorksheets.GetType().InvokeMember("Item", BindingFlags.GetProperty, 
-                        null, xlsWorksheets, new object[] { 1 });
-            Thread.Sleep(10);
+                xlsWorksheet = xlsWorksheets.GetType().InvokeMember("Item", BindingFlags.GetProperty,
+                            null, xlsWorksheets, new object[] { 1 });
+                Thread.Sleep(10);
 
-            object xlsUsedRange = xlsWorksheet.GetType().InvokeMember("UsedRange", BindingFlags.GetProperty, 
-                        null, xlsWorksheet, null);
+                xlsUsedRange = xlsWorksheet.GetType().InvokeMember("UsedRange", BindingFlags.GetProperty,
+                            null, xlsWorksheet, null);
+            }
+            catch
+            {
+                if (xlsWorkbook != null)
+                    xlsWorkbook.GetType().InvokeMember("Close", BindingFlags.InvokeMethod,
+                    null, xlsWorkbook, new object[] { false });
+                xlsApp.GetType().InvokeMember("Quit", BindingFlags.InvokeMethod,
+                null, xlsApp, null);
+                if (xlsWorksheet != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(xlsWorksheet);
+                if (xlsWorksheets != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(xlsWorksheets);
+                if (xlsWorkbook != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(xlsWorkbook);
+                if (xlsWorkbooks != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(xlsWorkbooks);
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(xlsApp);
+                throw;
+            }
 
             // A 1x1 black-and-white placeholder, returned when no image is read from the
             // clipboard.
@@ -123,7 +141,7 @@ namespace Selriro.MileVex.UiBr
                 {
                     try
                     {
-                        bmp = Clipboard.GetImage();
+                        bmp = Clipboard.GetImage() ?? bmp;
                         break;
                     }
                     catch
