@@ -128,9 +128,9 @@ namespace Selriro.MileVex.UiBr.IFace
                     lcoItems.Add(lvds);
                 }
             }
-            // The list is sorted locally only when the server reports the total as -1. Any other
-            // total means the server already applied mivcodOrd.
-            if (!string.IsNullOrEmpty(mivcodOrd) && lnumTotal == -1) Ordenar();
+            // The list is sorted locally when the server reports the total as -1, or when the
+            // direction is descending, since the server only receives mivcodOrd, not the direction.
+            if (!string.IsNullOrEmpty(mivcodOrd) && (lnumTotal == -1 || mieSortDirection == ListSortDirection.Descending)) Ordenar();
         }
 
         public void Ordenar(string vivcod, ListSortDirection vieListSortDirection)
