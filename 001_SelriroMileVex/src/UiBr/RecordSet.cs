@@ -89,7 +89,7 @@ namespace Selriro.MileVex.UiBr
         public void AddNew()
         {
             mcoRows.Add(new object[mcoFldGrds.Count]);
-            MoveNext();
+            mivnumIdx = mcoRows.Count - 1;
         }
 
         public void MoveFirst()
