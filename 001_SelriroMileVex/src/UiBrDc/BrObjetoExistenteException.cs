@@ -20,7 +20,7 @@ namespace Selriro.MileVex.UiBrDc
         public string ivcodUsua { get { return mivcodUsua; } }
         public DateTime ivdtmAccion { get { return mivdtmAccion; } }
 
-        public BrObjetoExistenteException(SerializationInfo vioInfo, StreamingContext vioContext)
+        public BrObjetoExistenteException(SerializationInfo vioInfo, StreamingContext vioContext) : base(vioInfo, vioContext)
         {
             // Reads the same keys GetObjectData writes; renaming either side breaks
             // deserialization.
