@@ -19,7 +19,7 @@ namespace Selriro.MileVex.UiBrDc
         public string ivcodUsua { get { return mivcodUsua; } }
         public DateTime ivdtmAccion { get { return mivdtmAccion; } }
 
-        public BrObjetoInexistenteException(SerializationInfo vioInfo, StreamingContext vioContext)
+        public BrObjetoInexistenteException(SerializationInfo vioInfo, StreamingContext vioContext) : base(vioInfo, vioContext)
         {
             // Keys must match those written in GetObjectData, or GetDateTime throws
             // SerializationException.
