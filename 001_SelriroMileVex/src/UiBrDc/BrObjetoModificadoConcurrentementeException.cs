@@ -20,7 +20,7 @@ namespace Selriro.MileVex.UiBrDc
         public string ivcodUsua { get { return mivcodUsua; } }
         public DateTime ivdtmAccion { get { return mivdtmAccion; } }
 
-        public BrObjetoModificadoConcurrentementeException(SerializationInfo vioInfo, StreamingContext vioContext)
+        public BrObjetoModificadoConcurrentementeException(SerializationInfo vioInfo, StreamingContext vioContext) : base(vioInfo, vioContext)
         {
             mivcodUsua  = vioInfo.GetString("ivcodUsua");
             mivdtmAccion = vioInfo.GetDateTime("ivdtmAccion"); 
