@@ -25,7 +25,7 @@ namespace Selriro.MileVex.UiBrDc
         public string ivnomMachineName { get { return mivnomMachineName; } }
         public int ivnroCnn { get { return mivnroCnn; } }
 
-        public DcException(SerializationInfo vioInfo, StreamingContext vioContext)
+        public DcException(SerializationInfo vioInfo, StreamingContext vioContext) : base(vioInfo, vioContext)
         {
             // Keys and types must match GetObjectData; ivnroCnn is read back as Int32.
             mivnomLogID = vioInfo.GetString("ivnomLogID");
