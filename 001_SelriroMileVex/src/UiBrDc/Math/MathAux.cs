@@ -87,17 +87,17 @@ namespace Selriro.MileVex.UiBrDc.Math
             int lComa = vivstr.IndexOf(',');
             if ((lPunto >= 0) && (lComa >= 0))   //Ambos signos de puntuación están presentes
             {
-                // When both separators appear, the first one is taken as a thousands separator and
-                // dropped, and the later one is the decimal mark. "1.234,5" and "1,234.5" both
-                // become 1234.5.
+                // When both separators appear, the one seen first is taken as the thousands
+                // separator and every occurrence of it is dropped, and the other is the decimal
+                // mark. "1.234,5" and "1,234.5" both become 1234.5.
                 if (lComa < lPunto)
                 {
-                    lsb = lsb.Remove(lComa, 1);
+                    lsb = lsb.Replace(",", "");
                     lComa = -1;
                 }
                 else
                 {
-                    lsb = lsb.Remove(lPunto, 1);
+                    lsb = lsb.Replace(".", "");
                     lPunto = -1;
                 }
             }
