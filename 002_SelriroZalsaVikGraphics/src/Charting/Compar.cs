@@ -1261,7 +1261,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
                                 mcoDrShapes.Add(drLine);
                             }
 
-                            if ((vlblnMostrarLabelsDatos || cSG.ivblnSeleccionado) && cSG.GetComparSGDim(curDSDim).ivvalMin != vlvalYmactual)
+                            if ((vlblnMostrarLabelsDatos || cSG.ivblnSeleccionado) && cSG.GetComparSGDim(curDSDim).ivvalMax != vlvalYmactual)
                             {
                                 valYLabel = valEscB * vlvalYmactual + valEscA - mioComparStyle.ivvalFontSizeLabel - 10;
                                 string valTxt;
