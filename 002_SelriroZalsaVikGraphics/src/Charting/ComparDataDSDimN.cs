@@ -241,6 +241,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             // The decimal count only ever grows, so it stays the largest count of any
             // specialization added.
             if (vioEspeCV.ivnroDecimales > mivnroDecimales) mivnroDecimales = vioEspeCV.ivnroDecimales;
+            if (mcoEspeCVs == null) mcoEspeCVs = new List<EspeCV>();
             mcoEspeCVs.Add(vioEspeCV);
         }
 
