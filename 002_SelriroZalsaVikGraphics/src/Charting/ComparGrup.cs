@@ -185,7 +185,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting {
                 // This is only set during restore. It must run after the panels exist, because
                 // configs are matched to panels by their ivcod. Lines restored by the config
                 // setter were added before the constructor subscribed to CollectionChanged, so
-                // their handlers and panel links are made here instead.
+                // their handlers are subscribed here instead, once; panel links are made below.
                 if (mcoCyladorChartConfigDeComparsSerializados != null) {
                     CyladorChartConfig lioDrChartConfig = null;
                     foreach (var lioDrBase in mcoCompars.Values) {
@@ -197,13 +197,10 @@ namespace Selriro.ZalsaVik.Graphics.Charting {
                     foreach (var lioComparLine in mcoComparLines) {
                         lioComparLine.ivnumIdDataGrupOActivacionChanged += new ivnumIdDataGrupOActivacionChangedHandler(LioComparLine_ivnumIdDataGrupOActivacionChanged);
                         lioComparLine.PropertyChanged += new PropertyChangedEventHandler(LioComparLine_PropertyChanged);
-                        Compar lioCompr;
-                        if (mcoCompars.TryGetValue(lioComparLine.ivnumIdDataGrup, out lioCompr)) {
-                            lioCompr.coComparLines.Add(lioComparLine);
-                            lioCompr.RecalcularExtremos();
-                        }
                     }
+                    mcoCyladorChartConfigDeComparsSerializados = null;
                 }
+                AgregarComparLinesAPaneles();
                 // Expected values are requested only when the manager allows them and the
                 // preference is on. Every panel recalculates its extremes after the request.
                 if (mioMgr.ivblnPuedeMostrarEspes && mioComparGrupPref.ioComparPref.ivblnMostrarEspe) {
@@ -230,9 +227,19 @@ namespace Selriro.ZalsaVik.Graphics.Charting {
             mcoCompars = new Dictionary<int, Compar>();
 
             ConcatenarYReconstruirDataGrups();
+            AgregarComparLinesAPaneles();
 
             InvalidateMeasure();
             InvalidateVisual();
+        }
+        private void AgregarComparLinesAPaneles() {
+            foreach (var lioComparLine in mcoComparLines) {
+                Compar lioCompr;
+                if (mcoCompars.TryGetValue(lioComparLine.ivnumIdDataGrup, out lioCompr)) {
+                    lioCompr.coComparLines.Add(lioComparLine);
+                    lioCompr.RecalcularExtremos();
+                }
+            }
         }
         private void ConcatenarYReconstruirDataGrups() {
             //Separar los DataGrups según su idDataGrup y verificar que estén activos.
