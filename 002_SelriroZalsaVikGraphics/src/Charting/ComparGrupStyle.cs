@@ -360,10 +360,10 @@ namespace Selriro.ZalsaVik.Graphics.Charting
       {
         if (mioTypeFace == null)
         {
-          // The typeface is always built Normal/Normal; ieFontStyle and ieFontWeight only clear
-          // this cache and do not reach the object.
+          // The typeface is built from ieFontStyle and ieFontWeight; changing either clears this
+          // cache so the object is rebuilt.
           mioTypeFace = new Typeface(
-            ColorSchema.ioFontFamilyDeStrFont(this.ivstrFontFamily), FontStyles.Normal, FontWeights.Normal, FontStretches.Normal);
+            ColorSchema.ioFontFamilyDeStrFont(this.ivstrFontFamily), ieFontStyle, ieFontWeight, FontStretches.Normal);
         }
 
         return mioTypeFace;
