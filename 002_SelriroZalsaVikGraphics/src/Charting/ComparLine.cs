@@ -259,6 +259,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             }
         }
 
+        [field: NonSerialized()]
         public event PropertyChangedEventHandler PropertyChanged;
         private void OnPropertyChanged(string propertyName)
         {
