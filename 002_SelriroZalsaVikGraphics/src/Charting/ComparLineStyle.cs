@@ -55,6 +55,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
       {
         mioClr = value;
         mioBrush = null;
+        mioPen = null;
       }
     }
     [DataMember()]
