@@ -1601,7 +1601,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
           
           if (mioUniSet.ioTrfDatos.ieTipoTrf != eTipoTrf.SinTransformacion)
             ivstrGraf_Promedio =
-              String.Format("Xm+3s{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mioUniSet.ioTrfDatos.AntiTransformar(mioUniSet.ivvalPromedio) + 3 * mioUniSet.ioTrfDatos.AntiTransformar(mioUniSet.ivvalDesvioEstandarLP), (short)(c + 1)), ((IEjeContinuoPref)mioEjeX).ivcodUnid);
+              String.Format("Xm+3s{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mioUniSet.ioTrfDatos.AntiTransformar(mioUniSet.ivvalPromedio + 3 * mioUniSet.ivvalDesvioEstandarLP), (short)(c + 1)), ((IEjeContinuoPref)mioEjeX).ivcodUnid);
           else ivstrGraf_Promedio =
                   String.Format("Xm+3s{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mioUniSet.ivvalPromedio + 3 * mioUniSet.ivvalDesvioEstandarLP, (short)(c + 1)), ((IEjeContinuoPref)mioEjeX).ivcodUnid);
           
@@ -1616,7 +1616,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 
           if (mioUniSet.ioTrfDatos.ieTipoTrf != eTipoTrf.SinTransformacion)
             ivstrGraf_Promedio =
-              String.Format("Xm-3s{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mioUniSet.ioTrfDatos.AntiTransformar(mioUniSet.ivvalPromedio) - 3 * mioUniSet.ioTrfDatos.AntiTransformar(mioUniSet.ivvalDesvioEstandarLP), (short)(c + 1)), ((IEjeContinuoPref)mioEjeX).ivcodUnid);
+              String.Format("Xm-3s{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mioUniSet.ioTrfDatos.AntiTransformar(mioUniSet.ivvalPromedio - 3 * mioUniSet.ivvalDesvioEstandarLP), (short)(c + 1)), ((IEjeContinuoPref)mioEjeX).ivcodUnid);
           else ivstrGraf_Promedio =
                   String.Format("Xm-3s{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mioUniSet.ivvalPromedio - 3 * mioUniSet.ivvalDesvioEstandarLP, (short)(c + 1)), ((IEjeContinuoPref)mioEjeX).ivcodUnid);
 
@@ -1638,7 +1638,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
           
           if (mioUniSet.ioTrfDatos.ieTipoTrf != eTipoTrf.SinTransformacion)
             ivstrGraf_Promedio = 
-              String.Format("Xm+2s{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mioUniSet.ioTrfDatos.AntiTransformar(mioUniSet.ivvalPromedio) + 2 * mioUniSet.ioTrfDatos.AntiTransformar(mioUniSet.ivvalDesvioEstandarLP), (short)(c + 1)), ((IEjeContinuoPref)mioEjeX).ivcodUnid);
+              String.Format("Xm+2s{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mioUniSet.ioTrfDatos.AntiTransformar(mioUniSet.ivvalPromedio + 2 * mioUniSet.ivvalDesvioEstandarLP), (short)(c + 1)), ((IEjeContinuoPref)mioEjeX).ivcodUnid);
           else ivstrGraf_Promedio =
                   String.Format("Xm+2s{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mioUniSet.ivvalPromedio + 2 * mioUniSet.ivvalDesvioEstandarLP, (short)(c + 1)), ((IEjeContinuoPref)mioEjeX).ivcodUnid);
           
@@ -1653,7 +1653,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 
           if (mioUniSet.ioTrfDatos.ieTipoTrf != eTipoTrf.SinTransformacion)
             ivstrGraf_Promedio =
-              String.Format("Xm-2s{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mioUniSet.ioTrfDatos.AntiTransformar(mioUniSet.ivvalPromedio) - 2 * mioUniSet.ioTrfDatos.AntiTransformar(mioUniSet.ivvalDesvioEstandarLP), (short)(c + 1)), ((IEjeContinuoPref)mioEjeX).ivcodUnid);
+              String.Format("Xm-2s{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mioUniSet.ioTrfDatos.AntiTransformar(mioUniSet.ivvalPromedio - 2 * mioUniSet.ivvalDesvioEstandarLP), (short)(c + 1)), ((IEjeContinuoPref)mioEjeX).ivcodUnid);
           else ivstrGraf_Promedio =
                   String.Format("Xm-2s{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mioUniSet.ivvalPromedio - 2 * mioUniSet.ivvalDesvioEstandarLP, (short)(c + 1)), ((IEjeContinuoPref)mioEjeX).ivcodUnid);
 
@@ -1843,14 +1843,14 @@ namespace Selriro.ZalsaVik.Graphics.Charting
         int xDesde = Array.BinarySearch(ivvalAvalores, ivvalDatoDesde);
 
         // A negative result is the bitwise complement of the index of the first larger value. The
-        // lower end snaps up to that value and is clamped to the last index when the search runs
+        // lower end snaps up to that value, and the range is left empty when the search runs
         // past the end.
         if (xDesde < 0)
         {
           int ivnumPivote = ~xDesde;
 
           if (ivnumPivote >= ivvalAvalores.Length)
-            xDesde = ivvalAvalores.Length - 1;
+            xDesde = ivvalAvalores.Length;
           else
             xDesde = ivnumPivote;
           
@@ -2812,7 +2812,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
         ((ICyladorChartData)this).Arrange(new Rect(0, 0, vivvalWidth, vivvalHeight), 0.0, 0.0, 0.0, 0.0);
         
         if (mioDotPlotPref.ivblnMostrarEjeX) mioEjeX.Render(itioG);
-        if (mioDotPlotPref.ivblnMostrarEjeY) mioEjeY.Render(itioG);
+        if (mioDotPlotPref.ivblnMostrarEjeY && mioEjeY != null) mioEjeY.Render(itioG);
 
         foreach (CyladorShape ioDrShape in mcoDrShapes) ioDrShape.Render(itioG);
 
@@ -2852,7 +2852,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
     public void Render(System.Xml.XmlWriter vioXml)
     {
         if (mioDotPlotPref.ivblnMostrarEjeX) mioEjeX.Render(vioXml);
-        if (mioDotPlotPref.ivblnMostrarEjeY) mioEjeY.Render(vioXml);
+        if (mioDotPlotPref.ivblnMostrarEjeY && mioEjeY != null) mioEjeY.Render(vioXml);
 
         foreach (CyladorShape ioDrShape in mcoDrShapes) ioDrShape.Render(vioXml);
             
