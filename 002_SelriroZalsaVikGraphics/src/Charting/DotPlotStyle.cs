@@ -40,6 +40,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
         private Color mioClrLineasEstimadores;
         private Color mioClrPuntoSeleccionado;
         private String mivstrFontFamily;
+        private double mivvalGrosorBordePunto;
 
         #endregion
 
@@ -121,7 +122,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             {
                 mioClrBordePunto = value;
                 // The border pen is cached frozen, so a new colour only shows once the pen is
-                // rebuilt. Note that changing the border thickness does not clear the caches.
+                // rebuilt.
                 mioPenBordePunto = null;
             }
         }
@@ -177,10 +178,10 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             set
             {
                 mioClrPuntoSeleccionado = value;
-                // Only the selected-border pen is dropped here. The blinking interior brush also
-                // animates to this colour, but it keeps its old target until the interior colour
-                // or the scheme changes.
+                // The selected-border pen and the blinking interior brush both depend on this
+                // colour, so both caches are dropped.
                 mioPenBordePuntoSeleccionado = null;
+                mioBrushInteriorPuntoSeleccionado = null;
             }
         }
         /// <summary>Obtiene el color de que hace parpadear un punto seleccionado en el dotPlot, de forma serializada.</summary>
@@ -198,7 +199,16 @@ namespace Selriro.ZalsaVik.Graphics.Charting
         public double ivvalAnchoTotalPunto { get; set; }
         /// <summary>Obtiene o asigna el grosor del borde de cada punto del dotPlot.</summary>
         [DataMember]
-        public double ivvalGrosorBordePunto { get; set; }
+        public double ivvalGrosorBordePunto
+        {
+            get { return mivvalGrosorBordePunto; }
+            set
+            {
+                mivvalGrosorBordePunto = value;
+                mioPenBordePunto = null;
+                mioPenBordePuntoSeleccionado = null;
+            }
+        }
 
         /// <summary>obtiene o asigna la forma de los puntos del dotPlot.</summary>
         [DataMember]
