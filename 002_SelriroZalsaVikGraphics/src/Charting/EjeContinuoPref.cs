@@ -8,8 +8,8 @@ namespace Selriro.ZalsaVik.Graphics.Charting {
 		public bool ivblnVerLineaTrf { get; set; }
 		public static bool VerificarEscalaManual(double vivvalIni, double vivvalPaso, double vivvalFin, out string rivstrMsg) {
 			rivstrMsg = "";
-			// A start equal to the end passes. Only a start above the end is rejected.
-			if (vivvalIni > vivvalFin) {
+			// A start equal to or above the end is rejected.
+			if (vivvalIni >= vivvalFin) {
 				rivstrMsg = String.Format(FenteTro.EjeContinuoPref_EscalaManual_IniMayorIgualFin, vivvalIni.ToString(), vivvalFin.ToString());
 				return false;
 			}
