@@ -170,8 +170,8 @@ namespace Selriro.ZalsaVik.Graphics.Charting {
 		/// Crea los ejes si ellos son null
 		/// </summary>
 		private void ConstruirEjes() {
-			// Defaults are built only for the parts given as null. The discrete style and pref are
-			// created together with the general style and pref.
+			// Defaults are built only for the parts given as null. The discrete style is created
+			// together with the general style, and the discrete pref whenever it is still null.
 			if(mioEjeStyle == null) {
 				mioEjeStyle = new EjeStyle(true); // asigna el color
 				mioEjeDiscretoStyle = new EjeDiscretoStyle(true);
@@ -186,6 +186,8 @@ namespace Selriro.ZalsaVik.Graphics.Charting {
 				// overrides this angle.
 				mioEjePref.ivvalAnguloFontRespectoAHorizontal = 60;
 				mioEjePref.ieAlignTitulo = HorizontalAlignment.Center;
+			}
+			if(mioEjeDiscretoPref == null) {
 				mioEjeDiscretoPref = new EjeDiscretoPref(true);
 				mioEjeDiscretoPref.ivnumTickDesde = 0;
 				// With no ticks yet, the visible count keeps the value set by
@@ -907,8 +909,8 @@ namespace Selriro.ZalsaVik.Graphics.Charting {
 							return null;
 						}
 						// Without groups, the axis itself is the only group, and the count is
-						// limited to the number of ticks.
-						maoDataGrupVisibles = new EjeDiscretoDataGrupVisible[] { new EjeDiscretoDataGrupVisible(this, ivnumTickDesde, Math.Min(ivnumTicksVisibles, maoTicks.Length)) };
+						// limited to the ticks left after the start.
+						maoDataGrupVisibles = new EjeDiscretoDataGrupVisible[] { new EjeDiscretoDataGrupVisible(this, ivnumTickDesde, Math.Min(ivnumTicksVisibles, maoTicks.Length - ivnumTickDesde)) };
 					} else {
 						List<EjeDiscretoDataGrupVisible> coEven = new List<EjeDiscretoDataGrupVisible>();
 
