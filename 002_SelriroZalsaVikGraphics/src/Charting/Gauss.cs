@@ -209,6 +209,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             // The Y axis is measured over the range 0..ivnumModa. The room it needs across its
             // length is reported to the caller on the left for left or top placement, and on the
             // right otherwise.
+            mivvalPxEspacioEjeYTransversal = 0;
             if (mioEjeY.ieEjeOrientacion == eEjeOrientacion.VerticalIzquierdo
                 || mioEjeY.ieEjeOrientacion == eEjeOrientacion.HorizontalSuperior)
             {
@@ -222,7 +223,6 @@ namespace Selriro.ZalsaVik.Graphics.Charting
                                     ref mivvalPxEspacioEjeYTransversal, ref mivvalPxEspacioEjeYDerecha, ref mivvalPxEspacioEjeYIzquierda);
                 if (mivvalPxEspacioEjeYTransversal > rivvalPxALaDerecha) rivvalPxALaDerecha = mivvalPxEspacioEjeYTransversal;
             }
-            mivvalPxEspacioEjeYTransversal = 0;
 
             if (mioGaussPref.ivblnMostrarEjeX)
             {
