@@ -107,12 +107,11 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 		{
 			get
 			{
-				// The typeface is built lazily and cached; it uses Normal style and weight
-				// regardless of ieFontStyle and ieFontWeight.
+				// The typeface is built lazily and cached from ieFontStyle and ieFontWeight.
 				if (mioTypeFace == null)
 					mioTypeFace = new Typeface(ColorSchema.ioFontFamilyDeStrFont(ivstrFontFamily), 
-														System.Windows.FontStyles.Normal, 
-														System.Windows.FontWeights.Normal,
+														ieFontStyle, 
+														ieFontWeight,
                                     System.Windows.FontStretches.Normal);
 				return mioTypeFace;
 			}
