@@ -87,8 +87,8 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 		{
 			get
 			{
-				// Returns the name of the XR type.
-				return VeTipoGrafConts.coVeTipoGrafConts[eTipoGrafCont.XR].ivnom;
+				// Returns the name of the XRm type.
+				return VeTipoGrafConts.coVeTipoGrafConts[eTipoGrafCont.XRm].ivnom;
 			} // get
 		} // ivstrTipoGrafCont //.............................................
    } // class GrafContEnsambleXRm
