@@ -196,15 +196,15 @@ namespace Selriro.ZalsaVik.Graphics.Charting {
 		}
 
 		/// <summary>
-		/// The Typeface is built with the Normal style and weight, whatever ieFontStyle and
-		/// ieFontWeight hold. Only the family comes from the settings.
+		/// The Typeface is built with the family, style and weight taken from the settings
+		/// (ivstrFontFamily, ieFontStyle and ieFontWeight).
 		/// </summary>
 		private System.Windows.Media.Typeface mioTypeFace = null;
 		public System.Windows.Media.Typeface ioTypeFace {
 			get {
 				if (mioTypeFace == null) {
 					mioTypeFace = new System.Windows.Media.Typeface(
-						ColorSchema.ioFontFamilyDeStrFont(ivstrFontFamily), System.Windows.FontStyles.Normal, System.Windows.FontWeights.Normal, System.Windows.FontStretches.Normal);
+						ColorSchema.ioFontFamilyDeStrFont(ivstrFontFamily), ieFontStyle, ieFontWeight, System.Windows.FontStretches.Normal);
 				}
 				return mioTypeFace;
 			}
