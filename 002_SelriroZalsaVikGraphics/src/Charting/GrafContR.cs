@@ -2203,9 +2203,15 @@ namespace Selriro.ZalsaVik.Graphics.Charting
                     {
                         mivstrBitacora.AppendLine("livvalXm: " + valm.ToString() + ". livnumN:" + valnum.ToString());
                     }
-                    if (valnum > 1)
+                }
+
+                if (valnum > 1)
+                {
+                    valm /= valnum;
+
+                    foreach (var loSG in vioGrup.aoSGs)
                     {
-                        valm /= valnum;
+                        loSGDim = loSG.GetSGDim(mioDSDim);
 
                         if (loSG.ivblnActivo && loSGDim.ivnumObs > 0)
                         {
@@ -2218,25 +2224,22 @@ namespace Selriro.ZalsaVik.Graphics.Charting
                                 mivstrBitacora.AppendLine("livvalm2: " + t1.ToString());
                             }
                         }
-                        double valDesvStd = Math.Sqrt(t1 / (valnum - 1)) / ConstantesSpc.ivvalc4(valnum);
-
-                        mivstrBitacora.AppendLine("livvalDesv: " + valDesvStd.ToString());
-                        mcvvalDesvStdLPs.Add(vioGrup, valDesvStd);
-
-                        if (mivblnGenerarBitacora) mivstrBitacora.AppendLine(" ...FIN ivvalDesvioStdLP");
-                        return valDesvStd;
                     }
-                    else
-                    {
-                        mcvvalDesvStdLPs.Add(vioGrup, 0);
+                    double valDesvStd = Math.Sqrt(t1 / (valnum - 1)) / ConstantesSpc.ivvalc4(valnum);
 
-                        if (mivblnGenerarBitacora) mivstrBitacora.AppendLine(" ...FIN ivvalDesvioStdLP");
-                        return null;
-                    }
+                    mivstrBitacora.AppendLine("livvalDesv: " + valDesvStd.ToString());
+                    mcvvalDesvStdLPs.Add(vioGrup, valDesvStd);
+
+                    if (mivblnGenerarBitacora) mivstrBitacora.AppendLine(" ...FIN ivvalDesvioStdLP");
+                    return valDesvStd;
                 }
+                else
+                {
+                    mcvvalDesvStdLPs.Add(vioGrup, 0);
 
-                if (mivblnGenerarBitacora) mivstrBitacora.AppendLine(" ...FIN ivvalDesvioStdLP");
-                return null;
+                    if (mivblnGenerarBitacora) mivstrBitacora.AppendLine(" ...FIN ivvalDesvioStdLP");
+                    return null;
+                }
             }
             else
             {
