@@ -90,6 +90,11 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             set
             {
                 mioClrBordePunto = value;
+                mioPenBordePunto = null;
+                mioPenLineaEntreSGInactivos = null;
+                mioPenLineaEntreSGActivos = null;
+                mioPenBordePuntoFdC = null;
+                mioBrushInteriorPuntoFdC = null;
             }
         }
 
@@ -111,6 +116,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
                 // The text brush, the centre lines and the control lines are all drawn in this
                 // colour.
                 mioBrushTxt = null;
+                mioPenTxt = null;
                 mioPenLineaMediaFaseI = null;
                 mioPenLineaMediaFaseII = null;
                 mioPenLineasControlFaseI = null; 
