@@ -1122,7 +1122,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 					mivvalDesvioStdCP = k4 / totN;
 				#endregion
 			}
-			else
+			else if (mioGrafContCalculadorDeDispersion != null)
 			{
 				if ((mioGrafContCalculadorDeDispersion as GrafCont).ivblnParamPorDataGrup)
 				{
@@ -1351,8 +1351,8 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 							#region EspeP
 							if (lEspeCV.ivvalLSE != null)
 							{
-								if ((double)lEspeCV.ivvalLSE.Value > mivvalDtYFin) mivvalDtYFin = (double)lEspeCV.ivvalLSE.Value;
-								if ((double)lEspeCV.ivvalLSE.Value < mivvalDtYIni) mivvalDtYIni = (double)lEspeCV.ivvalLSE.Value;
+								if ((double)lEspeCV.ivvalLSE.Value / 100 > mivvalDtYFin) mivvalDtYFin = (double)lEspeCV.ivvalLSE.Value / 100;
+								if ((double)lEspeCV.ivvalLSE.Value / 100 < mivvalDtYIni) mivvalDtYIni = (double)lEspeCV.ivvalLSE.Value / 100;
 							}
 							#endregion
 						}
@@ -2012,7 +2012,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 								if (limite_tend5[t])
 								{
 									bool cumple = true;
-									for (int tt = 1; tt <= 5; tt++)
+									for (int tt = 1; tt <= 4; tt++)
 									{
 										if (!limite_tend5[t - tt])
 										{
@@ -2061,7 +2061,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 								if (limite_tend5n[t])
 								{
 									bool cumple = true;
-									for (int tt = 1; tt <= 5; tt++)
+									for (int tt = 1; tt <= 4; tt++)
 									{
 										if (!limite_tend5n[t - tt])
 										{
