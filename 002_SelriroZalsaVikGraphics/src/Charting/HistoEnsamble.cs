@@ -223,6 +223,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting {
         /// rect gets the selection.
         /// </summary>
         public bool Seleccionar(Rect vioRect) {
+            if (mioUniSet == null) return false;
             if (mioUniSet.cvnumIdxSel.Count > 0) ResetSel();
             foreach (ICyladorChartData vio in mcoCharts) {
                 if (vio.RectPerteneciente(vioRect)) {
@@ -721,7 +722,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting {
 
             set {
                 mioHistoEnsamblePref.ivblnUtilizarEspeCVDePrueba = value;
-                mioUniSet.ivblnUtilizarEspeCVDePrueba = value;
+                if (mioUniSet != null) mioUniSet.ivblnUtilizarEspeCVDePrueba = value;
 
                 OnPropertyChanged("ivblnUtilizarEspeCVDePrueba");
                 if (Parent != null) {
@@ -741,7 +742,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting {
                 mioHistoEnsamblePref.ioEspeCVDePrueba = value;
                 // The new test spec is passed to the set right away. Whether it is used depends on
                 // ivblnUtilizarEspeCVDePrueba.
-                mioUniSet.AsignarEspeCVDePrueba(mioHistoEnsamblePref.ioEspeCVDePrueba);
+                if (mioUniSet != null) mioUniSet.AsignarEspeCVDePrueba(mioHistoEnsamblePref.ioEspeCVDePrueba);
 
                 if (Parent != null) {
                     (Parent as FrameworkElement).InvalidateMeasure();
