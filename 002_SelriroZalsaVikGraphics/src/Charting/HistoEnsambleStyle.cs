@@ -139,12 +139,11 @@ namespace Selriro.ZalsaVik.Graphics.Charting
       {
         if (mioTypeFace == null)
         {
-          // Only the family comes from this style; the typeface always uses normal style and
-          // weight whatever ieFontStyle and ieFontWeight hold.
+          // Family, style and weight come from this style; the stretch is always normal.
           mioTypeFace = new Typeface(
             ColorSchema.ioFontFamilyDeStrFont(ivstrFontFamily),
-            FontStyles.Normal,
-            FontWeights.Normal,
+            ieFontStyle,
+            ieFontWeight,
             FontStretches.Normal);
         }
 
