@@ -22,6 +22,11 @@ namespace Selriro.ZalsaVik.Graphics.Charting
         /// and null until a schema is first assigned.
         /// </summary>
         private string mivcodSchema = null;
+        private bool mivblnDeserializando;
+        [OnDeserializing]
+        private void AlDeserializar(StreamingContext vioContexto) { mivblnDeserializando = true; }
+        [OnDeserialized]
+        private void AlDeserializado(StreamingContext vioContexto) { mivblnDeserializando = false; }
         [DataMember]
         public string ivcodSchema
         {
@@ -29,12 +34,14 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             {
                 return mivcodSchema;
             }
-            // Setting the code reapplies the whole schema, so it overwrites the background colour
-            // and the nested ensemble style. A null or empty code means the default
-            // ColorSchema.Instancia.
+            // Outside of loading, setting the code reapplies the whole schema, so it overwrites the
+            // background colour and the nested ensemble style. While loading, only the code is kept.
+            // A null or empty code means the default ColorSchema.Instancia.
             set
             {
-                if (string.IsNullOrEmpty(value))
+                if (mivblnDeserializando)
+                    mivcodSchema = value ?? "";
+                else if (string.IsNullOrEmpty(value))
                     AsignarSchema(null);
                 else
                     AsignarSchema(new ColorSchema(value));
