@@ -1568,8 +1568,11 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 					{
 						lvdt = lvdt + (100 * lioParetoClase.ivvalDtBase) / mivvalDtSumaTotal;
 						lioPointFin = new Point(lioParetoClase.ivvalPx, lvposA + lvdt * lvposB);
-						mcoDrShapes.Add(new DrLine(lioPointIni, lioPointFin, mioParetoStyle.ioPenLineaAcumulada));
-						if (!ivblnMostrarValoresPorcLineaAcumulada) mcoDrShapes.Add(new DrPoint(lioPointFin, eTipoDrPoint.Circulo, mioParetoStyle.ioPenLineaAcumulada, null, 10));
+						if (ivblnMostrarLineaAcumulada)
+						{
+							mcoDrShapes.Add(new DrLine(lioPointIni, lioPointFin, mioParetoStyle.ioPenLineaAcumulada));
+							if (!ivblnMostrarValoresPorcLineaAcumulada) mcoDrShapes.Add(new DrPoint(lioPointFin, eTipoDrPoint.Circulo, mioParetoStyle.ioPenLineaAcumulada, null, 10));
+						}
 						lioPointIni = lioPointFin;
 					}
 					if (ivblnMostrarValoresPorcLineaAcumulada)
