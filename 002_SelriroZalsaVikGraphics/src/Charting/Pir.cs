@@ -282,13 +282,15 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 
           lvalFiIni = 0;
           lvalFiFin = 2 * Math.PI;
+          // The rect's top is read as the inner radius of the first ring, so it starts at 0.
+          Rect lioRectTorta = new Rect(vioRect.X, 0, vioRect.Width, vioRect.Height);
 
-          GraficarPirPiramide(lcoDrShapes, mioPirSegmentSet.coPirSegmentInfos, lioPtPyramidFoco, 0, lvalFiIni, lvalFiFin, lvalAltoNivel, 1, vioRect);
+          GraficarPirPiramide(lcoDrShapes, mioPirSegmentSet.coPirSegmentInfos, lioPtPyramidFoco, 0, lvalFiIni, lvalFiFin, lvalAltoNivel, 1, lioRectTorta);
 
           if (ivblnMostrarTextos)
           {
-            CalcularTxtPiramide(0, lcvvalRadioTexto, mioPirSegmentSet.coPirSegmentInfos, lioPtPyramidFoco, lvalFiIni, lvalFiFin, lvalAltoNivel, vioRect);
-            GraficarTxtPiramide(lcoDrShapes, 0, lcvvalRadioTexto, mioPirSegmentSet.coPirSegmentInfos, lioPtPyramidFoco, lvalFiIni, lvalFiFin, lvalAltoNivel, vioRect);
+            CalcularTxtPiramide(0, lcvvalRadioTexto, mioPirSegmentSet.coPirSegmentInfos, lioPtPyramidFoco, lvalFiIni, lvalFiFin, lvalAltoNivel, lioRectTorta);
+            GraficarTxtPiramide(lcoDrShapes, 0, lcvvalRadioTexto, mioPirSegmentSet.coPirSegmentInfos, lioPtPyramidFoco, lvalFiIni, lvalFiFin, lvalAltoNivel, lioRectTorta);
           }
           break;
         case ePirTipo.Radar:
@@ -356,7 +358,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 
           // Start from half the shorter side, then shrink per axis when the farthest point plus
           // its circle offset and its label would spill over. Example: a 400×300 area with MaxX
-          // 1.2, RX 10 and a label 60 wide gives 150·1.2 + 10 + 30 = 220, which exceeds 150, so X
+          // 1.2, RX 10 and a label 60 wide gives 150·1.2 + 10 + 30 = 220, which exceeds 200, so X
           // allows (200 − 10 − 30) / 1.2 ≈ 133.3 px.
           double lvalALima = Math.Min(lioRect1.Width, lioRect1.Height) / 2;
 
@@ -365,7 +367,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
           lvalAltoNivel = lvalALima;
           //Validación de que el rectangulo aloje la medida del trazo con las máximas dimensiones
           Rect lioRectTextMaxX = DrText.ioRectTexto(lstrIDMaxX, TextAlignment.Left, mioPirStyle.ioTypeFace, mioPirStyle.ivvalFontSizeLabel);
-          if (lvalMaxX > 0 && lvalALima * lvalMaxX + lvalMaxRX + (lioRectTextMaxX.Width / 2) > lioRect1.Height / 2)
+          if (lvalMaxX > 0 && lvalALima * lvalMaxX + lvalMaxRX + (lioRectTextMaxX.Width / 2) > lioRect1.Width / 2)
           {
             lvalXCalculado = ((lioRect1.Width / 2) - lvalMaxRX - (lioRectTextMaxX.Width / 2)) / lvalMaxX;
           }
@@ -760,8 +762,8 @@ namespace Selriro.ZalsaVik.Graphics.Charting
       double vivvalY1, double vivvalY2, Point vioPtFoco)
     {
       Point lioPt = new Point();
-      double lvalYCentro = vioPtFoco.Y + vivvalY1 + (vivvalY2 - vivvalY1) / 2;
-      double lvalXCentro = vioPtFoco.X + lvalYCentro * Math.Tan(vivvalFiMedio);
+      double lvalYCentro = vivvalY1 + (vivvalY2 - vivvalY1) / 2;
+      double lvalXCentro = vioPtFoco.X + (lvalYCentro - vioPtFoco.Y) * Math.Tan(vivvalFiMedio);
       double lvalMedioAncho = vioRect.Width / 2;
       double lvalMedioAlto = vioRect.Height / 2;
 
