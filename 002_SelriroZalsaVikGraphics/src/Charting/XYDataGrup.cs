@@ -80,7 +80,15 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             var loXYDataGrupValue = new XYDataGrupValue(vivnom);
             // The index is Count, the position the value is about to take. It is styled before it
             // is subscribed, so its setters reach no handler. That is why all caches are cleared
-            // below.
+            // below. A mode switched back to does not restyle, so the value is styled for every
+            // mode already applied, then for the current one.
+            var leTipoActual = mieTipoPuntoStyler;
+            foreach (var leTipoAsignado in mceTipoPuntoStylerAsignados)
+            {
+                mieTipoPuntoStyler = leTipoAsignado;
+                AsignarStyle(coXYDataGrupValues.Count, loXYDataGrupValue);
+            }
+            mieTipoPuntoStyler = leTipoActual;
             AsignarStyle(coXYDataGrupValues.Count, loXYDataGrupValue);
 
             coXYDataGrupValues.Add(loXYDataGrupValue);
