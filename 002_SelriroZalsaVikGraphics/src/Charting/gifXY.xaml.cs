@@ -622,8 +622,14 @@ namespace Selriro.ZalsaVik.Graphics.Charting
                     oDrawing.ExcelPicture foto = worksheet.Drawings.AddPicture("Graf", System.Drawing.Image.FromFile(lirstrEMF));
                     foto.SetPosition(lin, 0, lic, 0);
                     // The group legends begin two columns to the right of the picture's last
-                    // column. Without a chart, both values stay 0.
+                    // column. Without a chart, they begin at the current row, right of the
+                    // header's label and value columns, whose widths are kept.
                     licPagimeAnchoGrafico = foto.To.Column + 2;
+                    licPagimeAltaGrafico = lin;
+                }
+                else
+                {
+                    licPagimeAnchoGrafico = lic + 2;
                     licPagimeAltaGrafico = lin;
                 }
 
@@ -632,8 +638,8 @@ namespace Selriro.ZalsaVik.Graphics.Charting
                 //
                 if (mioXY.coXYDataGrups.Count > 0)
                 {
-                    // If the chart was not exported, lic becomes 0 here and the cell access below
-                    // uses column 0. Each group uses two columns: a narrow swatch column and a
+                    // If the chart was not exported, the groups start at the current row in the
+                    // third column. Each group uses two columns: a narrow swatch column and a
                     // 40-wide label column.
                     lic = licPagimeAnchoGrafico;
                     foreach (XYDataGrup lioGrupo in mioXY.coXYDataGrups)
