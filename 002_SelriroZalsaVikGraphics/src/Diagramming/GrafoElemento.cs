@@ -223,7 +223,7 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
       get { return mioGrafoElementoData.ivxamlTTip; }
       set
       {
-        if (!value.Contains("<Span>")) value = "<Span xmlns=\"http://schemas.microsoft.com/winfx/2006/xaml/presentation\">"+value+"</Span>";
+        if (!String.IsNullOrEmpty(value) && !value.Contains("<Span>")) value = "<Span xmlns=\"http://schemas.microsoft.com/winfx/2006/xaml/presentation\">"+value+"</Span>";
         if (mioGrafoElementoData.ivxamlTTip == value) return;
         mioGrafoElementoData.ivxamlTTip = value;
         if (!String.IsNullOrEmpty(mioGrafoElementoData.ivxamlTTip))
@@ -386,6 +386,7 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
           Canvas.SetLeft(mioImgLowerLeft, mioPtCentro.X - (ivvalWidth / 2) - (mioImgLowerLeft.ActualWidth / 2));
           Canvas.SetTop(mioImgLowerLeft, mioPtCentro.Y + (ivvalHeight / 2) - (mioImgLowerLeft.ActualHeight / 2) );
         }
+        mioImgLowerLeft.Source = ioImageSource;
       }
       else
       {
@@ -408,8 +409,8 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
       double vvl      = 0;
       if (!ivblnAutoHeight || !ivblnAutoWidth)
       { //Si es autosize, ivvalWidth (que es el que da datos sobre ancho disponible) vale 0
-        if (ivvalWidth < 1e-06) return;
-        if (ivvalHeight < 1e-06) return;
+        if (!ivblnAutoWidth && ivvalWidth < 1e-06) return;
+        if (!ivblnAutoHeight && ivvalHeight < 1e-06) return;
         vva = ivvalWidth - (2d * ivvalAnchoBorder) - 5d;
         vvl = ivvalHeight - (2d * ivvalAnchoBorder) - 5d;
       }
@@ -786,7 +787,12 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
         }
         var ioVisualBrush = (VisualBrush)(this.mioTB.Background);
         ioVisualBrush.Visual = ioWpfShp;
+        this.mioTB.Width = ivvalWidth;
+        this.mioTB.Height = ivvalHeight;
         CrearDrText();
+        mioRectShapeContent.ToolTip = String.IsNullOrEmpty(ivxamlTTip) ? null : XamlReader.Parse(ivxamlTTip);
+        MostrarUOcultarIconoLowerLeft();
+        MostrarUOcultarIconoObs();
         foreach (KeyValuePair<string, CyladorChartConfig> ioKvp in value.coCyladorChartConfigs)
         {
           GrafoElemento ioGrafoElemento = new GrafoElemento(this.mioGrafo, this, null, null, null);
@@ -832,7 +838,17 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
       }
       var ioVisualBrush = (VisualBrush)(this.mioTB.Background);
       ioVisualBrush.Visual = ioWpfShp;
+      this.mioTB.Width = ivvalWidth;
+      this.mioTB.Height = ivvalHeight;
       CrearDrText();
+      if (!String.IsNullOrEmpty(ivxamlTTip))
+      {
+        mioRectShapeContent.ToolTip = XamlReader.Parse(ivxamlTTip);
+      } else {
+        mioRectShapeContent.ToolTip = null;
+      }
+      MostrarUOcultarIconoLowerLeft();
+      MostrarUOcultarIconoObs();
       if (vioXmlR.ReadToFollowing("GrafoElementos"))
       {
         vioXmlR.ReadToFollowing("GrafoElemento");
