@@ -242,9 +242,8 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
 			{
 				if (mioTypeFace == null)
 				{
-					// Only the family is applied; style and weight are always Normal here, even
-					// though changing them clears this cache.
-					mioTypeFace = new Typeface(new FontFamily(ivstrFontFamily), FontStyles.Normal, FontWeights.Normal, FontStretches.Normal);
+					// Family, style and weight are applied; changing any of them clears this cache.
+					mioTypeFace = new Typeface(new FontFamily(ivstrFontFamily), ieFontStyle, ieFontWeight, FontStretches.Normal);
 				}
 				return mioTypeFace;
 			}
