@@ -58,13 +58,13 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
             ivcoAngulos.Add(-Math.PI / 4d);
 
             // The first seven children take the fixed angles in list order. Any further child gets
-            // a random angle in [-3π/2, -π/2), so repeated layouts can differ.
+            // a random angle in [-π/2, π/2), so repeated layouts can differ.
             for (int i = 0; i < vioUbicExt.coUbicExts.Count; i++)
             {
                 UbicExt voCh = vioUbicExt.coUbicExts[i];
                 if (i < ivcoAngulos.Count) voCh.ivvalFi = ivcoAngulos[i];
                 else
-                    voCh.ivvalFi = Math.PI * moRandom.NextDouble() - 3d * Math.PI / 2d;
+                    voCh.ivvalFi = Math.PI * moRandom.NextDouble() - Math.PI / 2d;
                 voCh.ivvalRho = 200d;
                 // With the parent at (550,250) and fi=π/2, the child lands at (550,450).
                 voCh.ioUbic.ioPtCentro = new Point(vioUbicExt.ioUbic.ioPtCentro.X - voCh.ivvalRho * Math.Cos(voCh.ivvalFi), vioUbicExt.ioUbic.ioPtCentro.Y + voCh.ivvalRho * Math.Sin(voCh.ivvalFi));
@@ -135,9 +135,10 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
 
             UbicExt voUbicExtDeHija = new UbicExt() { ioUbic = vioUbicHija, ivvalFi = ivvalFi, ivvalRho = 200d };
             voUbicExtDeHija.ioUbic.ioPtCentro = new Point(vioUbicPadre.ioPtCentro.X - voUbicExtDeHija.ivvalRho * Math.Cos(voUbicExtDeHija.ivvalFi), vioUbicPadre.ioPtCentro.Y + voUbicExtDeHija.ivvalRho * Math.Sin(voUbicExtDeHija.ivvalFi));
-            // The node is registered in the map but not appended to the parent's coUbicExts, so
-            // later additions to the same parent do not count it as a sibling.
+            // The node is registered in the map and appended to the parent's coUbicExts, so
+            // later additions to the same parent count it as a sibling.
             mcoUbicExtDeUbic.Add(vioUbicHija, voUbicExtDeHija);
+            voUbicExtDePadre.coUbicExts.Add(voUbicExtDeHija);
         }
 
         /// <summary>
