@@ -203,8 +203,8 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
                 // With swapped axes, depth occupancy is measured against the canvas in X and
                 // in-layer occupancy in Y. The ratios are assigned crosswise so the outputs stay
                 // in canvas X/Y terms.
-                rivvalProporcionOcupacionEnLienzoX = livvalTmpOcupacionEnY / mioLienzoSize.Height;
-                rivvalProporcionOcupacionEnLienzoY = livvalTmpOcupacionEnX / mioLienzoSize.Width;
+                rivvalProporcionOcupacionEnLienzoX = livvalTmpOcupacionEnY / mioLienzoSize.Width;
+                rivvalProporcionOcupacionEnLienzoY = livvalTmpOcupacionEnX / mioLienzoSize.Height;
             }
             else
             {
@@ -260,10 +260,11 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
                 // If the centred parent would overlap earlier nodes in its layer, it is pushed
                 // right. Example: next free slot 150 and centre 80 give a translate of 70, so the
                 // parent moves to 150. AsignarPosiciones later applies the same shift to the whole
-                // subtree.
+                // subtree, so the next free slot of every deeper layer moves on by it too.
                 vioNodo.ivvalTranslate = System.Math.Max(loLayer.ivvalNextPosition - vioNodo.ivvalPosition, 0);
 
                 loLayer.ivvalLastTranslate = vioNodo.ivvalTranslate;
+                for (int i = vivNumNivel + 1; i < miolayers.Count; i++) miolayers[i].ivvalNextPosition += vioNodo.ivvalTranslate;
 
                 vioNodo.ivvalPosition += vioNodo.ivvalTranslate;
 
