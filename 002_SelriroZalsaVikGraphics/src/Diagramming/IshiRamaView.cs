@@ -1348,6 +1348,7 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming {
                                                    mioIshiRamaViewParent.ioPtInicioLinea.X, mioIshiRamaViewParent.ioPtInicioLinea.Y,
                                                    mioIshiRamaViewParent.ioPtFinLinea.X, mioIshiRamaViewParent.ioPtFinLinea.Y);
                             livDif = loPointAux.Y - lo.ioPtFinLinea.Y;
+                            lo.Trasladar(loPointAux.X - lo.ioPtFinLinea.X, livDif);
                         }                        
                     }                    
                 }
@@ -1529,7 +1530,7 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming {
                 if (mivnumProfundidad == 0)
                 {
                     mioPtFinLinea.X = mioIshikawa.ivvalWidth - (2 * mioDrText.ioFormattedText.Width + mioIshiRamaViewPref.ivvalMargenTexto + 3);
-                    mioPtFinLinea.Y = mioPtInicioLinea.Y;
+                    mioPtFinLinea.Y = mioIshiRamaViewPref.ivvalPuntoDeInsercion;
                 }
                 else
                 {
