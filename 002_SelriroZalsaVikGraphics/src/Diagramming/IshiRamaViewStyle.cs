@@ -125,8 +125,8 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
             }
         }
         /// <summary>
-        /// The cached typeface always uses normal style, weight and stretch; ieFontStyle and
-        /// ieFontWeight only clear the cache and do not reach it.
+        /// The cached typeface uses ieFontStyle and ieFontWeight with normal stretch; their
+        /// setters clear the cache so it is rebuilt.
         /// </summary>
         [XmlIgnore]
         public Typeface ioTypeFace
@@ -135,7 +135,7 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
             {
                 if (mioTypeFace == null)
                 {
-                    mioTypeFace = new Typeface(new System.Windows.Media.FontFamily(ivstrFontFamily), FontStyles.Normal, FontWeights.Normal, FontStretches.Normal);
+                    mioTypeFace = new Typeface(new System.Windows.Media.FontFamily(ivstrFontFamily), ieFontStyle, ieFontWeight, FontStretches.Normal);
                 }
                 return mioTypeFace;
             }
