@@ -96,9 +96,8 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
         #region private methods
         private void UpdateDashStyle(eDashStyle vie)
         {
-            // Reads the backing field directly, so it throws if no picker has yet triggered
-            // coImageDeDashStyle to fill it.
-            this.micimg.Source = scoImageDeDashStyle[vie];
+            // Reads through coImageDeDashStyle, which fills the shared dictionary on first use.
+            this.micimg.Source = coImageDeDashStyle[vie];
         }
         #endregion
 
