@@ -42,11 +42,11 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
 			if (mivvalRadiousExternal == mivvalRadiousInternal)
 			{
 				maoPoints = new Point[2];
-				// In this branch angles are measured from the positive X axis, counterclockwise on
-				// screen, because Y is subtracted. With radius 10 and angle 0 the point lies at
-				// center plus (10, 0).
-				maoPoints[0] = new Point(vioPtCenter.X + vivvalRadiousInternal * Math.Cos(vivvalFiStart), vioPtCenter.Y - vivvalRadiousInternal * Math.Sin(vivvalFiStart));
-				maoPoints[1] = new Point(vioPtCenter.X + vivvalRadiousInternal * Math.Cos(vivvalFiEnd), vioPtCenter.Y - vivvalRadiousInternal * Math.Sin(vivvalFiEnd));
+				// Angles follow the ring-sector convention below: Sin for X and Cos for Y, so 0
+				// points straight up and angles grow clockwise. With radius 10 and angle 0 the
+				// point lies at center plus (0, -10).
+				maoPoints[0] = new Point(vioPtCenter.X + vivvalRadiousInternal * Math.Sin(vivvalFiStart), vioPtCenter.Y - vivvalRadiousInternal * Math.Cos(vivvalFiStart));
+				maoPoints[1] = new Point(vioPtCenter.X + vivvalRadiousInternal * Math.Sin(vivvalFiEnd), vioPtCenter.Y - vivvalRadiousInternal * Math.Cos(vivvalFiEnd));
 				mioPathFigure.StartPoint = maoPoints[0];
 				mioPathFigure.Segments.Add(
 					new ArcSegment(
@@ -208,11 +208,21 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
 
 			// Path data is written with invariant culture, so decimal separators stay as dots in
 			// any locale.
-			mioLst.Add("A " + mivvalRadiousInternal.ToString("0.000", CultureInfo.InvariantCulture) + "," + mivvalRadiousExternal.ToString("0.000", CultureInfo.InvariantCulture)
-				+ " 0 0,1 " + maoPoints[0].X.ToString("0.000", CultureInfo.InvariantCulture) + "," + maoPoints[0].Y.ToString("0.000", CultureInfo.InvariantCulture));
-			mioLst.Add("L " + maoPoints[3].X.ToString("0.000", CultureInfo.InvariantCulture) + "," + maoPoints[3].Y.ToString("0.000", CultureInfo.InvariantCulture));
-			mioLst.Add("A " + mivvalRadiousInternal.ToString("0.000", CultureInfo.InvariantCulture) + "," + mivvalRadiousExternal.ToString("0.000", CultureInfo.InvariantCulture) +
-				" 0 0,0 " + maoPoints[3].X.ToString("0.000", CultureInfo.InvariantCulture) + "," + maoPoints[3].Y.ToString("0.000", CultureInfo.InvariantCulture));
+			string large = Math.Abs(mivvalFiEnd - mivvalFiStart) > Math.PI ? "1" : "0";
+			string rExt = mivvalRadiousExternal.ToString("0.000", CultureInfo.InvariantCulture);
+			string rInt = mivvalRadiousInternal.ToString("0.000", CultureInfo.InvariantCulture);
+			mioLst.Add("M " + SvgPt(maoPoints[0]));
+			if (maoPoints.Length == 2)
+			{
+				mioLst.Add("A " + rExt + "," + rExt + " 0 " + large + ",1 " + SvgPt(maoPoints[1]));
+			}
+			else
+			{
+				mioLst.Add("L " + SvgPt(maoPoints[1]));
+				mioLst.Add("A " + rExt + "," + rExt + " 0 " + large + ",1 " + SvgPt(maoPoints[2]));
+				mioLst.Add("L " + SvgPt(maoPoints[3]));
+				mioLst.Add("A " + rInt + "," + rInt + " 0 " + large + ",0 " + SvgPt(maoPoints[0]) + " Z");
+			}
 
 			vioXml.WriteAttributeString("d", string.Join(" ", mioLst.ToArray()));
 
@@ -221,6 +231,11 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
 
 			CyladorShape.GetSVGStrokeDeWpfPen(ioPen, vioXml);
 			vioXml.WriteEndElement(); // path
+		}
+
+		private static string SvgPt(Point vioPt)
+		{
+			return vioPt.X.ToString("0.000", CultureInfo.InvariantCulture) + "," + vioPt.Y.ToString("0.000", CultureInfo.InvariantCulture);
 		}
 
 		public override bool Contains(Point vioPt)
