@@ -177,9 +177,9 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
                         break;
 
                     case eDrLineType.BezierQuadratic:
-                        // GDI+ only offers cubic curves. The quadratic type is passed as a cubic
-                        // with the single control point given twice.
-                        vioG.DrawBezier(ioDrawingPen, CyladorShape.GetGDIPointDeWpfPoint(ioPoint1), CyladorShape.GetGDIPointDeWpfPoint(ioPointControl1), CyladorShape.GetGDIPointDeWpfPoint(ioPointControl1), CyladorShape.GetGDIPointDeWpfPoint(ioPoint2));
+                        // GDI+ only offers cubic curves. The quadratic type is passed as the
+                        // equivalent cubic, with controls two thirds of the way to the single one.
+                        vioG.DrawBezier(ioDrawingPen, CyladorShape.GetGDIPointDeWpfPoint(ioPoint1), CyladorShape.GetGDIPointDeWpfPoint(new Point(ioPoint1.X + 2.0 / 3.0 * (ioPointControl1.X - ioPoint1.X), ioPoint1.Y + 2.0 / 3.0 * (ioPointControl1.Y - ioPoint1.Y))), CyladorShape.GetGDIPointDeWpfPoint(new Point(ioPoint2.X + 2.0 / 3.0 * (ioPointControl1.X - ioPoint2.X), ioPoint2.Y + 2.0 / 3.0 * (ioPointControl1.Y - ioPoint2.Y))), CyladorShape.GetGDIPointDeWpfPoint(ioPoint2));
                         vioPointControl = this.ioPointControl1;
                         break;
 
@@ -253,14 +253,14 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
 
                     case eDrLineType.BezierQuadratic:
                         
-                        // The canvas takes only cubic Beziers, so the quadratic control point is
-                        // passed as both control points.
+                        // The canvas takes only cubic Beziers, so the quadratic is passed as the
+                        // equivalent cubic, with controls two thirds of the way to the single one.
                         vioCanvas.DrawBezier( Convert.ToSingle(x)
                                             , Convert.ToSingle(y)
-                                            , Convert.ToSingle(this.ioPointControl1.X)
-                                            , Convert.ToSingle(this.ioPointControl1.Y)
-                                            , Convert.ToSingle(this.ioPointControl1.X)
-                                            , Convert.ToSingle(this.ioPointControl1.Y)
+                                            , Convert.ToSingle(x + 2.0 / 3.0 * (this.ioPointControl1.X - x))
+                                            , Convert.ToSingle(y + 2.0 / 3.0 * (this.ioPointControl1.Y - y))
+                                            , Convert.ToSingle(vioNewX + 2.0 / 3.0 * (this.ioPointControl1.X - vioNewX))
+                                            , Convert.ToSingle(vioNewY + 2.0 / 3.0 * (this.ioPointControl1.Y - vioNewY))
                                             , Convert.ToSingle(vioNewX)
                                             , Convert.ToSingle(vioNewY)
                                             );
@@ -494,9 +494,9 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
             }
             else
             {
-                m.Rotate(Math.Atan2((ioPoint2.Y - ioPoint1.Y), (ioPoint2.X - ioPoint1.X)));
+                m.Rotate(-Math.Atan2((ioPoint2.Y - ioPoint1.Y), (ioPoint2.X - ioPoint1.X)) * 180.0 / Math.PI);
             }
-            return rectSegment.Contains(vioPt);
+            return rectSegment.Contains(this.ioPoint1 + m.Transform(vioPt - this.ioPoint1));
         }
 
         #region DrLine
