@@ -583,10 +583,10 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
                     // geometry at ioPoint.
                     if (mioAnim != null)
                     {
-                        // The duration here is fixed at one second, independent of the timing
-                        // settings in mioAnim.
-                        DoubleAnimation lioHorAnim = new DoubleAnimation((ioPointOrigen.X - ioPoint.X), 0, new Duration(new TimeSpan(0, 0, 1)));
-                        DoubleAnimation lioVertAnim = new DoubleAnimation((ioPointOrigen.Y - ioPoint.Y), 0, new Duration(new TimeSpan(0, 0, 1)));
+                        // The duration here is taken from mioAnim, so the polygon moves in step
+                        // with the other animated parts.
+                        DoubleAnimation lioHorAnim = new DoubleAnimation((ioPointOrigen.X - ioPoint.X), 0, mioAnim.Duration);
+                        DoubleAnimation lioVertAnim = new DoubleAnimation((ioPointOrigen.Y - ioPoint.Y), 0, mioAnim.Duration);
                         TranslateTransform lioTransform = new TranslateTransform();
 
                         // The transform stays on the shared geometry, so it also applies when this
