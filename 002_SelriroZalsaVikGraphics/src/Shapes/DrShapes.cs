@@ -78,8 +78,11 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
                 System.Drawing.RectangleF lioRec = new System.Drawing.RectangleF(Convert.ToSingle(minX), Convert.ToSingle(minY), Convert.ToSingle(maxX - minX), Convert.ToSingle(maxY - minY));
 
                 System.Drawing.Brush liobrush = CyladorShape.GetGDIBrushDeWpfBrush(ioBrush, lioRec);
-                vioG.FillPolygon(liobrush, llst_Points.ToArray());
-                liobrush.Dispose();
+                if (liobrush != null)
+                {
+                    vioG.FillPolygon(liobrush, llst_Points.ToArray());
+                    liobrush.Dispose();
+                }
             }
             if (ioPen != null)
             {
@@ -363,10 +366,12 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
 
                 float angle = 0f;
                 // The angle in degrees is atan(dx/dy), where dx and dy are the end point minus the
-                // start point. A vertical span of zero leaves the angle at 0. For example, start
-                // (0,0) and end (1,1) give 45.
+                // start point. A vertical span of zero gives 90, or 0 when both spans are zero. For
+                // example, start (0,0) and end (1,1) give 45.
                 if (lP2.Y - lP1.Y != 0)
                     angle = Convert.ToSingle((Math.Atan((lP2.X - lP1.X) / (lP2.Y - lP1.Y)) * 180 / 3.14159265));
+                else if (lP2.X - lP1.X != 0)
+                    angle = 90f;
 
                 loioGdiBrush = new Siberix.Graphics.LinearGradientBrush(loCol1, loCol2, angle);
             }
@@ -390,9 +395,9 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
         }
         public static string GetSVGColorDeWpfColor(Color vioColorWpf)
         {
-            // Format indexes reorder the values so alpha is written last. Alpha stays a byte from
-            // 0 to 255, so opaque red is written as "rgba(255, 0, 0, 255)".
-            return String.Format("rgba({1}, {2}, {3}, {0})", vioColorWpf.A, vioColorWpf.R, vioColorWpf.G, vioColorWpf.B);
+            // Format indexes reorder the values so alpha is written last. Alpha is scaled from
+            // 0-255 to 0-1, so opaque red is written as "rgba(255, 0, 0, 1)".
+            return String.Format("rgba({1}, {2}, {3}, {0})", Math.Round(vioColorWpf.A / 255.0, 3).ToString(System.Globalization.CultureInfo.InvariantCulture), vioColorWpf.R, vioColorWpf.G, vioColorWpf.B);
         }
 
         public static void GetSVGStrokeDeWpfPen(Pen vioPen, XmlWriter vioXmlWriter)
@@ -414,8 +419,8 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
                 }
             }
             vioXmlWriter.WriteAttributeString("stroke", gradientUrl);
-            // The stroke width is rounded to an integer, the same way as the GDI+ pen.
-            vioXmlWriter.WriteAttributeString("stroke-width", Convert.ToInt32(vioPen.Thickness).ToString());
+            // The stroke width is written as given, using invariant culture.
+            vioXmlWriter.WriteAttributeString("stroke-width", vioPen.Thickness.ToString(System.Globalization.CultureInfo.InvariantCulture));
             if (vioPen.DashStyle != DashStyles.Solid)
             {
                 if (vioPen.DashStyle == DashStyles.Dash)
