@@ -424,7 +424,7 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
                     
                     if (breakpos < text.Length)
                     {
-                        wtext += text.Substring(from, breakpos - from).Trim();
+                        wtext += text.Substring(from, breakpos - from).Trim() + Environment.NewLine;
                         expectedfromnow = breakpos + expectedchars;
                     }
                     else
@@ -443,8 +443,8 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
         //--------------------------------------------------------------------
         private static string Cleanse(string text)
         {
-            // remove any rogue newlines
-            text = text.Replace('\n', ' ');
+            // remove any rogue newlines, carriage returns included
+            text = text.Replace('\r', ' ').Replace('\n', ' ');
             // clean excesses of breakable characters
             string ss, s;
             foreach (char c in savchrBreakable.Keys)
@@ -588,7 +588,7 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
                 lvioTranaform.CenterY = lvioPDest0.Y;
                 vioCtx.PushTransform(lvioTranaform);
 
-                vioCtx.DrawText(ioFormattedText, ioPointOrigen);
+                vioCtx.DrawText(ioFormattedText, lvioPDest0);
                 vioCtx.Pop();
             } else
             {
@@ -602,17 +602,17 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
             StringFormat lvioSF = new StringFormat();
             PointF lvioP = GetGDIPointDeWpfPoint(this.ioPointOrigen);
 
+            // Align the text bottom so text grows from bottom to top. 
+            if (this.iePointOrigenVerticalAlignment==VerticalAlignment.Center)
+            {
+                var lvValor = (float)ioFormattedText.Height / 2;
+                lvioP.Y = lvioP.Y - lvValor;
+            }
+
             switch (this.ioTextAlignment)
             {
                 case System.Windows.TextAlignment.Center:
                     lvioSF.Alignment = StringAlignment.Center;
-
-                    // Align the text bottom so text grows from bottom to top. 
-                    if (this.iePointOrigenVerticalAlignment==VerticalAlignment.Center)
-                    {
-                        var lvValor = (float)ioFormattedText.Height / 2;
-                        lvioP.Y = lvioP.Y - lvValor;
-                    }
                     break;
 
                 case System.Windows.TextAlignment.Left:
@@ -818,7 +818,7 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
                     }
                 }
                 vioXml.WriteAttributeString("x", ioPointOrigen.X.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture));
-                vioXml.WriteAttributeString("y", (ioPointOrigen.Y + this.ivvalSize).ToString("0.000", System.Globalization.CultureInfo.InvariantCulture));
+                vioXml.WriteAttributeString("y", (ioPointOrigen.Y + this.ivvalSize - (this.iePointOrigenVerticalAlignment == VerticalAlignment.Center ? this.ioFormattedText.Height / 2 : 0)).ToString("0.000", System.Globalization.CultureInfo.InvariantCulture));
                 vioXml.WriteAttributeString("font-size", this.ivvalSize.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture));
                 vioXml.WriteAttributeString("font-family", lvstrFonted);
                 if (ioBrush != null)
