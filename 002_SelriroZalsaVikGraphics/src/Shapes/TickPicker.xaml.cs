@@ -129,14 +129,15 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
         private void ContextMenu_Opened(object sender, RoutedEventArgs e)
         {
             _isContexMenuOpened = true;
+            cp.CustomTipoDrPoint = SelectedTipoDrPoint;
         }
 
         private void ContextMenu_Closed(object sender, RoutedEventArgs e)
         {
-            // The choice is committed only when the menu is really closed. CustomTipoDrPoint is
-            // read as it stands, so it is the selector's last choice, or Circulo if nothing has
-            // been chosen yet.
-            if (!b.ContextMenu.IsOpen)
+            // The choice is committed only when the menu is really closed. CustomTipoDrPoint
+            // starts from the current shape when the menu opens, so a dismissal without a choice
+            // commits nothing.
+            if (!b.ContextMenu.IsOpen && cp.CustomTipoDrPoint != SelectedTipoDrPoint)
             {
                 // Subscribers are raised before SelectedTipoDrPoint is assigned. A handler that
                 // reads the property still sees the previous shape; the new one is in
