@@ -245,8 +245,8 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV
         #region Propiedades Trivales
 
         /// <summary>
-        /// The flags are set once and never reset, so Min, Max, R and S keep the values from the
-        /// first data registered.
+        /// The flags are reset whenever new data is assigned, so Min, Max, R and S are recomputed
+        /// from the current data.
         /// </summary>
         private bool mivblnMinMaxRCalculado = false; // Bandera para que el cálculo de Min/Max/R se ejecute sólo una vez
         private bool mivblnSCalculado = false; // Bandera para que el cálculo de S se ejecute sólo una vez.
@@ -262,7 +262,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV
         #region Registro de Datos Reales
 
         /// <summary>
-        /// Resetting data through any RegistrarInfo overload keeps the previously computed
+        /// Resetting data through any RegistrarInfo overload discards the previously computed
         /// Min/Max/R/S and any view models already built.
         /// </summary>
         public void RegistrarInfo(double[] vavvalData)
@@ -377,6 +377,9 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV
             private set
             {
                 mavvalData = value;
+                mivblnMinMaxRCalculado = false;
+                mivblnSCalculado = false;
+                mcoSGDimViewModels = null;
                 mivnumObs = mavvalData.Length;
                 if (mivnumObs == 0)
                 {
@@ -521,7 +524,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV
         }
 
         /// <summary>
-        /// Built lazily once from the current data; later data changes do not rebuild it.
+        /// Built lazily from the current data; assigning new data rebuilds it on the next read.
         /// </summary>
         public ObservableCollection<SGDimViewModel> coSGDimViewModels
         {
