@@ -69,10 +69,9 @@ namespace Selriro.ZalsaVik.Deploy
 			// Null and empty input return an empty dictionary before indexing the first character.
 			if (string.IsNullOrEmpty(queryString)) return vioReturn;
 
-			// decode and remove the leading '?'
-			queryString = HttpUtility.UrlDecode(queryString);
-			// Decoding runs before the split, so an encoded "&" or "=" inside a value becomes a
-			// separator.
+			// remove the leading '?'
+			// Each key and value is decoded after the split, so an encoded "&" or "=" inside a
+			// value stays part of that value.
 			if(queryString[0] == '?')
 			{
 				queryString = queryString.Substring(1);
@@ -89,13 +88,12 @@ namespace Selriro.ZalsaVik.Deploy
                     string[] lalistrItems = lir.Split('=');
 					if (lalistrItems.Length == 1)
 					{
-						// Add throws on a repeated key, so a duplicate parameter fails the whole
-						// parse.
-						vioReturn.Add(lalistrItems[0], null);
+						// A repeated key keeps the last value given for it.
+						vioReturn[HttpUtility.UrlDecode(lalistrItems[0])] = null;
 					}
 					if (lalistrItems.Length == 2)
 					{
-						vioReturn.Add(lalistrItems[0], lalistrItems[1]);
+						vioReturn[HttpUtility.UrlDecode(lalistrItems[0])] = HttpUtility.UrlDecode(lalistrItems[1]);
 					}
 				}
 			}
