@@ -20,6 +20,9 @@ namespace Selriro.ZalsaVik.Fonts
 
         private static System.Drawing.Text.PrivateFontCollection sioPFCRegular = null;
 
+        // Unmanaged copy of the regular font; it must stay valid while sioPFCRegular is in use.
+        private static System.IntPtr sipPFCRegularMemory = System.IntPtr.Zero;
+
         //Tal vez los elementos de la colección sean algo así como sistemas privados de creación con varianza en lugar de fuentes concretas
         //Es decir object generadores de objetos
         private static System.Collections.Generic.Dictionary<float, System.Drawing.Font> scoFontRegularBySize = new System.Collections.Generic.Dictionary<float, System.Drawing.Font>();
@@ -62,7 +65,7 @@ namespace Selriro.ZalsaVik.Fonts
                     
                     
                     sioPFCRegular.AddMemoryFont(lcFontPtr, lcbytesCreatedFont);
-                    System.Runtime.InteropServices.Marshal.FreeCoTaskMem(lcFontPtr);
+                    sipPFCRegularMemory = lcFontPtr;
                 }
                 return sioPFCRegular;
             }
@@ -95,6 +98,9 @@ namespace Selriro.ZalsaVik.Fonts
         #region FontBold
 
         private static System.Drawing.Text.PrivateFontCollection sioPFCBold = null;
+
+        // Unmanaged copy of the bold font; it must stay valid while sioPFCBold is in use.
+        private static System.IntPtr sipPFCBoldMemory = System.IntPtr.Zero;
 
         //Tal vez los elementos de la colección sean algo así como sistemas privados de creación con varianza en lugar de fuentes concretas
         //Es decir object generadores de objetos
@@ -135,7 +141,7 @@ namespace Selriro.ZalsaVik.Fonts
                     }
 
                     sioPFCBold.AddMemoryFont(lcFontPtr, lcbytesCreatedFont);
-                    System.Runtime.InteropServices.Marshal.FreeCoTaskMem(lcFontPtr);
+                    sipPFCBoldMemory = lcFontPtr;
                 }
                 return sioPFCBold;
             }
