@@ -124,7 +124,7 @@ namespace Selriro.ZalsaVik.Printer
         public static bool SendFileToPrinter(string szPrinterName, string szFileName)
         {
             // Open the file.
-            System.IO.FileStream fs = new System.IO.FileStream(szFileName, System.IO.FileMode.Open);
+            System.IO.FileStream fs = new System.IO.FileStream(szFileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
             // Create a BinaryReader on the file.
             System.IO.BinaryReader br = new System.IO.BinaryReader(fs);
             byte[] bytes = new byte[fs.Length];
@@ -168,10 +168,10 @@ namespace Selriro.ZalsaVik.Printer
             // the string to ANSI text.
             pBytes = Marshal.StringToCoTaskMemAnsi(szString);
             // Send the converted ANSI string to the printer.
-            SendBytesToPrinter(szPrinterName, pBytes, dwCount);
+            bool bSuccess = SendBytesToPrinter(szPrinterName, pBytes, dwCount);
             // The ANSI copy is freed only after the blocking send has returned.
             Marshal.FreeCoTaskMem(pBytes);
-            return true;
+            return bSuccess;
         }
     }
 }
