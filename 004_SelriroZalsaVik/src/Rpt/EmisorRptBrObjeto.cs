@@ -123,7 +123,7 @@ using Siberix.Report.Table;
             if (GetValorDeProp(livPi, vio, out nombreDeProp, out valorDeProp)) {
               livsctText = livr.irsctActual.AddText();
               livsctText.ApplyPattern(RptHelper.irtxpNormal);
-              livsctText.AddRichContent(String.Format(GlosarioToolsUi.UiBr_DescripcionDosPtosYValor, nombreDeProp, @"<b>" + valorDeProp + @"</b>"));
+              livsctText.AddRichContent(String.Format(GlosarioToolsUi.UiBr_DescripcionDosPtosYValor, nombreDeProp, @"<b>" + System.Security.SecurityElement.Escape(valorDeProp) + @"</b>"));
             }
           }
         }
@@ -186,7 +186,7 @@ using Siberix.Report.Table;
             else {
               string valorDeProp, nombreDeProp;
               if (GetValorDeProp(livPi, nn, out nombreDeProp, out valorDeProp)) {
-                livsctText.AddRichContent(String.Format(GlosarioToolsUi.UiBr_DescripcionDosPtosYValor, nombreDeProp, @"<b>" + valorDeProp + @"</b>"));
+                livsctText.AddRichContent(String.Format(GlosarioToolsUi.UiBr_DescripcionDosPtosYValor, nombreDeProp, @"<b>" + System.Security.SecurityElement.Escape(valorDeProp) + @"</b>"));
                 livsctText.AddLineBreak();
               }
             }
