@@ -159,7 +159,7 @@ namespace Selriro.ZalsaVik.Rpt {
       try {
         while (livnumIdxFin != -1) {
           //Este codigo encuentra la declaracion de campo que contiene el hyperlink
-          livrtf = vicrtf.Rtf;
+          livrtf = ivstrRtfHyperLinkCorregidoDeSpecialChars(vicrtf.Rtf);
           // The hyperlink lives inside an RTF field group, so the whole group, from its '{\field'
           // opener to the matching brace, is replaced.
           livnumIdxIni = livrtf.LastIndexOf(@"{\field", livnumIdxFin);
@@ -221,7 +221,7 @@ namespace Selriro.ZalsaVik.Rpt {
             }
           }
           // Searched again on the new RTF because every insertion moves all later positions.
-          livnumIdxFin = vicrtf.Rtf.IndexOf(livstrABuscar);
+          livnumIdxFin = ivstrRtfHyperLinkCorregidoDeSpecialChars(vicrtf.Rtf).IndexOf(livstrABuscar);
         }
       }
       catch (Exception pivexc) {
