@@ -129,7 +129,8 @@ namespace Selriro.ZalsaVik
 			{
 				// A version number entered by hand counts only when a new version is required, the
 				// number is above 1 and the record is new in force.
-				if (vio.ioControladorVersion.ivblnRequiereNuevaVersion
+				if (vio.ioControladorVersion != null
+				    && vio.ioControladorVersion.ivblnRequiereNuevaVersion
 				    && vio.ioControladorVersion.ivnroNuevaVersion > 1
 				    && vio.ivblnVigenteNuevo)
 				{
@@ -153,7 +154,7 @@ namespace Selriro.ZalsaVik
 							    > lvPrimeroVersionConferidoRequerido)
 								lvPrimeroVersionConferidoRequerido =
 									(vcoVs[i] as IVSelItemVersionable).ivnroVersion;
-						if (vio.ioControladorVersion.ivblnRequiereNuevaVersion)
+						if (vio.ioControladorVersion == null || vio.ioControladorVersion.ivblnRequiereNuevaVersion)
 							loSb.AppendLine((lvPrimeroVersionConferidoRequerido + 1).ToString());
 						else
 							loSb.AppendLine(string.Format(GlosarioToolsUi.Versionable_VersionMantendraActual,
