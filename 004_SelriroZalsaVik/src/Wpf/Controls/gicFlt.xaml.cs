@@ -239,7 +239,7 @@ namespace Selriro.ZalsaVik.Wpf.Controls {
 
     private enum eTipoFltNumTipo { Numerico, TextoCod, TextoNom, Fecha }
     private void miccboFltNumTipo_llenar(ComboBox viccboFltNumTipo, eTipoFltNumTipo vieTipo) {
-      viccboFltNumTipo.Items.Clear();
+      if (viccboFltNumTipo.ItemsSource == null) viccboFltNumTipo.Items.Clear();
 
       switch (vieTipo) {
         case eTipoFltNumTipo.Numerico:
@@ -357,10 +357,15 @@ namespace Selriro.ZalsaVik.Wpf.Controls {
     private void micdtp_SelectedDateChanged(object sender, SelectionChangedEventArgs e) {
       if (mivblnLevantando) return;
       UiBr.FltFecha fltFecha = (UiBr.FltFecha)ioFlt;
-      fltFecha.ivdtmDesde = ((DateTime)(sender as DatePicker).SelectedDate);
-      // Both ends receive the same day. The operator chosen in miccboPreFlt decides how the date
-      // is compared.
-      fltFecha.ivdtmHasta = ((DateTime)(sender as DatePicker).SelectedDate);
+      // A cleared date unloads the filter.
+      if (!(sender as DatePicker).SelectedDate.HasValue) {
+        fltFecha.Reset();
+      } else {
+        fltFecha.ivdtmDesde = ((DateTime)(sender as DatePicker).SelectedDate);
+        // Both ends receive the same day. The operator chosen in miccboPreFlt decides how the date
+        // is compared.
+        fltFecha.ivdtmHasta = ((DateTime)(sender as DatePicker).SelectedDate);
+      }
       RoutedEventArgs lobjArg = new RoutedEventArgs(FltValueChangedEvent, this.ioFlt);
       this.RaiseEvent(lobjArg);
     }
@@ -391,7 +396,7 @@ namespace Selriro.ZalsaVik.Wpf.Controls {
       if (mivblnLevantando) return;
 
       UiBr.FltBln fltBln = (UiBr.FltBln)ioFlt;
-      // Only the Checked event is wired, so this runs only when the box becomes checked.
+      // Both Checked and Unchecked run this handler, so the filter follows the box either way.
       fltBln.ivbln = ((CheckBox)(sender)).IsChecked.Value;
       RoutedEventArgs lobjArg = new RoutedEventArgs(FltValueChangedEvent, this.ioFlt);
       this.RaiseEvent(lobjArg);
