@@ -25,9 +25,9 @@ namespace Selriro.ZalsaVik.Wpf.Controls
         /// Template shown when the mail has no HTML file. Navigate passes it to NavigateToString,
         /// so an empty body is what ivblnSinDatos reports as no data.
         /// </summary>
-        private static string sivstrHtmlVacio = "<html><head>< meta content = \"text/html; charset=ISO-8859-1\" http - equiv = \"content-type\" >" +
-                                                "< title > new</ title >< style type = \"text/css\" > p {margin - bottom: 0; margin - top: 0; }" +
-                                                "</ style ></ head >< body ></ body ></ html > ";
+        private static string sivstrHtmlVacio = "<html><head><meta content=\"text/html; charset=ISO-8859-1\" http-equiv=\"content-type\">" +
+                                                "<title>new</title><style type=\"text/css\">p {margin-bottom: 0; margin-top: 0; }" +
+                                                "</style></head><body></body></html>";
 
         public HTMLDocument mioHTMLDoc;
         public WebBrowser micwebBrowser;
@@ -127,8 +127,9 @@ namespace Selriro.ZalsaVik.Wpf.Controls
             {
                 string filename = openFileDialog.FileName;
                 // Attachments are keyed by file name alone, with the full path as value. Two files
-                // with the same name from different folders map to the same key.
-                mioEMailHtml.cvstrNomYPathAdjs.Add(Path.GetFileName(filename), filename);
+                // with the same name from different folders map to the same key; the later replaces
+                // the earlier.
+                mioEMailHtml.cvstrNomYPathAdjs[Path.GetFileName(filename)] = filename;
                 OnPropertyChanged("avstrAdjs");
             }
 
