@@ -112,7 +112,7 @@ namespace Selriro.ZalsaVik.Wpf.Controls
                         {
                             if (vcodLng == cod)
                             {
-                                lng.Icon = sioimgLngSel;                // papel escrito
+                                lng.Icon = new Image { Source = sioimgLngSel.Source };  // papel escrito
                                 break;
                             }
                         }
