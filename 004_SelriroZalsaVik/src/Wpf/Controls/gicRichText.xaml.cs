@@ -133,9 +133,9 @@ namespace Selriro.ZalsaVik.Wpf.Controls
 
             if (vioSaveFileDlg.ShowDialog() == true)
             {
-                // OpenOrCreate does not truncate: saving content shorter than the existing file
-                // leaves that file's trailing bytes in place.
-                using (FileStream vioFileStream = new FileStream(vioSaveFileDlg.FileName, FileMode.OpenOrCreate, FileAccess.Write))
+                // Create truncates an existing file, so none of its old bytes remain after the
+                // new content.
+                using (FileStream vioFileStream = new FileStream(vioSaveFileDlg.FileName, FileMode.Create, FileAccess.Write))
                 {
                     TextRange vioTextRange = new TextRange(micrtf.Document.ContentStart, micrtf.Document.ContentEnd);
                     vioTextRange.Save(vioFileStream, DataFormats.Rtf);
