@@ -99,6 +99,7 @@ static public string ivxmlDeCert(string vivxmlInfo, string vivxmlXslt, IBrToUiRe
 
 		// Se intentará crear un nuevo xml con los parámetros sustituidos por su valor correspondiente.
 		XmlDocument xmlDocument = new XmlDocument();
+		xmlDocument.PreserveWhitespace = true;
 		xmlDocument.LoadXml(lixmlXslt);
 
 		XmlNamespaceManager nsmgr = new XmlNamespaceManager(xmlDocument.NameTable);
@@ -113,10 +114,11 @@ static public string ivxmlDeCert(string vivxmlInfo, string vivxmlXslt, IBrToUiRe
 				string livstrValor = (vioBrToUiRequest.GetData("xsl:param", loXmlN.InnerText, eTipoDatoEmbebidoCorto.Texto, null) as string);
 				if (livstrValor != null)
 				{
-					lixmlXslt = lixmlXslt.Replace(loXmlN.InnerXml, livstrValor);
+					loXmlN.InnerText = livstrValor;
 				}
 
 			}
+			lixmlXslt = xmlDocument.OuterXml;
 		}
 	}
 
