@@ -206,14 +206,14 @@ namespace Selriro.ZalsaVik.Wpf
         {
             int width = vioImg.PixelWidth;
             int height = vioImg.PixelHeight;
-            // Assumes 4 bytes per pixel and copies them verbatim. The bytes land in
-            // Format32bppArgb, whose in-memory order is B,G,R,A, so the source should be 32 bpp in
-            // that order. Example: 100 px wide gives a stride of 400 and a buffer of 400 × height
+            // Converts the source to Bgra32, 4 bytes per pixel, and copies them verbatim. The bytes land in
+            // Format32bppArgb, whose in-memory order is B,G,R,A, the same as Bgra32.
+            // Example: 100 px wide gives a stride of 400 and a buffer of 400 × height
             // bytes.
             int stride = width * 4; //Making stide as 32bbp.
 
             byte[] bits = new byte[height * stride];
-            vioImg.CopyPixels(bits, stride, 0);
+            new FormatConvertedBitmap(vioImg, PixelFormats.Bgra32, null, 0).CopyPixels(bits, stride, 0);
             System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             BitmapData bmpDat = bmp.LockBits(new System.Drawing.Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.WriteOnly, bmp.PixelFormat);
             // A single block copy is valid because a 32 bpp GDI+ row is exactly width × 4 bytes,
