@@ -1754,14 +1754,14 @@ namespace Selriro.ZalsaVik
                         loRecNuevo.coKeys.Add(vioV.avstrKeyNames[i], vioV.aoKeys[i].ToString());
                     }
                     // At capacity the pointer advances and wraps from 29 back to 0. The new entry
-                    // is inserted at the pointer, and whatever was pushed to index
-                    // HST_NUM_ELEMENTS is dropped, so the count stays at exactly HST_NUM_ELEMENTS.
+                    // is inserted at the pointer, and the oldest entry, now just after it, is
+                    // dropped, so the count stays at exactly HST_NUM_ELEMENTS.
                     if (mcoVSelRecientes.Count >= HST_NUM_ELEMENTS)
                     {
                         mivnumVSelRecientesPointer++;
                         if (mivnumVSelRecientesPointer >= HST_NUM_ELEMENTS) mivnumVSelRecientesPointer = 0;
                         mcoVSelRecientes.Insert(mivnumVSelRecientesPointer, loRecNuevo);
-                        mcoVSelRecientes.RemoveAt(HST_NUM_ELEMENTS);
+                        mcoVSelRecientes.RemoveAt(mivnumVSelRecientesPointer + 1);
                     }
                     else
                     {
