@@ -525,6 +525,7 @@ namespace Selriro.ZalsaVik
       micoptFut.Visible = false;
       miccboHsts.Items.Clear();
       micoptVig.Visible = false;
+      micoptVig.Checked = false;
       List<IVSelItemVersionable> vcqHsts = new List<IVSelItemVersionable>();
       foreach (IVSelItemVersionable vioV1 in mcoVs)
       {
