@@ -131,7 +131,7 @@ namespace Selriro.ZalsaVik
                     if (vioControladorVersion.ieTipoAprobadorVersion == eTipoRevisorVersion.Grup)
                     {
                         List<IVSelItem> laGrupos = miccboGrup.DataSource as List<IVSelItem>;
-                        if (laGrupos.Count > 0)
+                        if (laGrupos != null && laGrupos.Count > 0)
                         {
                             // With one key, index 0 is used. With several keys, the position named
                             // "ivcodGrup" is looked up in the first item, and that position is
