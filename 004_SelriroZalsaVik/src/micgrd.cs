@@ -85,6 +85,7 @@ namespace Selriro.ZalsaVik
             if (!Columns[e.ColumnIndex].Name.Contains(".")) return;
 
             var ldst = Columns[e.ColumnIndex].DataPropertyName.Split('.');
+            if (Rows[e.RowIndex].DataBoundItem == null) return;
             var ldt = Rows[e.RowIndex].DataBoundItem.GetType();
             // For "Cliente.Nombre" the row item must be of a type named "VCliente"; its public
             // instance property "Nombre", declared on that type itself, becomes the cell value.
