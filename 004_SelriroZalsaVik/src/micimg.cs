@@ -97,6 +97,7 @@ namespace Selriro.ZalsaVik
             if (mioBmp == null) mioBmp = new Bitmap(ClientRectangle.Width, ClientRectangle.Height, PixelFormat.Format32bppPArgb);
 			using (Graphics lg = Graphics.FromImage(mioBmp))
 			{
+				lg.Clear(Color.Transparent);
 				if (mioImg != null) lg.DrawImage(mioImg, new Point(0, 0));
 				g.DrawImageUnscaled(mioBmp, 0, 0, ClientRectangle.Width, ClientRectangle.Height);
 			}
