@@ -80,11 +80,11 @@ namespace Selriro.ZalsaVik
 
 		public void Colorear(ColorPattern vioColorPattern)
 		{
-			BackColor = this.Parent.BackColor;
+			Color parentBackColor = this.Parent.BackColor;
 
 			// Unlike the grid and lists, the notes box takes the same colors as a data-panel
 			// parent rather than the opposite set.
-			if (vioColorPattern.ioClrBGDataPanel == BackColor)
+			if (vioColorPattern.ioClrBGDataPanel == parentBackColor)
 			{
 				BackColor = vioColorPattern.ioClrBGDataPanel;
 				ForeColor = vioColorPattern.ioClrFGDataPanel;
