@@ -25,7 +25,7 @@ namespace Selriro.ZalsaVik
 			// Transparent parents are skipped one level to find the real background.
 			if (Parent != null) if (control.BackColor == Color.Transparent) control = control.Parent;
 
-			BackColor = control.BackColor;
+			BackColor = control != null ? control.BackColor : BackColor;
 			if (vioColorPattern.ioClrBGDataPanel == BackColor)
 			{
 				BackColor = vioColorPattern.ioClrBGFormYBGInputDataBox;
