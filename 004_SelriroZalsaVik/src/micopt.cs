@@ -23,7 +23,7 @@ namespace Selriro.ZalsaVik
 		{
 			Control control = this.Parent;
 			if (Parent != null) if (control.BackColor == Color.Transparent) control = control.Parent;
-			if (vioColorPattern.ioClrBGDataPanel == control.BackColor)
+			if (control != null && vioColorPattern.ioClrBGDataPanel == control.BackColor)
 			{
 				ForeColor = vioColorPattern.ioClrFGDataPanel;
 			}
