@@ -60,6 +60,8 @@ namespace Selriro.Cylador.SpacCE
 
         private void miccmdOK_Click(object sender, RoutedEventArgs e)
         {
+            double vvalAnchoBorder, vvalFontSize;
+            if (!double.TryParse(mictxtBorderWidth.Text, out vvalAnchoBorder) || !double.TryParse(mictxtFontSize.Text, out vvalFontSize)) return;
             mioIshiRamaView.ivstr = mictxtStr.Text;
             mioIshiRamaView.ivobs = mictxtObs.Text;
             switch (miccboTipoCausa.SelectedIndex)
@@ -72,8 +74,8 @@ namespace Selriro.Cylador.SpacCE
             }
             mioIshiRamaView.ioClrBg = micclrPickerBgColor.SelectedColor;
             mioIshiRamaView.ioClrFont = micclrPickerFgColor.SelectedColor;
-            mioIshiRamaView.ivvalAnchoBorderTexto = Convert.ToDouble(mictxtBorderWidth.Text);
-            mioIshiRamaView.ivvalFontSize = Convert.ToDouble(mictxtFontSize.Text);
+            mioIshiRamaView.ivvalAnchoBorderTexto = vvalAnchoBorder;
+            mioIshiRamaView.ivvalFontSize = vvalFontSize;
             // Setting DialogResult closes the dialog, and ShowDialog returns true.
             this.DialogResult = true;
         }
