@@ -15,6 +15,7 @@ namespace Selriro.Cylador.SpacPrj
 	public class PrjItemStyle
 	{
 		private string mivcodSchemaYVersion;
+		[DataMember]
 		public	string ivcodSchemaYVersion
 		{
 			get
