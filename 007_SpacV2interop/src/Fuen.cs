@@ -223,9 +223,9 @@ namespace SpacV2interop
 
                 if (lovFuen != null)  // si existe
                 {
-                    // An equal name returns before the GCnn step, so a changed GCnn alone is never
-                    // stored for an existing source.
-                    if (lovFuen.ivnomFuen.Trim() == vivnomFuen.Trim())  // Nomras al ñuete
+                    // An equal name returns before the GCnn step only when no GCnn is given, so a
+                    // changed GCnn alone is still stored for an existing source.
+                    if (lovFuen.ivnomFuen.Trim() == vivnomFuen.Trim() && String.IsNullOrEmpty(vivcodGCnn))  // Nomras al ñuete
                     {
                         loTraceSource.TraceEvent(TraceEventType.Verbose, 0, "Fuen Nombre Igual: {0}", vivnomFuen);
                         return;  // ej GAYI - no choco la DB !!!
