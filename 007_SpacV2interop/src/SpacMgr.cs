@@ -37,8 +37,9 @@ namespace SpacV2interop
         static string sivstrSpacV2Uri = null;
 
         /// <summary>
-        /// Cache of resolved assemblies, keyed by the full name that was asked for. A failed lookup
-        /// is stored as null, so that name is never searched for again.
+        /// Cache of resolved assemblies, keyed by the full name that was asked for. Once the library
+        /// folder is known, a failed lookup is stored as null, so that name is never searched for
+        /// again.
         /// </summary>
         static Dictionary<string, Assembly> scoAssemblies = new Dictionary<string, Assembly>();
         /// <summary>
@@ -56,14 +57,16 @@ namespace SpacV2interop
         }
         /// <summary>
         /// Returns the assembly for a full name. It checks the cache first, then the assemblies
-        /// already loaded in the domain, then the library folder. Whatever it finds, null included,
-        /// is cached. The dictionary has no lock, so two threads resolving the same name at once
-        /// can make Add throw on the duplicate key.
+        /// already loaded in the domain, then the library folder. Whatever it finds is cached, null
+        /// only once the library folder is known. Each read and write of the dictionary holds its
+        /// lock.
         /// </summary>
         public static Assembly GetAssembly(string vivstrAssemblyName, AppDomain vioAppDomain, TraceSource vioTc)
         {
             Assembly rio = null;
-            if (!scoAssemblies.TryGetValue(vivstrAssemblyName, out rio))
+            bool lblnCacheado;
+            lock (scoAssemblies) lblnCacheado = scoAssemblies.TryGetValue(vivstrAssemblyName, out rio);
+            if (!lblnCacheado)
             {
                 var assemblies = vioAppDomain.GetAssemblies();
                 // The loop does not stop at the first match, so if the domain holds two assemblies
@@ -80,7 +83,8 @@ namespace SpacV2interop
                     rio = FindAssembliesInDirectory(vivstrAssemblyName, vioTc);
                 }
 
-                scoAssemblies.Add(vivstrAssemblyName, rio);
+                if (null != rio || !string.IsNullOrEmpty(sivstrPathAssemblies))
+                    lock (scoAssemblies) scoAssemblies[vivstrAssemblyName] = rio;
 
             }
             else
@@ -353,13 +357,13 @@ namespace SpacV2interop
                                 }
                                 li++;
                                 // Once the timeout is hit in an interactive session, the message
-                                // box appears but the loop keeps polling. It shows the box again
-                                // only if li ever returns to exactly 600.
+                                // box appears and the login returns false.
                                 if (li == 600)
                                 {// 60 segundos
                                     if (Environment.UserInteractive)
                                         System.Windows.Forms.MessageBox.Show("Timeout from SPACv2.");
                                     else throw new Exception("Timeout from SPAC v2");
+                                    return false;
                                 }
                             }
                             vioTc.TraceEvent(TraceEventType.Verbose, 0, "Archivo hallado, chequeando contenido");
