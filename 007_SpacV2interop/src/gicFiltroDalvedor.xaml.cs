@@ -686,15 +686,15 @@ namespace SpacV2interop
 					livioFltT = livioFlt as FltTexto;
 					mictxtCodProd.Text = string.Join(",", livioFltT.costr.ToArray());
 				}
-				else if (livddFlt.TryGetValue(vivpto + "ivcodFami" + (vieTipoObjetoR == Spac.ginLst.Ui.eTipoObjetoR.FiltroFI ? "Afectado" : ""), out livioFlt))
+				else if (livddFlt.TryGetValue("ivcodFami" + (vieTipoObjetoR == Spac.ginLst.Ui.eTipoObjetoR.FiltroFI ? "Afectada" : ""), out livioFlt))
 				{
-					miccboTipoFiltroProd.SelectedIndex = 0;
+					miccboTipoFiltroProd.SelectedIndex = 1;
 					livioFltT = livioFlt as FltTexto;
 					mictxtCodProd.Text = string.Join(",", livioFltT.costr.ToArray());
 				}
-				else if (livddFlt.TryGetValue(vivpto + "ivcodTipo" + (vieTipoObjetoR == Spac.ginLst.Ui.eTipoObjetoR.FiltroFI ? "Afectado" : ""), out livioFlt))
+				else if (livddFlt.TryGetValue("ivcodTipo" + (vieTipoObjetoR == Spac.ginLst.Ui.eTipoObjetoR.FiltroFI ? "Afectado" : ""), out livioFlt))
 				{
-					miccboTipoFiltroProd.SelectedIndex = 0;
+					miccboTipoFiltroProd.SelectedIndex = 2;
 					livioFltT = livioFlt as FltTexto;
 					mictxtCodProd.Text = string.Join(",", livioFltT.costr.ToArray());
 				}
