@@ -24,6 +24,7 @@ namespace SpacV2interop
       // Cancelling the close keeps the window alive so it can be shown again; the caller reads
       // coFlts and ioVGCnn after it is hidden.
       e.Cancel = true;
+      mcoFlts = null;
       Visibility = Visibility.Hidden;
     }
 
