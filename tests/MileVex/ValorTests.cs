@@ -84,6 +84,7 @@ namespace Selriro.Tests.MileVex
         {
             Assert.Equal(1234.5, MathAux.Val("1.234,5"));
             Assert.Equal(1234.5, MathAux.Val("1,234.5"));
+            Assert.Equal(1234567.5, MathAux.Val("1.234.567,5"));
             Assert.Equal(1.5, MathAux.Val("1,5"));
             Assert.Null(MathAux.Val("abc"));
             eTipoCensura leTipoCensura;
