@@ -177,6 +177,9 @@ namespace Selriro.Tests.Stat
             Assert.Equal(5, lo.ivvalXm);
             Assert.Equal(7, lo.ivvalR);
             Assert.Equal(Math.Sqrt(13), lo.ivvalS, 10);
+            Assert.Equal(3, lo.coSGDimViewModels.Count);
+            lo.RegistrarInfo(new[] { 1, 2.0 });
+            Assert.Equal(1, lo.ivvalR);
             lo.RegistrarInfo(new[] { 2, 4, 9.0 }, new[] { 0 }, new[] { 2 });
             Assert.Equal(new[] { "< ", "", "> " }, lo.coSGDimViewModels.Select(v => v.ivstr.Substring(0, v.ivstr.Length - MathAux.ivstrFormatDeciRel(lo.avvalData[v.ivnumIdx]).Length)));
             Assert.Throws<InvalidOperationException>(() => lo.RegistrarInfo(new[] { 1.0 }, new[] { 1 }, null));
