@@ -245,10 +245,10 @@ namespace Selriro.ZalsaVik.Graphics.Charting
       {
         if (mioTypeFace == null)
         {
-          // As with the chart style, style and weight are fixed to Normal here regardless of the
-          // properties.
+          // The typeface is built from ieFontStyle and ieFontWeight; changing either clears this
+          // cache so the object is rebuilt.
           mioTypeFace = new Typeface(
-            ColorSchema.ioFontFamilyDeStrFont(this.ivstrFontFamily), FontStyles.Normal, FontWeights.Normal, FontStretches.Normal);
+            ColorSchema.ioFontFamilyDeStrFont(this.ivstrFontFamily), ieFontStyle, ieFontWeight, FontStretches.Normal);
         }
 
         return mioTypeFace;
