@@ -87,9 +87,8 @@ namespace Selriro.ZalsaVik.Graphics.Charting
         public Color ioClrPuntoSeleccionado
         {
             get { return mioClrPuntoSeleccionado; }
-            // Only the selected border pen is cleared here. The animated brush keeps its old
-            // target colour until AsignarSchema runs.
-            set { mioClrPuntoSeleccionado = value; mioPenBordePuntoSeleccionado = null; }
+            // The selected border pen and the blinking brush both use this colour, so both go.
+            set { mioClrPuntoSeleccionado = value; mioPenBordePuntoSeleccionado = null; mioBrushInteriorPuntoSeleccionado = null; }
         }
         private Color mioClrPuntoSeleccionado;
         [DataMember]
@@ -99,7 +98,12 @@ namespace Selriro.ZalsaVik.Graphics.Charting
         public double ivvalAnchoTotalPunto { get; set; }
 
         [DataMember]
-        public double ivvalGrosorBordePunto { get; set; }
+        public double ivvalGrosorBordePunto
+        {
+            get { return mivvalGrosorBordePunto; }
+            set { mivvalGrosorBordePunto = value; mioPenBordePunto = null; mioPenBordePuntoSeleccionado = null; }
+        }
+        private double mivvalGrosorBordePunto;
 
         [DataMember]
         public eTipoDrPoint ieTipoDrPoint { get; set; }
