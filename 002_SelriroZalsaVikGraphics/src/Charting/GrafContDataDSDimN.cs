@@ -290,6 +290,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             if (vioEspeCV.ivnroDecimales > mivnroDecimales)
                 mivnroDecimales = vioEspeCV.ivnroDecimales;
 
+            if (mcoEspeCVs == null) mcoEspeCVs = new List<EspeCV>();
             mcoEspeCVs.Add(vioEspeCV);
         }
 
