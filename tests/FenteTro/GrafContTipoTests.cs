@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Selriro.MileVex.UiBrDc.Stat;
+using Selriro.MileVex.UiBrDc.Stat.Spc;
 using Selriro.MileVex.UiBrDc.Stat.UniV;
 using Selriro.ZalsaVik.Graphics.Charting;
 using Xunit;
@@ -52,6 +53,15 @@ namespace Selriro.Tests.FenteTro
             dim = new GrafContDataDSDimN("d", "Dim", eFormatoDatoDSDimN.DatoUnitario);
             Assert.Equal(new[] { eTipoGrafCont.u, eTipoGrafCont.Xs, eTipoGrafCont.CUSUM },
                 Tipos(dim, Grupos(dim, 1, 1)));
+        }
+
+        [Fact]
+        public void AddEspeCV_WithoutAList_StartsOne()
+        {
+            var dim = new GrafContDataDSDimN("d", "Dim", eFormatoDatoDSDimN.Default, null);
+            dim.AddEspeCV(new EspeCV(1, null, 2) { ivcodUnid = "mm" });
+            Assert.Single(dim.coEspeCVs);
+            Assert.Equal("mm", dim.ivcodUnid);
         }
     }
 }
