@@ -58,6 +58,18 @@ namespace Selriro.Tests.FenteTro
             Assert.Equal(300, (arr + aba) / 2, 6);
         }
 
+        [Fact]
+        public void Tree_ParentPushedRight_LaterSubtreesClearItsShiftedDescendants()
+        {
+            // p is pushed right past the leaf before it; q's subtree is laid out after it.
+            Nodo pp = new Nodo(), p1 = new Nodo(pp), q1 = new Nodo(new Nodo(), new Nodo(), new Nodo());
+            Nodo root = new Nodo(new Nodo(), new Nodo(p1), new Nodo(q1));
+            double px, py;
+            new GrafoLocatorTree().Ubicar(root, new Rect(0, 0, 800, 600), eUbicacionNodoOrigen.Top, out px, out py);
+            Assert.True(q1.ioPtCentro.X - p1.ioPtCentro.X >= 40);
+            Assert.True(q1.coHijos[0].ioPtCentro.X - pp.ioPtCentro.X >= 40);
+        }
+
         [Theory]
         [InlineData(eUbicacionNodoOrigen.Bottom)]
         [InlineData(eUbicacionNodoOrigen.Left)]
@@ -113,6 +125,19 @@ namespace Selriro.Tests.FenteTro
             lo.UbicarNuevaUbic(root, nuevo);
             Assert.Equal(root.ioPtCentro.X, nuevo.ioPtCentro.X, 6);
             Assert.Equal(root.ioPtCentro.Y + 200, nuevo.ioPtCentro.Y, 6);
+            // A second new node counts the first as a sibling and goes elsewhere.
+            Nodo otro = new Nodo();
+            lo.UbicarNuevaUbic(root, otro);
+            Assert.NotEqual(nuevo.ioPtCentro, otro.ioPtCentro);
+        }
+
+        [Fact]
+        public void Radial_ChildrenPastTheSeventh_StayLeftOfTheParent()
+        {
+            Nodo root = new Nodo(Enumerable.Range(0, 8).Select(i => new Nodo()).ToArray());
+            double px, py;
+            Radial().Ubicar(root, new Rect(0, 0, 600, 500), eUbicacionNodoOrigen.Right, out px, out py);
+            Assert.True(root.coHijos[7].ioPtCentro.X < root.ioPtCentro.X);
         }
     }
 }
