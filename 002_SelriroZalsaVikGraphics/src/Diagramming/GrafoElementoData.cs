@@ -31,10 +31,10 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
 			get { return mivxamlTTip; }
 			set
 			{
-				// Text already containing "<Span>" is stored as is; anything else is wrapped in a
-				// Span carrying the WPF presentation namespace so it can be parsed as XAML. A null
-				// value throws here, since Contains is called on it.
-				if (value.Contains("<Span>")) mivxamlTTip = value;
+				// Text already containing "<Span>", and null or empty text (no tooltip), is stored
+				// as is; anything else is wrapped in a Span carrying the WPF presentation namespace
+				// so it can be parsed as XAML.
+				if (string.IsNullOrEmpty(value) || value.Contains("<Span>")) mivxamlTTip = value;
 				else mivxamlTTip = "<Span xmlns=\"http://schemas.microsoft.com/winfx/2006/xaml/presentation\">" + value + "</Span>";
 			}
 		}
