@@ -19,10 +19,10 @@ namespace Selriro.ZalsaVik.Graphics.Diagramming
             get { return mivxamlTTip; }
             set
             {
-                // A value already containing "<Span>" is stored as is; any other text is wrapped
-                // in a Span with the WPF presentation namespace, so the stored tooltip always
-                // parses as a XAML Span. A null value throws here.
-                if (value.Contains("<Span>"))
+                // A value already containing "<Span>", or null or empty (no tooltip), is stored as
+                // is; any other text is wrapped in a Span with the WPF presentation namespace, so
+                // a stored tooltip parses as a XAML Span.
+                if (string.IsNullOrEmpty(value) || value.Contains("<Span>"))
                     mivxamlTTip = value;
                 else
                     mivxamlTTip = "<Span xmlns=\"http://schemas.microsoft.com/winfx/2006/xaml/presentation\">" + value + "</Span>";
