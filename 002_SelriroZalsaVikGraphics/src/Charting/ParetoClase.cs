@@ -94,9 +94,9 @@ namespace Selriro.ZalsaVik.Graphics.Charting {
         return mivxamlTTip;
       }
       set {
-        // Text already holding a Span is stored unchanged; anything else is wrapped in a Span with
-        // the WPF XAML namespace so it parses as XAML.
-        if (value.Contains("<Span>")) {
+        // Text already holding a Span, or null or empty (no tooltip), is stored unchanged;
+        // anything else is wrapped in a Span with the WPF XAML namespace so it parses as XAML.
+        if (string.IsNullOrEmpty(value) || value.Contains("<Span>")) {
           mivxamlTTip = value;
         } else {
           mivxamlTTip = "<Span xmlns=\"http://schemas.microsoft.com/winfx/2006/xaml/presentation\">" 
