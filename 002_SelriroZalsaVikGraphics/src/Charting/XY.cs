@@ -45,10 +45,10 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             get { return mivxamlTTip; }
             set
             {
-                // A value that already contains a Span element is kept as is; anything else is
-                // wrapped in a Span carrying the WPF presentation namespace so it can be parsed as
-                // XAML. A null value throws here, because Contains is called on it.
-                if (value.Contains("<Span>"))
+                // A value that already contains a Span element, or null or empty (no tooltip), is
+                // kept as is; anything else is wrapped in a Span carrying the WPF presentation
+                // namespace so it can be parsed as XAML.
+                if (string.IsNullOrEmpty(value) || value.Contains("<Span>"))
                     mivxamlTTip = value;
                 else
                     mivxamlTTip = "<Span xmlns=\"http://schemas.microsoft.com/winfx/2006/xaml/presentation\">" +
