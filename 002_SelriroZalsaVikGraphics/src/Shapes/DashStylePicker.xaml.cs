@@ -121,11 +121,12 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
         private void ContextMenu_Opened(object sender, RoutedEventArgs e)
         {
             _isContexMenuOpened = true;
+            this.cp.CustomDashStyle = this.SelectedDashStyle;
         }
 
         private void ContextMenu_Closed(object sender, RoutedEventArgs e)
         {
-            if (!this.b.ContextMenu.IsOpen) // Only invoke SelectedDashStyleChanged if it is closed after clicking into one item of the picker
+            if (!this.b.ContextMenu.IsOpen && this.cp.CustomDashStyle != this.SelectedDashStyle) // Only invoke SelectedDashStyleChanged if it is closed after clicking into one item of the picker
             {
                 if (SelectedDashStyleChanged != null)
                 {
