@@ -670,8 +670,11 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
                         GDI.Brush lioBrushGDI = GetGDIBrushDeWpfBrush(ioBrush, lioGDIRect);
                         // FillPolygon and DrawPolygon close the outline themselves, so the closing
                         // edge needs no repeated start point.
-                        vioG.FillPolygon(lioBrushGDI, lioGDIPoints.ToArray());
-                        lioBrushGDI.Dispose();
+                        if (lioBrushGDI != null)
+                        {
+                            vioG.FillPolygon(lioBrushGDI, lioGDIPoints.ToArray());
+                            lioBrushGDI.Dispose();
+                        }
                     }
 
                     if (ioPen != null)
