@@ -605,7 +605,7 @@ namespace Selriro.ZalsaVik.Rpt
                 loitxt.AddContent("u ", loflt);
                 // The value is wrapped in bold tags and passed as rich content, so only the value
                 // part is bold.
-                loitxt.AddRichContent(String.Format(GlosarioToolsUi.UiBr_DescripcionDosPtosYValor, lokvpActual.Key, "<b>" + lokvpActual.Value + "</b>"));
+                loitxt.AddRichContent(String.Format(GlosarioToolsUi.UiBr_DescripcionDosPtosYValor, lokvpActual.Key, "<b>" + System.Security.SecurityElement.Escape(lokvpActual.Value) + "</b>"));
             }
         }
 
