@@ -1,5 +1,6 @@
 // Stand-in for the Siberix report library: text blocks with their styles and patterns. A text
-// block keeps its plain content (rich content loses its tags) for the published report.
+// block keeps its plain content (rich content loses its tags; its entities are decoded) for the
+// published report.
 using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -49,7 +50,7 @@ namespace Siberix.Report.Text
 
         public void AddContent(string content, Style style = null) => text.Append(content);
         public void AddContent(Image image) { }
-        public void AddRichContent(string content) => text.Append(Regex.Replace(content, "<[^>]*>", string.Empty));
+        public void AddRichContent(string content) => text.Append(System.Net.WebUtility.HtmlDecode(Regex.Replace(content, "<[^>]*>", string.Empty)));
         public void AddLineBreak() => text.AppendLine();
         public void ApplyPattern(Pattern pattern) => Style = pattern.Style;
     }
