@@ -68,6 +68,7 @@ namespace Selriro.Tests.ZalsaVik
             Assert.Equal("Pieza 12", lcv["obj"]);
             Assert.Equal("ver", lcv["modo"]);
             Assert.Null(lcv["solo"]);
+            Assert.Equal("Tuerca&Arandela=M8", QueryStringHelper.ParseQueryString("?obj=Tuerca%26Arandela%3DM8")["obj"]);
             Assert.Empty(QueryStringHelper.ParseQueryString(null));
         }
     }
