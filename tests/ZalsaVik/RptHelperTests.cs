@@ -13,7 +13,7 @@ namespace Selriro.Tests.ZalsaVik
         {
             var lir = new RptHelper("RPT-07", true, "ana", "Fundiciones Norte", null);
             lir.AddTitulo("Inspeccion de ejes");
-            lir.PdfAgregarFiltros(new Dictionary<string, string> { { "Turno", "Mañana" }, { "Linea", "L2" } });
+            lir.PdfAgregarFiltros(new Dictionary<string, string> { { "Turno", "Mañana" }, { "Linea", "L2" }, { "Lote", "<> 7" } });
             Siberix.Report.Table.ICell licel;
             var litbl = lir.AddTabla("Medidas", 1, 1, out licel);
             var lirow = litbl.AddRow();
@@ -27,7 +27,7 @@ namespace Selriro.Tests.ZalsaVik
                 string lstr = File.ReadAllText(lnomPdf);
                 Assert.True(lstr.IndexOf("Inspeccion de ejes") < lstr.IndexOf("Mañana"));
                 Assert.True(lstr.IndexOf("Mañana") < lstr.IndexOf("Medidas"));
-                foreach (string lstrEsperado in new[] { "L2", "Diametro", "24.98", "RPT-07", "ana" }) Assert.Contains(lstrEsperado, lstr);
+                foreach (string lstrEsperado in new[] { "L2", "<> 7", "Diametro", "24.98", "RPT-07", "ana" }) Assert.Contains(lstrEsperado, lstr);
             }
             finally { File.Delete(lnomPdf); }
         }
