@@ -158,7 +158,7 @@ namespace Selriro.ZalsaVik
 			if (Parent != null) if (control.BackColor == Color.Transparent) control = control.Parent;
 			// A label only changes its text color; a data-panel background gets the data-panel
 			// foreground.
-			if (vioColorPattern.ioClrBGDataPanel == control.BackColor)
+			if (control != null && vioColorPattern.ioClrBGDataPanel == control.BackColor)
             {
                 ForeColor = vioColorPattern.ioClrFGDataPanel;
             }
