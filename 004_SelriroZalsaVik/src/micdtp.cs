@@ -100,11 +100,10 @@ namespace Selriro.ZalsaVik
 		public void Colorear(ColorPattern vioColorPattern)
 		{
 			Control control = this.Parent;
-			// When the parent is transparent the color is taken from the grandparent; with no
-			// parent the next line throws.
+			// When the parent is transparent the color is taken from the grandparent.
 			if (Parent != null) if (control.BackColor == Color.Transparent) control = control.Parent;
 
-			BackColor = control.BackColor;
+			BackColor = control != null ? control.BackColor : BackColor;
 			
 			// Inverse contrast: on a data-panel background the picker takes the input-box colors,
 			// anywhere else the data-panel colors.
