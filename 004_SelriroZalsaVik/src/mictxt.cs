@@ -83,14 +83,14 @@ namespace Selriro.ZalsaVik
         public void Colorear(ColorPattern vioColorPattern)
         {
             // A transparent parent is skipped one level so the real background decides the
-            // contrast. Parent must be set, or reading BackColor fails.
+            // contrast.
             Control ControlPadre = Parent;
 
             if (Parent != null)
                 if (ControlPadre.BackColor == Color.Transparent)
                     ControlPadre = ControlPadre.Parent;
 
-            BackColor = ControlPadre.BackColor;
+            BackColor = ControlPadre != null ? ControlPadre.BackColor : BackColor;
             if (vioColorPattern.ioClrBGDataPanel == BackColor)
             {
                 BackColor = vioColorPattern.ioClrBGFormYBGInputDataBox;
