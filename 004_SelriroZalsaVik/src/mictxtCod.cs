@@ -122,7 +122,7 @@ namespace Selriro.ZalsaVik
                 if (ControlPadre.BackColor == Color.Transparent)
                     ControlPadre = ControlPadre.Parent;
 
-            BackColor = ControlPadre.BackColor;
+            BackColor = ControlPadre != null ? ControlPadre.BackColor : BackColor;
             if (vioColorPattern.ioClrBGDataPanel == BackColor)
             {
                 BackColor = vioColorPattern.ioClrBGFormYBGInputDataBox;
