@@ -79,14 +79,14 @@ namespace Selriro.ZalsaVik
 //------------------  ------------------------------------------
         public void Colorear(ColorPattern vioColorPattern)
         {
-            // Same contrast rule as the other text boxes; needs a non-null parent.
+            // Same contrast rule as the other text boxes.
             Control ControlPadre = Parent;
 
             if (Parent != null)
                 if (ControlPadre.BackColor == Color.Transparent)
                     ControlPadre = ControlPadre.Parent;
 
-            BackColor = ControlPadre.BackColor;
+            BackColor = ControlPadre != null ? ControlPadre.BackColor : BackColor;
             if (vioColorPattern.ioClrBGDataPanel == BackColor)
             {
                 BackColor = vioColorPattern.ioClrBGFormYBGInputDataBox;
