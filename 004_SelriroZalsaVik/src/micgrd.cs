@@ -105,7 +105,7 @@ namespace Selriro.ZalsaVik
 			Control control = this.Parent;
 			if (Parent != null) if (control.BackColor == Color.Transparent) control = control.Parent;
 
-			this.BackColor = control.BackColor;
+			this.BackColor = control != null ? control.BackColor : this.BackColor;
 
 			if (vioColorPattern.ioClrBGDataPanel == this.BackColor)
 			{
