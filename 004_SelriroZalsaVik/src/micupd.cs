@@ -34,11 +34,9 @@ namespace Selriro.ZalsaVik
         {
             // Needs a parent, or this throws. A transparent parent is not skipped, unlike in
             // mictxtVal.
-            this.BackColor = this.Parent.BackColor;
-
             // Uses input-box colors on a data-panel background and data-panel colors anywhere
             // else.
-            if (vioColorPattern.ioClrBGDataPanel == this.BackColor)
+            if (vioColorPattern.ioClrBGDataPanel == this.Parent.BackColor)
             {
                 this.BackColor = vioColorPattern.ioClrBGFormYBGInputDataBox;
                 this.ForeColor = vioColorPattern.ioClrFGTitleYInputDataBox;
