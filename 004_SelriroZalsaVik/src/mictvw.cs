@@ -60,9 +60,7 @@ namespace Selriro.ZalsaVik
         {
             // Parent must not be null. The parent's colour decides which of the two scheme pairs
             // gives contrast.
-            BackColor = Parent.BackColor;
-
-            if (vioColorPattern.ioClrBGDataPanel == BackColor)
+            if (vioColorPattern.ioClrBGDataPanel == Parent.BackColor)
             {
                 BackColor = vioColorPattern.ioClrBGFormYBGInputDataBox;
                 ForeColor = vioColorPattern.ioClrFGTitleYInputDataBox;
