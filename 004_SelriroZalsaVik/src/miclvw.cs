@@ -22,8 +22,7 @@ namespace Selriro.ZalsaVik
 		public void Colorear(ColorPattern vioColorPattern)
 		{
 
-			BackColor = Parent.BackColor;
-			if (vioColorPattern.ioClrBGDataPanel == BackColor)
+			if (vioColorPattern.ioClrBGDataPanel == Parent.BackColor)
 			{
 				BackColor = vioColorPattern.ioClrBGFormYBGInputDataBox;
 				ForeColor = vioColorPattern.ioClrFGTitleYInputDataBox;
