@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Security;
 using Selriro.Cylador.Spac.Br.EV.ginFuen;
+using Selriro.Cylador.Spac.Br.EV.ginGlob;
 using SpacV2interop;
 using Xunit;
 
@@ -265,6 +266,10 @@ namespace Selriro.Tests.SpacV2interop
                 int[] lavnumEnsas = null;
                 Assert.True(new SpacDalvedorMgr().GetDalvedorCabsDeFiltros(ref lavcod, ref lavstr, ref lavcodProds, ref lavcodEtaps, ref lavcodFuens, ref lavcodClies, ref lavnumEnsas, ref lavtms, ref lavcodUsuas));
                 Assert.Equal("ANA", lavcodUsuas[Array.IndexOf(lavnumEnsas, livnum)]);
+                // A new connection group is stored even when the name is unchanged.
+                VGCnns.Cache.Add(new VGCnn { ivcodGCnn = "G1" });
+                loFuen.AgregarOModificarFuenteConGCnn(1, "ANA", "ana1", "PROV9", "Proveedor nueve", "F1", "REC", "G1");
+                Assert.Equal("G1", VFuens.Cache.GetVFuen("PROV9").ivcodGCnn);
             });
         }
 
