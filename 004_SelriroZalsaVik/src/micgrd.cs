@@ -85,6 +85,7 @@ namespace Selriro.ZalsaVik
             if (!Columns[e.ColumnIndex].Name.Contains(".")) return;
 
             var ldst = Columns[e.ColumnIndex].DataPropertyName.Split('.');
+            if (Rows[e.RowIndex].DataBoundItem == null) return;
             var ldt = Rows[e.RowIndex].DataBoundItem.GetType();
             // For "Cliente.Nombre" the row item must be of a type named "VCliente"; its public
             // instance property "Nombre", declared on that type itself, becomes the cell value.
@@ -104,7 +105,7 @@ namespace Selriro.ZalsaVik
 			Control control = this.Parent;
 			if (Parent != null) if (control.BackColor == Color.Transparent) control = control.Parent;
 
-			this.BackColor = control.BackColor;
+			this.BackColor = control != null ? control.BackColor : this.BackColor;
 
 			if (vioColorPattern.ioClrBGDataPanel == this.BackColor)
 			{

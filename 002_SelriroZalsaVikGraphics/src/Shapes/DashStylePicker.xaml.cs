@@ -96,9 +96,8 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
         #region private methods
         private void UpdateDashStyle(eDashStyle vie)
         {
-            // Reads the backing field directly, so it throws if no picker has yet triggered
-            // coImageDeDashStyle to fill it.
-            this.micimg.Source = scoImageDeDashStyle[vie];
+            // Reads through coImageDeDashStyle, which fills the shared dictionary on first use.
+            this.micimg.Source = coImageDeDashStyle[vie];
         }
         #endregion
 
@@ -122,11 +121,12 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
         private void ContextMenu_Opened(object sender, RoutedEventArgs e)
         {
             _isContexMenuOpened = true;
+            this.cp.CustomDashStyle = this.SelectedDashStyle;
         }
 
         private void ContextMenu_Closed(object sender, RoutedEventArgs e)
         {
-            if (!this.b.ContextMenu.IsOpen) // Only invoke SelectedDashStyleChanged if it is closed after clicking into one item of the picker
+            if (!this.b.ContextMenu.IsOpen && this.cp.CustomDashStyle != this.SelectedDashStyle) // Only invoke SelectedDashStyleChanged if it is closed after clicking into one item of the picker
             {
                 if (SelectedDashStyleChanged != null)
                 {
