@@ -12,7 +12,7 @@ using Selriro.ZalsaVik.Wpf;
 namespace Selriro.ZalsaVik.Graphics.Charting
 {
 	/// <summary>
-	/// Description of GrafContGrupStyle.
+	/// The IGrafContGrupStyle part of GrafContGrup.
 	/// </summary>
 	public sealed partial class GrafContGrup
 	{
