@@ -223,7 +223,7 @@ namespace SpacV2interop
                     miovIFaceGrups.coFlts.AsignarFltDirecto("ivcodIFace", vivcodIFace);
                     miovIFaceGrups.DbLeer(0);
 
-                    if (miovIFaceGrups.Count > 0)   // 20190117 - BUG 7465: Me ahorro tiempo en el Cache si no tiene grupos !!!
+                    if (miovIFaceGrups.Count > 0)   // Me ahorro tiempo en el Cache si no tiene grupos !!!
                     {
                         mcoIFaceGrups.Add(vivcodIFace, miovIFaceGrups);
                     }
