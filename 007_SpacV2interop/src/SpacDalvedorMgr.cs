@@ -68,8 +68,8 @@ namespace SpacV2interop
 		/// </summary>
 		public bool GetEnsas(ref string[] ravcodProds, ref string[] ravcodEtaps, ref string[] ravcodFuens, ref int[] ravnumEnsas, ref string[] ravtmsEnsas, ref string rivnomId, ref string[] ravnomValorIds, ref string[] ravcodUsuas, ref string[] ravcodCaras, ref string[] ravbitTipos, ref short[] ravnroObss, ref double[] ravvalXms, ref double[] ravvalRSs)
 		{
-			string[] array = null;
-			return this.GetEnsas(null, null, ref ravcodProds, ref ravcodEtaps, ref ravcodFuens, ref ravnumEnsas, ref ravtmsEnsas, ref rivnomId, ref ravnomValorIds, ref ravcodUsuas, ref ravcodCaras, ref ravbitTipos, ref ravnroObss, ref ravvalXms, ref ravvalRSs, ref array);
+			string[] lavcodProts = null;
+			return this.GetEnsas(null, null, ref ravcodProds, ref ravcodEtaps, ref ravcodFuens, ref ravnumEnsas, ref ravtmsEnsas, ref rivnomId, ref ravnomValorIds, ref ravcodUsuas, ref ravcodCaras, ref ravbitTipos, ref ravnroObss, ref ravvalXms, ref ravvalRSs, ref lavcodProts);
 		}
 
 		/// <summary>
@@ -172,8 +172,8 @@ namespace SpacV2interop
 				{
 					throw new ApplicationException(Resource1.SpacDalvedorMgr_ErrorFiltroIdDesdeHastaRequiereCodId);
 				}
-				string[] array = null;
-				result = this.GetEnsas(rDalvedorCara, ivcodId, ref ravcodProds, ref ravcodEtaps, ref ravcodFuens, ref ravnumEnsas, ref ravtmsEnsas, ref rivnomId, ref ravnomValorIds, ref ravcodUsuas, ref ravcodCaras, ref ravbitTipos, ref ravnroObss, ref ravvalXms, ref ravvalRSs, ref array);
+				string[] lavcodProts = null;
+				result = this.GetEnsas(rDalvedorCara, ivcodId, ref ravcodProds, ref ravcodEtaps, ref ravcodFuens, ref ravnumEnsas, ref ravtmsEnsas, ref rivnomId, ref ravnomValorIds, ref ravcodUsuas, ref ravcodCaras, ref ravbitTipos, ref ravnroObss, ref ravvalXms, ref ravvalRSs, ref lavcodProts);
 			}
 			catch (Exception ex)
 			{
