@@ -83,92 +83,92 @@ namespace SpacV2interop
 			try
 			{
 				RDalvedorCara rDalvedorCara = new RDalvedorCara();
-				DateTime empty = DateTime.MinValue;
-				DateTime t = DateTime.MaxValue;
+				DateTime ldtmDesde = DateTime.MinValue;
+				DateTime ldtmHasta = DateTime.MaxValue;
 				string ivcodId = null;
-				string text = null;
-				string text2 = null;
+				string lnomValorIdDesde = null;
+				string lnomValorIdHasta = null;
 				// The first null code ends the list, so callers may pass oversized arrays padded
 				// with nulls. Codes are trimmed, blank codes are skipped, and any other
 				// unrecognised code throws.
 				for (int i = 0; i < vavcodFlts.Length; i++)
 				{
-					string a = vavcodFlts[i];
-					string text3 = vavstrFlts[i];
-					if (a == null)
+					string lcodFlt = vavcodFlts[i];
+					string lstrFlt = vavstrFlts[i];
+					if (lcodFlt == null)
 					{
 						break;
 					}
-					string text4 = a.Trim();
-					string a2 = text4;
-					if (a2 != null)
+					string text4 = lcodFlt.Trim();
+					string lcodFltRecortado = text4;
+					if (lcodFltRecortado != null)
 					{
-						if (a2 == "ivdtmDalvedor.Desde")
+						if (lcodFltRecortado == "ivdtmDalvedor.Desde")
 						{
 							// Date values must be exactly fourteen digits in the yyyyMMddHHmmss
 							// pattern with no separators. Any other shape makes ParseExact throw,
 							// and the catch below reports it.
-							empty = DateTime.ParseExact(text3, "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
+							ldtmDesde = DateTime.ParseExact(lstrFlt, "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
 						}
-						else if (a2 == "ivdtmDalvedor.Hasta")
+						else if (lcodFltRecortado == "ivdtmDalvedor.Hasta")
 						{
-							t = DateTime.ParseExact(text3, "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
+							ldtmHasta = DateTime.ParseExact(lstrFlt, "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
 						}
-						else if (a2 == "ivcodId")
+						else if (lcodFltRecortado == "ivcodId")
 						{
-							ivcodId = text3;
+							ivcodId = lstrFlt;
 						}
-						else if (a2 == "ivnomValorId.Desde")
+						else if (lcodFltRecortado == "ivnomValorId.Desde")
 						{
-							text = text3;
+							lnomValorIdDesde = lstrFlt;
 						}
-						else if (a2 == "ivnomValorId.Hasta")
+						else if (lcodFltRecortado == "ivnomValorId.Hasta")
 						{
-							text2 = text3;
+							lnomValorIdHasta = lstrFlt;
 						}
-						else if (a2 == "ivcodProd")
+						else if (lcodFltRecortado == "ivcodProd")
 						{
-							rDalvedorCara.coFlts.AsignarFltDirecto("Dalvedor.ivcodProd", text3);
+							rDalvedorCara.coFlts.AsignarFltDirecto("Dalvedor.ivcodProd", lstrFlt);
 						}
-						else if (a2 == "ivcodEtap")
+						else if (lcodFltRecortado == "ivcodEtap")
 						{
-							rDalvedorCara.coFlts.AsignarFltDirecto("Dalvedor.ivcodEtap", text3);
+							rDalvedorCara.coFlts.AsignarFltDirecto("Dalvedor.ivcodEtap", lstrFlt);
 						}
-						else if (a2 == "ivcodProt")
+						else if (lcodFltRecortado == "ivcodProt")
 						{
-							rDalvedorCara.coFlts.AsignarFltDirecto("Dalvedor.ivcodProt", text3);
+							rDalvedorCara.coFlts.AsignarFltDirecto("Dalvedor.ivcodProt", lstrFlt);
 						}
-						else if (!(a2 == ""))
+						else if (!(lcodFltRecortado == ""))
 						{
-							throw new ApplicationException(string.Format(Resource1.SpacDalvedorMgr_ErrorFiltroDesconocido, a));
+							throw new ApplicationException(string.Format(Resource1.SpacDalvedorMgr_ErrorFiltroDesconocido, lcodFlt));
 						}
 					}
 				}
 				// At least one date bound is mandatory. A bound that is not supplied keeps
 				// MinValue or MaxValue, which leaves that side of the range open.
-				if (empty == DateTime.MinValue && t == DateTime.MaxValue)
+				if (ldtmDesde == DateTime.MinValue && ldtmHasta == DateTime.MaxValue)
 				{
 					throw new ApplicationException(Resource1.SpacDalvedorMgr_ErrorFiltroFechasObligatorio);
 				}
 				FltFecha fltFecha = (FltFecha)rDalvedorCara.coFlts["Dalvedor.ivdtmDalvedor"];
-				fltFecha.ivdtmDesde = empty;
-				fltFecha.ivdtmHasta = t;
+				fltFecha.ivdtmDesde = ldtmDesde;
+				fltFecha.ivdtmHasta = ldtmHasta;
 				// A value-range request on the identifier is only meaningful with an identifier
 				// code. Without one, giving either bound of the range is rejected.
 				if (ivcodId != null)
 				{
 					rDalvedorCara.coFlts.AsignarFltDirecto("DalvedorId.ivcodId", ivcodId);
-					if (text != null || text2 != null)
+					if (lnomValorIdDesde != null || lnomValorIdHasta != null)
 					{
 						FltTexto fltTexto = rDalvedorCara.coFlts["DalvedorId.ivnomValorId"] as FltTexto;
 						// Switches the identifier-value filter to a between comparison that treats
 						// the text as numeric.
 						fltTexto.ieTipoFltTexto = eTipoFltTexto.RangoNumerico;
-						fltTexto.AddStr(text);
-						fltTexto.AddStr(text2);
+						fltTexto.AddStr(lnomValorIdDesde);
+						fltTexto.AddStr(lnomValorIdHasta);
 					}
 				}
-				else if (text != null || text2 != null)
+				else if (lnomValorIdDesde != null || lnomValorIdHasta != null)
 				{
 					throw new ApplicationException(Resource1.SpacDalvedorMgr_ErrorFiltroIdDesdeHastaRequiereCodId);
 				}
@@ -196,80 +196,80 @@ namespace SpacV2interop
 			try
 			{
 				RDalvedorCara rDalvedorCara = new RDalvedorCara();
-				DateTime empty = DateTime.MinValue;
-				DateTime t = DateTime.MaxValue;
+				DateTime ldtmDesde = DateTime.MinValue;
+				DateTime ldtmHasta = DateTime.MaxValue;
 				string ivcodId = null;
-				string text = null;
-				string text2 = null;
+				string lnomValorIdDesde = null;
+				string lnomValorIdHasta = null;
 				for (int i = 0; i < vavcodFlts.Length; i++)
 				{
-					string a = vavcodFlts[i];
-					string text3 = vavstrFlts[i];
-					if (a == null)
+					string lcodFlt = vavcodFlts[i];
+					string lstrFlt = vavstrFlts[i];
+					if (lcodFlt == null)
 					{
 						break;
 					}
-					string text4 = a.Trim();
-					string a2 = text4;
-					if (a2 != null)
+					string text4 = lcodFlt.Trim();
+					string lcodFltRecortado = text4;
+					if (lcodFltRecortado != null)
 					{
-						if (a2 == "ivdtmDalvedor.Desde")
+						if (lcodFltRecortado == "ivdtmDalvedor.Desde")
 						{
-							empty = DateTime.ParseExact(text3, "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
+							ldtmDesde = DateTime.ParseExact(lstrFlt, "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
 						}
-						else if (a2 == "ivdtmDalvedor.Hasta")
+						else if (lcodFltRecortado == "ivdtmDalvedor.Hasta")
 						{
-							t = DateTime.ParseExact(text3, "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
+							ldtmHasta = DateTime.ParseExact(lstrFlt, "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
 						}
-						else if (a2 == "ivcodId")
+						else if (lcodFltRecortado == "ivcodId")
 						{
-							ivcodId = text3;
+							ivcodId = lstrFlt;
 						}
-						else if (a2 == "ivnomValorId.Desde")
+						else if (lcodFltRecortado == "ivnomValorId.Desde")
 						{
-							text = text3;
+							lnomValorIdDesde = lstrFlt;
 						}
-						else if (a2 == "ivnomValorId.Hasta")
+						else if (lcodFltRecortado == "ivnomValorId.Hasta")
 						{
-							text2 = text3;
+							lnomValorIdHasta = lstrFlt;
 						}
-						else if (a2 == "ivcodProd")
+						else if (lcodFltRecortado == "ivcodProd")
 						{
-							rDalvedorCara.coFlts.AsignarFltDirecto("Dalvedor.ivcodProd", text3);
+							rDalvedorCara.coFlts.AsignarFltDirecto("Dalvedor.ivcodProd", lstrFlt);
 						}
-						else if (a2 == "ivcodEtap")
+						else if (lcodFltRecortado == "ivcodEtap")
 						{
-							rDalvedorCara.coFlts.AsignarFltDirecto("Dalvedor.ivcodEtap", text3);
+							rDalvedorCara.coFlts.AsignarFltDirecto("Dalvedor.ivcodEtap", lstrFlt);
 						}
-						else if (a2 == "ivcodProt")
+						else if (lcodFltRecortado == "ivcodProt")
 						{
-							rDalvedorCara.coFlts.AsignarFltDirecto("Dalvedor.ivcodProt", text3);
+							rDalvedorCara.coFlts.AsignarFltDirecto("Dalvedor.ivcodProt", lstrFlt);
 						}
-						else if (!(a2 == ""))
+						else if (!(lcodFltRecortado == ""))
 						{
-							throw new ApplicationException(string.Format(Resource1.SpacDalvedorMgr_ErrorFiltroDesconocido, a));
+							throw new ApplicationException(string.Format(Resource1.SpacDalvedorMgr_ErrorFiltroDesconocido, lcodFlt));
 						}
 					}
 				}
-				if (empty == DateTime.MinValue && t == DateTime.MaxValue)
+				if (ldtmDesde == DateTime.MinValue && ldtmHasta == DateTime.MaxValue)
 				{
 					throw new ApplicationException(Resource1.SpacDalvedorMgr_ErrorFiltroFechasObligatorio);
 				}
 				FltFecha fltFecha = (FltFecha)rDalvedorCara.coFlts["Dalvedor.ivdtmDalvedor"];
-				fltFecha.ivdtmDesde = empty;
-				fltFecha.ivdtmHasta = t;
+				fltFecha.ivdtmDesde = ldtmDesde;
+				fltFecha.ivdtmHasta = ldtmHasta;
 				if (ivcodId != null)
 				{
 					rDalvedorCara.coFlts.AsignarFltDirecto("DalvedorId.ivcodId", ivcodId);
-					if (text != null || text2 != null)
+					if (lnomValorIdDesde != null || lnomValorIdHasta != null)
 					{
 						FltTexto fltTexto = rDalvedorCara.coFlts["DalvedorId.ivnomValorId"] as FltTexto;
 						fltTexto.ieTipoFltTexto = eTipoFltTexto.RangoNumerico;
-						fltTexto.AddStr(text);
-						fltTexto.AddStr(text2);
+						fltTexto.AddStr(lnomValorIdDesde);
+						fltTexto.AddStr(lnomValorIdHasta);
 					}
 				}
-				else if (text != null || text2 != null)
+				else if (lnomValorIdDesde != null || lnomValorIdHasta != null)
 				{
 					throw new ApplicationException(Resource1.SpacDalvedorMgr_ErrorFiltroIdDesdeHastaRequiereCodId);
 				}
