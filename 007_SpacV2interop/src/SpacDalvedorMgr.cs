@@ -297,19 +297,19 @@ namespace SpacV2interop
 			{
 				throw new Exception(Resource1.SpacDalvedorMgr_UsuaNoRegistrado);
 			}
-			List<string> list = new List<string>();
-			List<string> list2 = new List<string>();
-			List<string> list3 = new List<string>();
-			List<string> list4 = new List<string>();
-			List<int> list5 = new List<int>();
-			List<string> list6 = new List<string>();
-			List<string> list7 = new List<string>();
-			List<string> list8 = new List<string>();
-			List<string> list9 = new List<string>();
-			List<string> list10 = new List<string>();
-			List<short> list11 = new List<short>();
-			List<double> list12 = new List<double>();
-			List<double> list13 = new List<double>();
+			List<string> lcvcodProds = new List<string>();
+			List<string> lcvcodEtaps = new List<string>();
+			List<string> lcvcodFuens = new List<string>();
+			List<string> lcvcodProts = new List<string>();
+			List<int> lcvnumEnsas = new List<int>();
+			List<string> lcvtmsEnsas = new List<string>();
+			List<string> lcvnomValorIds = new List<string>();
+			List<string> lcvcodUsuas = new List<string>();
+			List<string> lcvcodCaras = new List<string>();
+			List<string> lcvbitTipos = new List<string>();
+			List<short> lcvnroObss = new List<short>();
+			List<double> lcvvalXms = new List<double>();
+			List<double> lcvvalRSs = new List<double>();
 			DcNivel dcNivel = null;
 			VId vId = null;
 			VDalvedorIds vDalvedorIds = null;
@@ -375,102 +375,102 @@ namespace SpacV2interop
 				// A read that produced no result info is reported as false rather than as empty
 				// arrays.
 				if (rDalvedorCara.ioRInfoKO == null) return false;
-				string ivStr2 = null;
+				string lnomValorId = null;
 				RInfoKO ioRInfoKO = rDalvedorCara.ioRInfoKO;
-				int num = 0;
-				int num2 = 0;
-				// num indexes the string columns and num2 the numeric columns. Each is advanced in
+				int livnumColStr = 0;
+				int livnumColVal = 0;
+				// livnumColStr indexes the string columns and livnumColVal the numeric columns. Each is advanced in
 				// the same order the variables were added above.
-				string[] array = ioRInfoKO.avstr[num++];
-				double[] array2 = ioRInfoKO.avval[num2++];
-				double[] array3 = ioRInfoKO.avval[num2++];
-				double[] array4 = ioRInfoKO.avval[num2++];
-				string[] array5 = ioRInfoKO.avstr[num++];
-				double[] array6 = ioRInfoKO.avval[num2++];
-				double[] array7 = ioRInfoKO.avval[num2++];
-				string[] array8 = ioRInfoKO.avstr[num++];
-				foreach (NivelKO nivelKO in rDalvedorCara.ioRInfoKO.aoNivelKOs)
+				string[] lavcodCaras = ioRInfoKO.avstr[livnumColStr++];
+				double[] lavnroObss = ioRInfoKO.avval[livnumColVal++];
+				double[] lavnumTiposCara = ioRInfoKO.avval[livnumColVal++];
+				double[] lavnumEnsas = ioRInfoKO.avval[livnumColVal++];
+				string[] lavcodUsuas = ioRInfoKO.avstr[livnumColStr++];
+				double[] lavvalXms = ioRInfoKO.avval[livnumColVal++];
+				double[] lavvalRSs = ioRInfoKO.avval[livnumColVal++];
+				string[] lavcodProts = ioRInfoKO.avstr[livnumColStr++];
+				foreach (NivelKO loNivelProd in rDalvedorCara.ioRInfoKO.aoNivelKOs)
 				{
-					using (IEnumerator<NivelKO> enumerator3 = ((IEnumerable<NivelKO>)nivelKO.aoNivelKOs).GetEnumerator())
+					using (IEnumerator<NivelKO> loEnumEtaps = ((IEnumerable<NivelKO>)loNivelProd.aoNivelKOs).GetEnumerator())
 					{
-						while (enumerator3.MoveNext())
+						while (loEnumEtaps.MoveNext())
 						{
-							NivelKO current3 = enumerator3.Current;
-							using (IEnumerator<NivelKO> enumerator4 = ((IEnumerable<NivelKO>)current3.aoNivelKOs).GetEnumerator())
+							NivelKO loNivelEtap = loEnumEtaps.Current;
+							using (IEnumerator<NivelKO> loEnumFuens = ((IEnumerable<NivelKO>)loNivelEtap.aoNivelKOs).GetEnumerator())
 							{
-								while (enumerator4.MoveNext())
+								while (loEnumFuens.MoveNext())
 								{
-									NivelKO current4 = enumerator4.Current;
-									using (IEnumerator<NivelKO> enumerator5 = ((IEnumerable<NivelKO>)current4.aoNivelKOs).GetEnumerator())
+									NivelKO loNivelFuen = loEnumFuens.Current;
+									using (IEnumerator<NivelKO> loEnumTms = ((IEnumerable<NivelKO>)loNivelFuen.aoNivelKOs).GetEnumerator())
 									{
-										while (enumerator5.MoveNext())
+										while (loEnumTms.MoveNext())
 										{
-											NivelKO current5 = enumerator5.Current;
+											NivelKO loNivelTms = loEnumTms.Current;
 											// The identifier value is looked up once per timestamp
 											// group, using the inspection number of the group's
 											// first row, and then reused for every row of that
-											// group. Without an identifier, ivStr2 stays null for
+											// group. Without an identifier, lnomValorId stays null for
 											// every row.
 											if (vId != null)
 											{
-												vDalvedorIds.coFlts.AsignarFltDirecto("ivnumDalvedor", Convert.ToInt32(array4[current5.ivnumFila]));
+												vDalvedorIds.coFlts.AsignarFltDirecto("ivnumDalvedor", Convert.ToInt32(lavnumEnsas[loNivelTms.ivnumFila]));
 												vDalvedorIds.DbLeer();
 												if (vDalvedorIds.Count > 0)
 												{
-													ivStr2 = AuxTipoDatoEmbebidoCorto.GetStrDeDatoEmbebido(vId.ieTipoId, vDalvedorIds[0].ivnomValorId);
+													lnomValorId = AuxTipoDatoEmbebidoCorto.GetStrDeDatoEmbebido(vId.ieTipoId, vDalvedorIds[0].ivnomValorId);
 												}
 												else
 												{
 													// An inspection with no record for the chosen
 													// identifier gets an empty string, so its row still
 													// lines up with the other outputs.
-													ivStr2 = "";
+													lnomValorId = "";
 												}
 											}
 											// Each leaf covers the rows ivnumFila up to, but not
 											// including, ivnumFila + ivnumFilas in the flat column
 											// arrays. For example, ivnumFila 4 with ivnumFilas 3
 											// covers rows 4, 5 and 6.
-											for (int i = current5.ivnumFila; i < current5.ivnumFila + current5.ivnumFilas; i++)
+											for (int i = loNivelTms.ivnumFila; i < loNivelTms.ivnumFila + loNivelTms.ivnumFilas; i++)
 											{
-												list.Add(nivelKO.ivcod);
-												list2.Add(current3.ivcod);
-												list3.Add(current4.ivcod);
-												list6.Add(current5.ivcod);
+												lcvcodProds.Add(loNivelProd.ivcod);
+												lcvcodEtaps.Add(loNivelEtap.ivcod);
+												lcvcodFuens.Add(loNivelFuen.ivcod);
+												lcvtmsEnsas.Add(loNivelTms.ivcod);
 												// Characteristic type codes map to letters: 10 to V,
 												// 20 to A, 30 to C. A code outside these three adds
 												// no letter for that row.
-												short num3 = Convert.ToInt16(array3[i]);
-												if (num3 != 10)
+												short lnroTipoCara = Convert.ToInt16(lavnumTiposCara[i]);
+												if (lnroTipoCara != 10)
 												{
-													if (num3 != 20)
+													if (lnroTipoCara != 20)
 													{
-														if (num3 == 30)
+														if (lnroTipoCara == 30)
 														{
-															list10.Add("C");
+															lcvbitTipos.Add("C");
 														}
 													}
 													else
 													{
-														list10.Add("A");
+														lcvbitTipos.Add("A");
 													}
 												}
 												else
 												{
-													list10.Add("V");
+													lcvbitTipos.Add("V");
 												}
 												// Numeric columns arrive as doubles and are narrowed
 												// here. Convert rounds to the nearest integer and
 												// throws OverflowException if the value is out of
 												// range.
-												list11.Add(Convert.ToInt16(array2[i]));
-												list5.Add(Convert.ToInt32(array4[i]));
-												list7.Add(ivStr2);
-												list8.Add(array5[i]);
-												list9.Add(array[i]);
-												list12.Add(array6[i]);
-												list13.Add(array7[i]);
-												list4.Add(array8[i]);
+												lcvnroObss.Add(Convert.ToInt16(lavnroObss[i]));
+												lcvnumEnsas.Add(Convert.ToInt32(lavnumEnsas[i]));
+												lcvnomValorIds.Add(lnomValorId);
+												lcvcodUsuas.Add(lavcodUsuas[i]);
+												lcvcodCaras.Add(lavcodCaras[i]);
+												lcvvalXms.Add(lavvalXms[i]);
+												lcvvalRSs.Add(lavvalRSs[i]);
+												lcvcodProts.Add(lavcodProts[i]);
 											}
 										}
 									}
@@ -479,19 +479,19 @@ namespace SpacV2interop
 						}
 					}
 				}
-				ravcodCaras = list9.ToArray();
-				ravcodEtaps = list2.ToArray();
-				ravcodFuens = list3.ToArray();
-				ravcodProds = list.ToArray();
-				ravcodProts = list4.ToArray();
-				ravcodUsuas = list8.ToArray();
-				ravnomValorIds = list7.ToArray();
-				ravnumEnsas = list5.ToArray();
-				ravvalRSs = list13.ToArray();
-				ravvalXms = list12.ToArray();
-				ravtmsEnsas = list6.ToArray();
-				ravbitTipos = list10.ToArray();
-				ravnroObss = list11.ToArray();
+				ravcodCaras = lcvcodCaras.ToArray();
+				ravcodEtaps = lcvcodEtaps.ToArray();
+				ravcodFuens = lcvcodFuens.ToArray();
+				ravcodProds = lcvcodProds.ToArray();
+				ravcodProts = lcvcodProts.ToArray();
+				ravcodUsuas = lcvcodUsuas.ToArray();
+				ravnomValorIds = lcvnomValorIds.ToArray();
+				ravnumEnsas = lcvnumEnsas.ToArray();
+				ravvalRSs = lcvvalRSs.ToArray();
+				ravvalXms = lcvvalXms.ToArray();
+				ravtmsEnsas = lcvtmsEnsas.ToArray();
+				ravbitTipos = lcvbitTipos.ToArray();
+				ravnroObss = lcvnroObss.ToArray();
 				result = true;
 			}
 			catch (Exception ex)
