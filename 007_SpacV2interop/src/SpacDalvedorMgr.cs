@@ -550,12 +550,12 @@ namespace SpacV2interop
 			{
 				throw new Exception(Resource1.SpacDalvedorMgr_UsuaNoRegistrado);
 			}
-			List<string> list = new List<string>();
-			List<int> list2 = new List<int>();
-			List<string> list3 = new List<string>();
-			List<short> list4 = new List<short>();
-			List<double> list5 = new List<double>();
-			List<double> list6 = new List<double>();
+			List<string> lcvcodCaras = new List<string>();
+			List<int> lcvnumEnsas = new List<int>();
+			List<string> lcvbitTipos = new List<string>();
+			List<short> lcvnroObss = new List<short>();
+			List<double> lcvvalXms = new List<double>();
+			List<double> lcvvalRSs = new List<double>();
 			DcNivel dcNivel = null;
 			RDalvedorCara rDalvedorCara = null;
 			bool result;
@@ -586,50 +586,50 @@ namespace SpacV2interop
 				if (rDalvedorCara.ioRInfoKO == null) return false;
 				RInfoKO ioRInfoKO = rDalvedorCara.ioRInfoKO;
 				int num = 0;
-				int num2 = 0;
-				double[] array = ioRInfoKO.avval[num2++];
-				double[] array2 = ioRInfoKO.avval[num2++];
-				double[] array3 = ioRInfoKO.avval[num2++];
-				double[] array4 = ioRInfoKO.avval[num2++];
-				double[] array5 = ioRInfoKO.avval[num2++];
+				int livnumColVal = 0;
+				double[] lavnroObss = ioRInfoKO.avval[livnumColVal++];
+				double[] lavnumTiposCara = ioRInfoKO.avval[livnumColVal++];
+				double[] lavnumEnsas = ioRInfoKO.avval[livnumColVal++];
+				double[] lavvalXms = ioRInfoKO.avval[livnumColVal++];
+				double[] lavvalRSs = ioRInfoKO.avval[livnumColVal++];
 				foreach (NivelKO nivelKO in rDalvedorCara.ioRInfoKO.aoNivelKOs)
 				{
 					for (int i = nivelKO.ivnumFila; i < nivelKO.ivnumFila + nivelKO.ivnumFilas; i++)
 					{
-						list.Add(nivelKO.ivcod);
+						lcvcodCaras.Add(nivelKO.ivcod);
 						// The letter mapping is the same as in GetEnsas: 10 to V, 20 to A, 30 to
 						// C.
-						short num3 = Convert.ToInt16(array2[i]);
-						if (num3 != 10)
+						short lnroTipoCara = Convert.ToInt16(lavnumTiposCara[i]);
+						if (lnroTipoCara != 10)
 						{
-							if (num3 != 20)
+							if (lnroTipoCara != 20)
 							{
-								if (num3 == 30)
+								if (lnroTipoCara == 30)
 								{
-									list3.Add("C");
+									lcvbitTipos.Add("C");
 								}
 							}
 							else
 							{
-								list3.Add("A");
+								lcvbitTipos.Add("A");
 							}
 						}
 						else
 						{
-							list3.Add("V");
+							lcvbitTipos.Add("V");
 						}
-						list4.Add(Convert.ToInt16(array[i]));
-						list2.Add(Convert.ToInt32(array3[i]));
-						list5.Add(array4[i]);
-						list6.Add(array5[i]);
+						lcvnroObss.Add(Convert.ToInt16(lavnroObss[i]));
+						lcvnumEnsas.Add(Convert.ToInt32(lavnumEnsas[i]));
+						lcvvalXms.Add(lavvalXms[i]);
+						lcvvalRSs.Add(lavvalRSs[i]);
 					}
 				}
-				ravcodCaras = list.ToArray();
-				ravnumEnsas = list2.ToArray();
-				ravvalRSs = list6.ToArray();
-				ravvalXms = list5.ToArray();
-				ravbitTipos = list3.ToArray();
-				ravnroObss = list4.ToArray();
+				ravcodCaras = lcvcodCaras.ToArray();
+				ravnumEnsas = lcvnumEnsas.ToArray();
+				ravvalRSs = lcvvalRSs.ToArray();
+				ravvalXms = lcvvalXms.ToArray();
+				ravbitTipos = lcvbitTipos.ToArray();
+				ravnroObss = lcvnroObss.ToArray();
 				result = true;
 			}
 			catch (Exception ex)
