@@ -650,38 +650,38 @@ namespace SpacV2interop
 			try
 			{
 				RDalvedor rDalvedor = new RDalvedor();
-				DateTime empty = DateTime.MinValue;
-				DateTime t = DateTime.MaxValue;
+				DateTime ldtmDesde = DateTime.MinValue;
+				DateTime ldtmHasta = DateTime.MaxValue;
 				for (int i = 0; i < vavcodFlts.Length; i++)
 				{
-					string text = vavcodFlts[i];
-					string ivStr = vavstrFlts[i];
-					if (text == null)
+					string lcodFlt = vavcodFlts[i];
+					string lstrFlt = vavstrFlts[i];
+					if (lcodFlt == null)
 					{
 						break;
 					}
-					string text2 = text.Trim();
-					string a = text2;
-					if (a == "ivdtmDalvedor.Desde")
+					string text2 = lcodFlt.Trim();
+					string lcodFltRecortado = text2;
+					if (lcodFltRecortado == "ivdtmDalvedor.Desde")
 					{
-						empty = DateTime.ParseExact(ivStr, "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
+						ldtmDesde = DateTime.ParseExact(lstrFlt, "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
 					}
-					else if (a == "ivdtmDalvedor.Hasta")
+					else if (lcodFltRecortado == "ivdtmDalvedor.Hasta")
 					{
-						t = DateTime.ParseExact(ivStr, "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
+						ldtmHasta = DateTime.ParseExact(lstrFlt, "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
 					}
 					else
 					{
-						rDalvedor.coFlts.AsignarFltDirecto(text, ivStr);
+						rDalvedor.coFlts.AsignarFltDirecto(lcodFlt, lstrFlt);
 					}
 				}
 				// Unlike the characteristic queries, dates are optional here. The date filter is
 				// touched only when at least one bound was given.
-				if (empty != DateTime.MinValue || t != DateTime.MaxValue)
+				if (ldtmDesde != DateTime.MinValue || ldtmHasta != DateTime.MaxValue)
 				{
                     FltFecha fltFecha = (FltFecha)rDalvedor.coFlts["ivdtmDalvedor"];
-                    fltFecha.ivdtmDesde = empty;
-                    fltFecha.ivdtmHasta = t;
+                    fltFecha.ivdtmDesde = ldtmDesde;
+                    fltFecha.ivdtmHasta = ldtmHasta;
                 }
 				result = this.GetDalvedorCabs(rDalvedor, ref ravcodProds, ref ravcodEtaps, ref ravcodFuens, ref ravcodClies, ref ravnumEnsas, ref ravtmsEnsas, ref ravcodUsuas);
 			}
@@ -703,70 +703,70 @@ namespace SpacV2interop
 			try
 			{
 				VEnsas vEnsas = new VEnsas();
-				DateTime empty = DateTime.MinValue;
-				DateTime t = DateTime.MaxValue;
+				DateTime ldtmDesde = DateTime.MinValue;
+				DateTime ldtmHasta = DateTime.MaxValue;
 				for (int i = 0; i < vavcodFlts.Length; i++)
 				{
-					string a = vavcodFlts[i];
-					string ivStr = vavstrFlts[i];
-					if (a == null)
+					string lcodFlt = vavcodFlts[i];
+					string lstrFlt = vavstrFlts[i];
+					if (lcodFlt == null)
 					{
 						break;
 					}
-					string text = a.Trim();
-					string a2 = text;
-					if (a2 == "ivdtmDalvedor.Desde")
+					string text = lcodFlt.Trim();
+					string lcodFltRecortado = text;
+					if (lcodFltRecortado == "ivdtmDalvedor.Desde")
 					{
-						empty = DateTime.ParseExact(ivStr, "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
+						ldtmDesde = DateTime.ParseExact(lstrFlt, "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
 					}
-					else if (a2 == "ivdtmDalvedor.Hasta")
+					else if (lcodFltRecortado == "ivdtmDalvedor.Hasta")
 					{
-						t = DateTime.ParseExact(ivStr, "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
+						ldtmHasta = DateTime.ParseExact(lstrFlt, "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
 					}
 					else
 					{
 						// The untrimmed code is used as the filter name here, while the trimmed
 						// copy was used only for the date comparisons.
-						vEnsas.coFlts.AsignarFltDirecto(a, ivStr);
+						vEnsas.coFlts.AsignarFltDirecto(lcodFlt, lstrFlt);
 					}
 				}
-				if (empty != DateTime.MinValue || t != DateTime.MaxValue)
+				if (ldtmDesde != DateTime.MinValue || ldtmHasta != DateTime.MaxValue)
 				{
                     FltFecha fltFecha = (FltFecha)vEnsas.coFlts["ivdtmDalvedor"];
-                    fltFecha.ivdtmDesde = empty;
-                    fltFecha.ivdtmHasta = t;
+                    fltFecha.ivdtmDesde = ldtmDesde;
+                    fltFecha.ivdtmHasta = ldtmHasta;
                 }
-				List<string> list = new List<string>();
-				List<string> list2 = new List<string>();
-				List<string> list3 = new List<string>();
-				List<string> list4 = new List<string>();
-				List<int> list5 = new List<int>();
-				List<string> list6 = new List<string>();
-				List<string> list7 = new List<string>();
+				List<string> lcvcodProds = new List<string>();
+				List<string> lcvcodEtaps = new List<string>();
+				List<string> lcvcodFuens = new List<string>();
+				List<string> lcvcodClies = new List<string>();
+				List<int> lcvnumEnsas = new List<int>();
+				List<string> lcvtmsEnsas = new List<string>();
+				List<string> lcvcodUsuas = new List<string>();
 				vEnsas.DbLeer();
-				using (IEnumerator<VDalvedor> enumerator = vEnsas.GetEnumerator())
+				using (IEnumerator<VDalvedor> loEnumVDalvedors = vEnsas.GetEnumerator())
 				{
-					while (enumerator.MoveNext())
+					while (loEnumVDalvedors.MoveNext())
 					{
-						VDalvedor current = enumerator.Current;
-						list.Add(current.ivcodProd);
-						list2.Add(current.ivcodEtap);
-						list3.Add(current.ivcodFuen);
-						list4.Add(current.ivcodClie);
-						list5.Add(current.ivnumDalvedor);
+						VDalvedor loVDalvedor = loEnumVDalvedors.Current;
+						lcvcodProds.Add(loVDalvedor.ivcodProd);
+						lcvcodEtaps.Add(loVDalvedor.ivcodEtap);
+						lcvcodFuens.Add(loVDalvedor.ivcodFuen);
+						lcvcodClies.Add(loVDalvedor.ivcodClie);
+						lcvnumEnsas.Add(loVDalvedor.ivnumDalvedor);
 						// Timestamps are returned in the same fourteen-digit pattern that the date
 						// filters accept.
-						list6.Add(current.ivdtmDalvedor.ToString("yyyyMMddHHmmss"));
-						list7.Add(current.ivcodUsua);
+						lcvtmsEnsas.Add(loVDalvedor.ivdtmDalvedor.ToString("yyyyMMddHHmmss"));
+						lcvcodUsuas.Add(loVDalvedor.ivcodUsua);
 					}
 				}
-				ravcodProds = list.ToArray();
-				ravcodEtaps = list2.ToArray();
-				ravcodFuens = list3.ToArray();
-				ravcodClies = list4.ToArray();
-				ravnumEnsas = list5.ToArray();
-				ravtmsEnsas = list6.ToArray();
-				ravcodUsuas = list7.ToArray();
+				ravcodProds = lcvcodProds.ToArray();
+				ravcodEtaps = lcvcodEtaps.ToArray();
+				ravcodFuens = lcvcodFuens.ToArray();
+				ravcodClies = lcvcodClies.ToArray();
+				ravnumEnsas = lcvnumEnsas.ToArray();
+				ravtmsEnsas = lcvtmsEnsas.ToArray();
+				ravcodUsuas = lcvcodUsuas.ToArray();
 				result = (vEnsas.Count > 0);
 			}
 			catch (Exception ex)
