@@ -789,13 +789,13 @@ namespace SpacV2interop
 			{
 				throw new Exception(Resource1.SpacDalvedorMgr_UsuaNoRegistrado);
 			}
-			List<string> list = new List<string>();
-			List<string> list2 = new List<string>();
-			List<string> list3 = new List<string>();
-			List<string> list4 = new List<string>();
-			List<int> list5 = new List<int>();
-			List<string> list6 = new List<string>();
-			List<string> list7 = new List<string>();
+			List<string> lcvcodProds = new List<string>();
+			List<string> lcvcodEtaps = new List<string>();
+			List<string> lcvcodFuens = new List<string>();
+			List<string> lcvcodClies = new List<string>();
+			List<int> lcvnumEnsas = new List<int>();
+			List<string> lcvtmsEnsas = new List<string>();
+			List<string> lcvcodUsuas = new List<string>();
 			DcNivel dcNivel = null;
 			RDalvedor rDalvedor = null;
 			bool result;
@@ -838,54 +838,54 @@ namespace SpacV2interop
 				rDalvedor.DbLeer();
 				if (rDalvedor.ioRInfoKO == null) return false;
 				RInfoKO ioRInfoKO = rDalvedor.ioRInfoKO;
-				int num = 0;
-				int num2 = 0;
-				int num3 = 0;
-				DateTime[] array = ioRInfoKO.avdtm[num3++];
-				string[] array2 = ioRInfoKO.avstr[num++];
-				string[] array3 = ioRInfoKO.avstr[num++];
-				double[] array4 = ioRInfoKO.avval[num2++];
-				foreach (NivelKO nivelKO in rDalvedor.ioRInfoKO.aoNivelKOs)
+				int livnumColStr = 0;
+				int livnumColVal = 0;
+				int livnumColDtm = 0;
+				DateTime[] lavdtmDalvedors = ioRInfoKO.avdtm[livnumColDtm++];
+				string[] lavcodClies = ioRInfoKO.avstr[livnumColStr++];
+				string[] lavcodUsuas = ioRInfoKO.avstr[livnumColStr++];
+				double[] lavnumEnsas = ioRInfoKO.avval[livnumColVal++];
+				foreach (NivelKO loNivelProd in rDalvedor.ioRInfoKO.aoNivelKOs)
 				{
-					using (IEnumerator<NivelKO> enumerator2 = ((IEnumerable<NivelKO>)nivelKO.aoNivelKOs).GetEnumerator())
+					using (IEnumerator<NivelKO> loEnumEtaps = ((IEnumerable<NivelKO>)loNivelProd.aoNivelKOs).GetEnumerator())
 					{
-						while (enumerator2.MoveNext())
+						while (loEnumEtaps.MoveNext())
 						{
-							NivelKO current2 = enumerator2.Current;
-							using (IEnumerator<NivelKO> enumerator3 = ((IEnumerable<NivelKO>)current2.aoNivelKOs).GetEnumerator())
+							NivelKO loNivelEtap = loEnumEtaps.Current;
+							using (IEnumerator<NivelKO> loEnumFuens = ((IEnumerable<NivelKO>)loNivelEtap.aoNivelKOs).GetEnumerator())
 							{
-								while (enumerator3.MoveNext())
+								while (loEnumFuens.MoveNext())
 								{
-									NivelKO current3 = enumerator3.Current;
-									for (int i = current3.ivnumFila; i < current3.ivnumFila + current3.ivnumFilas; i++)
+									NivelKO loNivelFuen = loEnumFuens.Current;
+									for (int i = loNivelFuen.ivnumFila; i < loNivelFuen.ivnumFila + loNivelFuen.ivnumFilas; i++)
 									{
-										list.Add(nivelKO.ivcod);
-										list2.Add(current2.ivcod);
-										list3.Add(current3.ivcod);
+										lcvcodProds.Add(loNivelProd.ivcod);
+										lcvcodEtaps.Add(loNivelEtap.ivcod);
+										lcvcodFuens.Add(loNivelFuen.ivcod);
 										// The three level codes are added before this check. So
 										// for a row beyond the date column, the code arrays
 										// receive an entry that the other outputs do not.
-										if (i >= array.Length)
+										if (i >= lavdtmDalvedors.Length)
 										{
 											continue;
 										}
-										list6.Add(array[i].ToString("yyyyMMddHHmmss"));
-										list5.Add(Convert.ToInt32(array4[i]));
-										list7.Add(array3[i]);
-										list4.Add(array2[i]);
+										lcvtmsEnsas.Add(lavdtmDalvedors[i].ToString("yyyyMMddHHmmss"));
+										lcvnumEnsas.Add(Convert.ToInt32(lavnumEnsas[i]));
+										lcvcodUsuas.Add(lavcodUsuas[i]);
+										lcvcodClies.Add(lavcodClies[i]);
 									}
 								}
 							}
 						}
 					}
 				}
-				ravcodEtaps = list2.ToArray();
-				ravcodFuens = list3.ToArray();
-				ravcodProds = list.ToArray();
-				ravcodUsuas = list7.ToArray();
-				ravcodClies = list4.ToArray();
-				ravnumEnsas = list5.ToArray();
-				ravtmsEnsas = list6.ToArray();
+				ravcodEtaps = lcvcodEtaps.ToArray();
+				ravcodFuens = lcvcodFuens.ToArray();
+				ravcodProds = lcvcodProds.ToArray();
+				ravcodUsuas = lcvcodUsuas.ToArray();
+				ravcodClies = lcvcodClies.ToArray();
+				ravnumEnsas = lcvnumEnsas.ToArray();
+				ravtmsEnsas = lcvtmsEnsas.ToArray();
 				result = true;
 			}
 			catch (Exception ex)
