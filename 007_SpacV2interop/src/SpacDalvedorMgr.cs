@@ -907,8 +907,8 @@ namespace SpacV2interop
 			{
 				throw new Exception(Resource1.SpacDalvedorMgr_UsuaNoRegistrado);
 			}
-			List<string> list = new List<string>();
-			List<int> list2 = new List<int>();
+			List<string> lcvcodCaras = new List<string>();
+			List<int> lcvnumEnsas = new List<int>();
 			DcNivel dcNivel = null;
 			RDalvedorCaraPend rDalvedorCaraPend = null;
 			bool result;
@@ -931,22 +931,22 @@ namespace SpacV2interop
 				if (rDalvedorCaraPend.ioRInfoKO == null) return false;
 				RInfoKO ioRInfoKO = rDalvedorCaraPend.ioRInfoKO;
 				int num = 0;
-				int num2 = 0;
-				double[] array = ioRInfoKO.avval[num2++];
-				using (IEnumerator<NivelKO> enumerator = ((IEnumerable<NivelKO>)rDalvedorCaraPend.ioRInfoKO.aoNivelKOs).GetEnumerator())
+				int livnumColVal = 0;
+				double[] lavnumEnsas = ioRInfoKO.avval[livnumColVal++];
+				using (IEnumerator<NivelKO> loEnumCaras = ((IEnumerable<NivelKO>)rDalvedorCaraPend.ioRInfoKO.aoNivelKOs).GetEnumerator())
 				{
-					while (enumerator.MoveNext())
+					while (loEnumCaras.MoveNext())
 					{
-						NivelKO current = enumerator.Current;
-						for (int i = current.ivnumFila; i < current.ivnumFila + current.ivnumFilas; i++)
+						NivelKO loNivelCara = loEnumCaras.Current;
+						for (int i = loNivelCara.ivnumFila; i < loNivelCara.ivnumFila + loNivelCara.ivnumFilas; i++)
 						{
-							list.Add(current.ivcod);
-							list2.Add(Convert.ToInt32(array[i]));
+							lcvcodCaras.Add(loNivelCara.ivcod);
+							lcvnumEnsas.Add(Convert.ToInt32(lavnumEnsas[i]));
 						}
 					}
 				}
-				ravcodCaras = list.ToArray();
-				ravnumEnsas = list2.ToArray();
+				ravcodCaras = lcvcodCaras.ToArray();
+				ravnumEnsas = lcvnumEnsas.ToArray();
 				result = true;
 			}
 			catch (Exception ex)
@@ -969,7 +969,7 @@ namespace SpacV2interop
 			{
 				throw new Exception(Resource1.SpacDalvedorMgr_UsuaNoRegistrado);
 			}
-			List<string> list = new List<string>();
+			List<string> lcvcodCaras = new List<string>();
 			VProd vProd = VProds.Cache.GetVProd(vivcodProd, 0);
 			if (vProd == null)
 			{
@@ -982,27 +982,27 @@ namespace SpacV2interop
 			}
 			string ivcodFami = vProd.ivcodFami;
 			VProts vProtsDeProdEtap = VProts.Cache.GetVProtsDeProdEtap(vivcodProd, vivcodEtap, 0);
-			foreach (VProt current in vProtsDeProdEtap)
+			foreach (VProt loVProt in vProtsDeProdEtap)
 			{
-				VProtCaras vProtCarasDeProt = VProtCaras.Cache.GetVProtCarasDeProt(current.ivcodProt, 0, 0);
-				foreach (VProtCara current2 in vProtCarasDeProt)
+				VProtCaras vProtCarasDeProt = VProtCaras.Cache.GetVProtCarasDeProt(loVProt.ivcodProt, 0, 0);
+				foreach (VProtCara loVProtCara in vProtCarasDeProt)
 				{
 					// A characteristic shared by several protocols is added only once, in the
 					// order it is first met.
-					if (!list.Contains(current2.ivcodCara))
+					if (!lcvcodCaras.Contains(loVProtCara.ivcodCara))
 					{
-						IVProdCara iVProdCara = VProdCaras.Cache.GetIVProdCara(vivcodProd, vivcodEtap, current2.ivcodCara, 0, 0);
+						IVProdCara iVProdCara = VProdCaras.Cache.GetIVProdCara(vivcodProd, vivcodEtap, loVProtCara.ivcodCara, 0, 0);
 						if (iVProdCara != null)
 						{
 							if (iVProdCara.ivnroVersion == vProd.ivnroVersion)
 							{
-								list.Add(current2.ivcodCara);
+								lcvcodCaras.Add(loVProtCara.ivcodCara);
 							}
 						}
 					}
 				}
 			}
-			ravcodCaras = list.ToArray();
+			ravcodCaras = lcvcodCaras.ToArray();
 		}
 
 		/// <summary>
