@@ -1016,10 +1016,10 @@ namespace SpacV2interop
 			{
 				throw new Exception(Resource1.SpacDalvedorMgr_UsuaNoRegistrado);
 			}
-			List<string> list = new List<string>();
-			List<string> list2 = new List<string>();
-			List<string> list3 = new List<string>();
-			List<int> list4 = new List<int>();
+			List<string> lcvcodIds = new List<string>();
+			List<string> lcvnomIds = new List<string>();
+			List<string> lcvstrValors = new List<string>();
+			List<int> lcvnumEnsas = new List<int>();
 			DcNivel dcNivel = null;
 			RDalvedorId rDalvedorId = null;
 			bool result;
@@ -1043,43 +1043,43 @@ namespace SpacV2interop
 				RInfoKO ioRInfoKO = rDalvedorId.ioRInfoKO;
 				int num = 0;
 				int num2 = 0;
-				double[] array = ioRInfoKO.avval[num2++];
-				string[] array2 = ioRInfoKO.avstr[num++];
+				double[] lavnumEnsas = ioRInfoKO.avval[num2++];
+				string[] lavnomValorIds = ioRInfoKO.avstr[num++];
 				foreach (NivelKO nivelKO in rDalvedorId.ioRInfoKO.aoNivelKOs)
 				{
 					VId vId = VIds.Cache.GetVId(nivelKO.ivcod, 0);
 					for (int i = nivelKO.ivnumFila; i < nivelKO.ivnumFila + nivelKO.ivnumFilas; i++)
 					{
-						list.Add(nivelKO.ivcod);
-						list4.Add(Convert.ToInt32(array[i]));
+						lcvcodIds.Add(nivelKO.ivcod);
+						lcvnumEnsas.Add(Convert.ToInt32(lavnumEnsas[i]));
 						// For a known identifier, the name comes from the cache and the stored
 						// value is converted according to the identifier type, with null or empty
 						// values becoming an empty string. For an unknown identifier, the code
 						// stands in for the name and the raw value is returned.
 						if (vId != null)
 						{
-							list2.Add(vId.ivnomId);
-							if (!string.IsNullOrEmpty(array2[i]))
+							lcvnomIds.Add(vId.ivnomId);
+							if (!string.IsNullOrEmpty(lavnomValorIds[i]))
 							{
-								string ivStr = AuxTipoDatoEmbebidoCorto.GetStrDeDatoEmbebido(vId.ieTipoId, array2[i]);
-								list3.Add(ivStr);
+								string ivStr = AuxTipoDatoEmbebidoCorto.GetStrDeDatoEmbebido(vId.ieTipoId, lavnomValorIds[i]);
+								lcvstrValors.Add(ivStr);
 							}
 							else
 							{
-								list3.Add("");
+								lcvstrValors.Add("");
 							}
 						}
 						else
 						{
-							list2.Add(nivelKO.ivcod);
-							list3.Add(array2[i]);
+							lcvnomIds.Add(nivelKO.ivcod);
+							lcvstrValors.Add(lavnomValorIds[i]);
 						}
 					}
 				}
-				ravcodIds = list.ToArray();
-				ravnomIds = list2.ToArray();
-				ravstrValors = list3.ToArray();
-				ravnumEnsas = list4.ToArray();
+				ravcodIds = lcvcodIds.ToArray();
+				ravnomIds = lcvnomIds.ToArray();
+				ravstrValors = lcvstrValors.ToArray();
+				ravnumEnsas = lcvnumEnsas.ToArray();
 				result = true;
 			}
 			catch (Exception ex)
