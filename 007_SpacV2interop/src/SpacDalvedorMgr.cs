@@ -1148,19 +1148,19 @@ namespace SpacV2interop
 			VCaraCuals vCaraCualsDeCara = VCaraCuals.Cache.GetVCaraCualsDeCara(vivcodCara, 0);
 			// Sorted by ivnroOrden, so the two output arrays are parallel and in display order.
 			vCaraCualsDeCara.Ordenar("ivnroOrden", ListSortDirection.Ascending);
-			List<short> list = new List<short>();
-			List<string> list2 = new List<string>();
-			using (IEnumerator<VCaraCual> enumerator = vCaraCualsDeCara.GetEnumerator())
+			List<short> lcvnroCaraCuals = new List<short>();
+			List<string> lcvnomCaraCuals = new List<string>();
+			using (IEnumerator<VCaraCual> loEnumVCaraCuals = vCaraCualsDeCara.GetEnumerator())
 			{
-				while (enumerator.MoveNext())
+				while (loEnumVCaraCuals.MoveNext())
 				{
-					VCaraCual current = enumerator.Current;
-					list.Add(current.ivnroCaraCual);
-					list2.Add(current.ivnomCaraCual);
+					VCaraCual loVCaraCual = loEnumVCaraCuals.Current;
+					lcvnroCaraCuals.Add(loVCaraCual.ivnroCaraCual);
+					lcvnomCaraCuals.Add(loVCaraCual.ivnomCaraCual);
 				}
 			}
-			ravnomCaraCuals = list2.ToArray();
-			ravnroCaraCuals = list.ToArray();
+			ravnomCaraCuals = lcvnomCaraCuals.ToArray();
+			ravnroCaraCuals = lcvnroCaraCuals.ToArray();
 			return true;
 		}
 
