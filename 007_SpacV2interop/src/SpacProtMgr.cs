@@ -28,15 +28,15 @@ namespace SpacV2interop
             VProtIds loVProtIds = new VProtIds();
             loVProtIds.coFlts.AsignarFltDirecto("ivcodProt", vivcodProt);
             loVProtIds.DbLeer();
-            List<string> list = new List<string>();
-            List<short> list2 = new List<short>();
+            List<string> lcvcodIds = new List<string>();
+            List<short> lcveTipoIds = new List<short>();
             foreach (VProtId loVProtId in loVProtIds)
             {
-                list.Add(loVProtId.ivcodId);
-                list2.Add((short)VIds.Cache.GetVId(loVProtId.ivcodId, 0).ieTipoId);
+                lcvcodIds.Add(loVProtId.ivcodId);
+                lcveTipoIds.Add((short)VIds.Cache.GetVId(loVProtId.ivcodId, 0).ieTipoId);
             }
-            ravcodIds = list.ToArray();
-            raeTipoIds = list2.ToArray();
+            ravcodIds = lcvcodIds.ToArray();
+            raeTipoIds = lcveTipoIds.ToArray();
             return true;
         }
     }
