@@ -99,8 +99,7 @@ namespace SpacV2interop
 					{
 						break;
 					}
-					string text4 = lcodFlt.Trim();
-					string lcodFltRecortado = text4;
+					string lcodFltRecortado = lcodFlt.Trim();
 					if (lcodFltRecortado != null)
 					{
 						if (lcodFltRecortado == "ivdtmDalvedor.Desde")
@@ -209,8 +208,7 @@ namespace SpacV2interop
 					{
 						break;
 					}
-					string text4 = lcodFlt.Trim();
-					string lcodFltRecortado = text4;
+					string lcodFltRecortado = lcodFlt.Trim();
 					if (lcodFltRecortado != null)
 					{
 						if (lcodFltRecortado == "ivdtmDalvedor.Desde")
@@ -660,8 +658,7 @@ namespace SpacV2interop
 					{
 						break;
 					}
-					string text2 = lcodFlt.Trim();
-					string lcodFltRecortado = text2;
+					string lcodFltRecortado = lcodFlt.Trim();
 					if (lcodFltRecortado == "ivdtmDalvedor.Desde")
 					{
 						ldtmDesde = DateTime.ParseExact(lstrFlt, "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
@@ -713,8 +710,7 @@ namespace SpacV2interop
 					{
 						break;
 					}
-					string text = lcodFlt.Trim();
-					string lcodFltRecortado = text;
+					string lcodFltRecortado = lcodFlt.Trim();
 					if (lcodFltRecortado == "ivdtmDalvedor.Desde")
 					{
 						ldtmDesde = DateTime.ParseExact(lstrFlt, "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
