@@ -1057,8 +1057,7 @@ namespace SpacV2interop
 							lcvnomIds.Add(vId.ivnomId);
 							if (!string.IsNullOrEmpty(lavnomValorIds[i]))
 							{
-								string ivStr = AuxTipoDatoEmbebidoCorto.GetStrDeDatoEmbebido(vId.ieTipoId, lavnomValorIds[i]);
-								lcvstrValors.Add(ivStr);
+								lcvstrValors.Add(AuxTipoDatoEmbebidoCorto.GetStrDeDatoEmbebido(vId.ieTipoId, lavnomValorIds[i]));
 							}
 							else
 							{
