@@ -583,7 +583,6 @@ namespace SpacV2interop
 				rDalvedorCara.DbLeer();
 				if (rDalvedorCara.ioRInfoKO == null) return false;
 				RInfoKO ioRInfoKO = rDalvedorCara.ioRInfoKO;
-				int num = 0;
 				int livnumColVal = 0;
 				double[] lavnroObss = ioRInfoKO.avval[livnumColVal++];
 				double[] lavnumTiposCara = ioRInfoKO.avval[livnumColVal++];
@@ -926,7 +925,6 @@ namespace SpacV2interop
 				rDalvedorCaraPend.DbLeer();
 				if (rDalvedorCaraPend.ioRInfoKO == null) return false;
 				RInfoKO ioRInfoKO = rDalvedorCaraPend.ioRInfoKO;
-				int num = 0;
 				int livnumColVal = 0;
 				double[] lavnumEnsas = ioRInfoKO.avval[livnumColVal++];
 				using (IEnumerator<NivelKO> loEnumCaras = ((IEnumerable<NivelKO>)rDalvedorCaraPend.ioRInfoKO.aoNivelKOs).GetEnumerator())
