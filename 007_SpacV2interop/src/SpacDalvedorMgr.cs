@@ -521,7 +521,7 @@ namespace SpacV2interop
 			if (Environment.UserInteractive && System.Windows.MessageBox.Show(Resource1.SpacDalvedorMgr_IncorporarId, "", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
 			{
 				gifGSel2 gifGSel = new gifGSel2(new VIds());
-				if (((Form)gifGSel).ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
+				if (gifGSel.ShowDialog() == System.Windows.Forms.DialogResult.Cancel)
 				{
 					result = false;
 					return result;
