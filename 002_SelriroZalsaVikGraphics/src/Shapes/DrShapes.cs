@@ -228,8 +228,8 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
             }
             // The size is taken as pixels, matching WPF device-independent units, so no point
             // conversion is needed here.
-            System.Drawing.Font foo = new System.Drawing.Font(vioTypeFace.FontFamily.Source, Convert.ToSingle(vivvalSize), liStyle, System.Drawing.GraphicsUnit.Pixel);
-            return foo;
+            System.Drawing.Font rioFont = new System.Drawing.Font(vioTypeFace.FontFamily.Source, Convert.ToSingle(vivvalSize), liStyle, System.Drawing.GraphicsUnit.Pixel);
+            return rioFont;
         }
         public static System.Drawing.Color GetGDIColorDeWpfColor(Color vioColorWpf)
         {
@@ -324,8 +324,8 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
             }
             // Multiplying by 0.75 converts WPF pixels at 96 per inch into points at 72 per inch.
             // For example, 16 px becomes 12 pt.
-            Siberix.Graphics.Font foo = new Siberix.Graphics.Font(vioTypeFace.FontFamily.Source, Convert.ToSingle(vivvalSize * .75), liStyle);
-            return foo;
+            Siberix.Graphics.Font rioFont = new Siberix.Graphics.Font(vioTypeFace.FontFamily.Source, Convert.ToSingle(vivvalSize * .75), liStyle);
+            return rioFont;
         }
 
         public static Siberix.Graphics.Color GetSiberixColorDeWpfColor(Color vioColorWpf)
