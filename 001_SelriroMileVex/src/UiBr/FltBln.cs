@@ -234,8 +234,8 @@ namespace Selriro.MileVex.UiBr
         /// </summary>
         public IFlt NuevaInstancia()
         {
-            FltBln ltxt = new FltBln(mivcod, mivnom, miePopularidadFlt, mivblnDistinct);
-            return ltxt;
+            FltBln loFlt = new FltBln(mivcod, mivnom, miePopularidadFlt, mivblnDistinct);
+            return loFlt;
         }
 
         public override string ToString()
