@@ -66,11 +66,11 @@ namespace Selriro.MileVex.UiBr
 
                 foreach (string nomcompleto in Directory.GetFiles(vivstrPath))
                 {
-                    string zzzz = Path.GetFileName(nomcompleto).ToLower();
+                    string nomArchivo = Path.GetFileName(nomcompleto).ToLower();
 
                     if (!blnEncHtml)
                     {
-                        if (zzzz == nomHtml )
+                        if (nomArchivo == nomHtml )
                         {
                             lcoRetorno.ivstrHtmlFile = nomcompleto;
                             blnEncHtml = true;
@@ -81,7 +81,7 @@ namespace Selriro.MileVex.UiBr
                     }
                     if (!blnEncSubject)
                     {
-                        if (zzzz == nomSubject )
+                        if (nomArchivo == nomSubject )
                         {
                             lcoRetorno.ivstrSubject = System.IO.File.ReadAllText(nomcompleto, System.Text.Encoding.Default);
                             blnEncSubject = true;
@@ -90,25 +90,25 @@ namespace Selriro.MileVex.UiBr
                     }
                     // Any other root file is an attachment. Names ending in mail.htm or
                     // subject.txt are never attachments, whatever their prefix.
-                    if (!zzzz.EndsWith("mail.htm") && !zzzz.EndsWith("subject.txt"))
+                    if (!nomArchivo.EndsWith("mail.htm") && !nomArchivo.EndsWith("subject.txt"))
                     {
                         string ziznomAdj = ""; 
                         // los que no tienen prefijo se toman de coincidencia NO exacta pero los adjuntos no empiezan con _
                         if (codLng == "" )
                         {
-                            if (zzzz[0] != '_')
+                            if (nomArchivo[0] != '_')
                             {
-                                ziznomAdj = zzzz;
+                                ziznomAdj = nomArchivo;
                             }
                         }
                         else
                         { 
                             // The attachment key drops the prefix, so "_es_logo.png" becomes
                             // "logo.png".
-                            if (zzzz.StartsWith(strSufijoLng) )
+                            if (nomArchivo.StartsWith(strSufijoLng) )
                             {
                                 //superadd only add non-existent key
-                                ziznomAdj = zzzz.Substring(strSufijoLng.Length);
+                                ziznomAdj = nomArchivo.Substring(strSufijoLng.Length);
                             }
                         }
                         if (ziznomAdj != "")
@@ -131,10 +131,10 @@ namespace Selriro.MileVex.UiBr
                 {
                     foreach (string nomcompleto in Directory.GetFiles(zzstrAttach))
                     {
-                        string zzz = Path.GetFileName(nomcompleto);
-                        if (zzz.StartsWith(strSufijoLng))
+                        string nomArchivo = Path.GetFileName(nomcompleto);
+                        if (nomArchivo.StartsWith(strSufijoLng))
                         {
-                            string ziznomAdj = zzz.Substring(strSufijoLng.Length);
+                            string ziznomAdj = nomArchivo.Substring(strSufijoLng.Length);
                             if (!lcoRetorno.cvstrNomYPathAdjs.ContainsKey(ziznomAdj))
                             {
                                 lcoRetorno.cvstrNomYPathAdjs.Add(ziznomAdj, nomcompleto);
