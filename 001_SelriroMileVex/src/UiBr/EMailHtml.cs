@@ -240,18 +240,18 @@ namespace Selriro.MileVex.UiBr
 
                     bool blnEnc = false;
 
-                    string zis = String.Concat(Path.GetFileName(zzstrFolder), "/", Path.GetFileName(zzstrFile));
+                    string strRefRecurso = String.Concat(Path.GetFileName(zzstrFolder), "/", Path.GetFileName(zzstrFile));
                     // Both "folder/file" and "folder\file" references become "cid:|n". The file is
                     // added under that ID only when one of them was found.
-                    if ( sbHtml.ToString().Contains(zis))
+                    if ( sbHtml.ToString().Contains(strRefRecurso))
                     {
-                        sbHtml.Replace(zis , "cid:" + zzstrCid );
+                        sbHtml.Replace(strRefRecurso , "cid:" + zzstrCid );
                         blnEnc = true;
                     }
-                    zis = String.Concat(Path.GetFileName(zzstrFolder), "\\", Path.GetFileName(zzstrFile));
-                    if (sbHtml.ToString().Contains(zis))
+                    strRefRecurso = String.Concat(Path.GetFileName(zzstrFolder), "\\", Path.GetFileName(zzstrFile));
+                    if (sbHtml.ToString().Contains(strRefRecurso))
                     {
-                        sbHtml.Replace(zis, "cid:" + zzstrCid);
+                        sbHtml.Replace(strRefRecurso, "cid:" + zzstrCid);
                         blnEnc = true;
                     }
                     
