@@ -162,8 +162,8 @@ namespace Selriro.Cylador.SpacCE
             appPowerPoint.Visible = Microsoft.Office.Core.MsoTriState.msoTrue;
             var presentaciones = appPowerPoint.Presentations;
             var presentacion = presentaciones.Add(Microsoft.Office.Core.MsoTriState.msoTrue);
-            var sliders = presentacion.Slides;
-            var slider = sliders.Add(1, Microsoft.Office.Interop.PowerPoint.PpSlideLayout.ppLayoutBlank);
+            var diapositivas = presentacion.Slides;
+            var diapositiva = diapositivas.Add(1, Microsoft.Office.Interop.PowerPoint.PpSlideLayout.ppLayoutBlank);
 
             double vivalAnchoReporte = 900;
             double vivalAltoReporte = 500;
@@ -171,7 +171,7 @@ namespace Selriro.Cylador.SpacCE
             // The diagram is rendered at 900 x 500 to an EMF file, and the returned path is
             // inserted as a picture of that size.
             string vemf = micIshikawa.ivstrEMFDeCyladorDV(vivalAnchoReporte, vivalAltoReporte);
-            var shape = slider.Shapes.AddPicture(vemf, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoTrue, 0, 0, (float)vivalAnchoReporte, (float)vivalAltoReporte);
+            var shape = diapositiva.Shapes.AddPicture(vemf, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoTrue, 0, 0, (float)vivalAnchoReporte, (float)vivalAltoReporte);
             // Rescales to 1.0 of the original picture size. The Height and Width read below
             // therefore come from the picture itself, not from the 900 x 500 requested.
             shape.ScaleHeight(1.0f, Microsoft.Office.Core.MsoTriState.msoTrue, Microsoft.Office.Core.MsoScaleFrom.msoScaleFromTopLeft);
