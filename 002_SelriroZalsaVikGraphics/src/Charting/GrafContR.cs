@@ -1594,10 +1594,10 @@ namespace Selriro.ZalsaVik.Graphics.Charting
                                     }
                                     else
                                     {
-                                        double val3 = ConstantesSpc.ivvalc4(lvpGenVal.ivnumObs);
-                                        valT = vllmlp * val3;
+                                        double valc4 = ConstantesSpc.ivvalc4(lvpGenVal.ivnumObs);
+                                        valT = vllmlp * valc4;
 
-                                        valZ = 3 * Math.Sqrt(1 - Math.Pow(val3, 2)) / val3;
+                                        valZ = 3 * Math.Sqrt(1 - Math.Pow(valc4, 2)) / valc4;
 
                                         vllLIC = valT * (1 - valZ);
                                         vlLSC = valT * (1 + valZ);
@@ -1614,11 +1614,11 @@ namespace Selriro.ZalsaVik.Graphics.Charting
                                     }
                                     else
                                     {
-                                        double val1 = ConstantesSpc.ivvald2(lvpGenVal.ivnumObs);
-                                        double val2 = ConstantesSpc.ivvald3(lvpGenVal.ivnumObs);
-                                        valT = vllmlp * val1;
-                                        vlLSC = valT * (1 + 3 * val2 / val1);
-                                        vllLIC = valT * (1 - 3 * val2 / val1);
+                                        double vald2 = ConstantesSpc.ivvald2(lvpGenVal.ivnumObs);
+                                        double vald3 = ConstantesSpc.ivvald3(lvpGenVal.ivnumObs);
+                                        valT = vllmlp * vald2;
+                                        vlLSC = valT * (1 + 3 * vald3 / vald2);
+                                        vllLIC = valT * (1 - 3 * vald3 / vald2);
 
                                         if (vllLIC < 0)
                                             vllLIC = 0;
