@@ -2171,7 +2171,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             {
                 int valnumSGs = 0;
 
-                double t1 = 0;
+                double valm2 = 0;
                 int valnum = 0;
 
                 double valm = 0;
@@ -2217,15 +2217,15 @@ namespace Selriro.ZalsaVik.Graphics.Charting
                         {
                             foreach (var loval in loSGDim.avvalData)
                             {
-                                t1 += Math.Pow(valm - loval, 2);
+                                valm2 += Math.Pow(valm - loval, 2);
                             }
                             if (mivblnGenerarBitacora)
                             {
-                                mivstrBitacora.AppendLine("livvalm2: " + t1.ToString());
+                                mivstrBitacora.AppendLine("livvalm2: " + valm2.ToString());
                             }
                         }
                     }
-                    double valDesvStd = Math.Sqrt(t1 / (valnum - 1)) / ConstantesSpc.ivvalc4(valnum);
+                    double valDesvStd = Math.Sqrt(valm2 / (valnum - 1)) / ConstantesSpc.ivvalc4(valnum);
 
                     mivstrBitacora.AppendLine("livvalDesv: " + valDesvStd.ToString());
                     mcvvalDesvStdLPs.Add(vioGrup, valDesvStd);
