@@ -34,33 +34,33 @@ namespace Selriro.ZalsaVik
             else
             {
                 // It has some color, calculate temporary values
-                double tmp1 = (luminance <= 0.5) ? luminance * ( 1.0 + saturation ) : 
+                double lvalNivelAlto = (luminance <= 0.5) ? luminance * ( 1.0 + saturation ) : 
                                                   luminance + saturation - ( luminance * saturation );
-                // tmp1 and tmp2 are the upper and lower channel levels. Each channel ramps between
-                // them depending on its hue offset.
-                double tmp2 = 2 * luminance - tmp1;
+                // lvalNivelAlto and lvalNivelBajo are the upper and lower channel levels. Each
+                // channel ramps between them depending on its hue offset.
+                double lvalNivelBajo = 2 * luminance - lvalNivelAlto;
 
                 // Calculate temporary values for the RGB values
-                double[] tmp3 = { (hue + 0.333333333333333), hue, 
+                double[] lavvalTonos = { (hue + 0.333333333333333), hue, 
                                       (hue - 0.333333333333333) };
                 double[] color = { 0, 0, 0 };
                 // Each offset is wrapped back into 0..1 before picking its segment of the
                 // piecewise ramp.
                 for (int pivint = 0; pivint < 3; ++pivint)
                 {
-                    if (tmp3[pivint] < 0)
-                        tmp3[pivint] += 1.0;
-                    if (tmp3[pivint] > 1)
-                        tmp3[pivint] -= 1.0;
+                    if (lavvalTonos[pivint] < 0)
+                        lavvalTonos[pivint] += 1.0;
+                    if (lavvalTonos[pivint] > 1)
+                        lavvalTonos[pivint] -= 1.0;
 
-                    if ((6.0 * tmp3[pivint]) < 1)
-                        color[pivint] = tmp2 + (tmp1 - tmp2) * tmp3[pivint] * 6.0;
-                    else if ((2.0 * tmp3[pivint]) < 1)
-                        color[pivint] = tmp1;
-                    else if ((3.0 * tmp3[pivint]) < 2)
-                        color[pivint] = tmp2 + (tmp1 - tmp2) * ((0.666666666666667) - tmp3[pivint] ) * 6.0;
+                    if ((6.0 * lavvalTonos[pivint]) < 1)
+                        color[pivint] = lvalNivelBajo + (lvalNivelAlto - lvalNivelBajo) * lavvalTonos[pivint] * 6.0;
+                    else if ((2.0 * lavvalTonos[pivint]) < 1)
+                        color[pivint] = lvalNivelAlto;
+                    else if ((3.0 * lavvalTonos[pivint]) < 2)
+                        color[pivint] = lvalNivelBajo + (lvalNivelAlto - lvalNivelBajo) * ((0.666666666666667) - lavvalTonos[pivint] ) * 6.0;
                     else
-                        color[pivint] = tmp2;
+                        color[pivint] = lvalNivelBajo;
                 }
                 r = color[0];
                 g = color[1];
