@@ -517,14 +517,14 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
       // A limit the transform cannot take becomes null instead of throwing, so the transformed
       // spec may have fewer limits than the original.
       if (vioEspeCV.ivvalLIE.HasValue
-        && mioTrf.ivblnOkParaTransformar((double)vioEspeCV.ivvalLIE.Value))
-        lvalLIE = mioTrf.Transformar((double)vioEspeCV.ivvalLIE.Value);
+        && mioTrf.ivblnOkParaTransformar(vioEspeCV.ivvalLIE.Value))
+        lvalLIE = mioTrf.Transformar(vioEspeCV.ivvalLIE.Value);
       if (vioEspeCV.ivvalVN.HasValue
-        && mioTrf.ivblnOkParaTransformar((double)vioEspeCV.ivvalVN.Value))
-        lvalVN = mioTrf.Transformar((double)vioEspeCV.ivvalVN.Value);
+        && mioTrf.ivblnOkParaTransformar(vioEspeCV.ivvalVN.Value))
+        lvalVN = mioTrf.Transformar(vioEspeCV.ivvalVN.Value);
       if (vioEspeCV.ivvalLSE.HasValue
-        && mioTrf.ivblnOkParaTransformar((double)vioEspeCV.ivvalLSE.Value))
-        lvalLSE = mioTrf.Transformar((double)vioEspeCV.ivvalLSE.Value);
+        && mioTrf.ivblnOkParaTransformar(vioEspeCV.ivvalLSE.Value))
+        lvalLSE = mioTrf.Transformar(vioEspeCV.ivvalLSE.Value);
       return new EspeCV(lvalLIE, lvalVN, lvalLSE);
     }
     public double Tranformar(double vivval) {
@@ -1538,7 +1538,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
         if (!mivvalPpU.HasValue) {
           return "";
         } else {
-          return Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs((double)mivvalPpU.Value, 3);
+          return Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mivvalPpU.Value, 3);
         }
       }
     }
@@ -1547,7 +1547,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
         if (!mivvalPpL.HasValue) {
           return "";
         } else {
-          return Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs((double)mivvalPpL.Value, 3);
+          return Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mivvalPpL.Value, 3);
         }
       }
     }
@@ -1556,7 +1556,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
         if (!mivvalPp.HasValue) {
           return "";
         } else {
-          return Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs((double)mivvalPp.Value, 3);
+          return Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mivvalPp.Value, 3);
         }
       }
     }
@@ -1565,7 +1565,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
         if (!mivvalPpk.HasValue) {
           return "";
         } else {
-          return Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs((double)mivvalPpk.Value, 3);
+          return Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mivvalPpk.Value, 3);
         }
       }
     }
@@ -1575,7 +1575,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
           return "";
         } else {
           // Z is the distance to LSE in SD units, 3 × PpU, so PpU 1.2 shows Z = 3.6.
-          return string.Format(@"Z= {0}", Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(3 * (double)mivvalPpU.Value, 3));
+          return string.Format(@"Z= {0}", Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(3 * mivvalPpU.Value, 3));
         }
       }
     }
@@ -1586,7 +1586,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
           return "";
         } else {
           // The lower side is shown negative: PpL 1.1 shows Z = -3.3.
-          return string.Format(@"Z= {0}", Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(-3 * (double)mivvalPpL.Value, 3));
+          return string.Format(@"Z= {0}", Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(-3 * mivvalPpL.Value, 3));
         }
       }
     }
@@ -1596,7 +1596,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
         if (!mivvalCpU.HasValue) {
           return "";
         } else {
-          return Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs((double)mivvalCpU.Value, 3);
+          return Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mivvalCpU.Value, 3);
         }
       }
     }
@@ -1605,7 +1605,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
         if (!mivvalCpL.HasValue) {
           return "";
         } else {
-          return Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs((double)mivvalCpL.Value, 3);
+          return Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mivvalCpL.Value, 3);
         }
       }
     }
@@ -1614,7 +1614,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
         if (!mivvalCp.HasValue) {
           return "";
         } else {
-          return Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs((double)mivvalCp.Value, 3);
+          return Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mivvalCp.Value, 3);
         }
       }
     }
@@ -1623,7 +1623,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
         if (!mivvalCpk.HasValue) {
           return "";
         } else {
-          return Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs((double)mivvalCpk.Value, 3);
+          return Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(mivvalCpk.Value, 3);
         }
       }
     }
@@ -1632,7 +1632,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
         if (!mivvalCpU.HasValue) {
           return "";
         } else {
-          return string.Format(@"Z= {0}", Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(3 * (double)mivvalCpU.Value, 3));
+          return string.Format(@"Z= {0}", Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(3 * mivvalCpU.Value, 3));
         }
       }
     }
@@ -1642,7 +1642,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
         if (!mivvalCpL.HasValue) {
           return "";
         } else {
-          return string.Format(@"Z= {0}", Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(-3 * (double)mivvalCpL.Value, 3));
+          return string.Format(@"Z= {0}", Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(-3 * mivvalCpL.Value, 3));
         }
       }
     }
@@ -1735,7 +1735,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
                   return Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(ivvalDesvioEstandarLP, 3);
                 case eTipoParametro.DesvioEstandarCP:
                   if (!ivvalDesvioEstandarCP.HasValue) return "";
-                  return Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs((double)ivvalDesvioEstandarCP.Value, 3);
+                  return Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(ivvalDesvioEstandarCP.Value, 3);
               }
             } else {
               switch (vieTipoParametro) {
@@ -1745,22 +1745,22 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
                   return Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(ivvalDesvioEstandarLP, (int)lnumPrec);
                 case eTipoParametro.DesvioEstandarCP:
                   if (!ivvalDesvioEstandarCP.HasValue) return "";
-                  return Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs((double)ivvalDesvioEstandarCP.Value, (int)lnumPrec);
+                  return Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(ivvalDesvioEstandarCP.Value, (int)lnumPrec);
               }
             }
             break;
           case eTipoParametro.Pp:
             return (!ivvalPp.HasValue) ? ""
-              : Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs((double)ivvalPp.Value, 4);
+              : Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(ivvalPp.Value, 4);
           case eTipoParametro.Ppk:
             return (!ivvalPpk.HasValue) ? ""
-              : Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs((double)ivvalPpk.Value, 4);
+              : Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(ivvalPpk.Value, 4);
           case eTipoParametro.Cp:
             return (!ivvalCp.HasValue) ? ""
-              : Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs((double)ivvalCp.Value, 4);
+              : Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(ivvalCp.Value, 4);
           case eTipoParametro.Cpk:
             return (!ivvalCpk.HasValue) ? ""
-              : Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs((double)ivvalCpk.Value, 4);
+              : Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(ivvalCpk.Value, 4);
         }
       } else {
         // Any interval type other than 90 or 95 falls to 0.99.
@@ -1809,9 +1809,9 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
           case eTipoParametro.Cp:
             lnumPrec = 0;
             if (vieTipoParametro == eTipoParametro.Cp)
-              lval1 = (double)ivvalCp.Value;
+              lval1 = ivvalCp.Value;
             else
-              lval1 = (double)ivvalPp.Value;
+              lval1 = ivvalPp.Value;
             lval2 = lval1;
 
             // Bound = index × √(χ²-quantile / df). Example: Pp 1.333 with df 29 at 95 % gives
@@ -1841,9 +1841,9 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
           case eTipoParametro.Cpk:
             lnumPrec = 0;
             if (vieTipoParametro == eTipoParametro.Cpk)
-              lval1 = (double)ivvalCpk.Value;
+              lval1 = ivvalCpk.Value;
             else
-              lval1 = (double)ivvalPpk.Value;
+              lval1 = ivvalPpk.Value;
             lval2 = lval1;
 
             // Bounds = index ∓ |z| × √(index² / (2df) + 1 / (9(df + 1))), with df + 1 = n.
@@ -1905,7 +1905,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
             if (mioTrf.ieTipoTrf == eTipoTrf.SinTransformacion && ioEspeCVActual != null) {
               lnumPrec = 1 + ioEspeCVActual.ivnroDecimales;
             }
-            lval1 = vieTipoParametro == eTipoParametro.DesvioEstandarCP ? (double)ivvalDesvioEstandarCP.Value : ivvalDesvioEstandarLP;
+            lval1 = vieTipoParametro == eTipoParametro.DesvioEstandarCP ? ivvalDesvioEstandarCP.Value : ivvalDesvioEstandarLP;
             lval2 = lval1;
 
             // Bound = √(s² × df / χ²-quantile), so the lower SD bound uses the upper chi-square
