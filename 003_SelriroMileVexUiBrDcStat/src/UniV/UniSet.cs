@@ -1221,12 +1221,12 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
                   if (!lmdNumObsVSqDesvioEstandarLP.ContainsKey(1)) {
                     lmdNumObsVSqDesvioEstandarLP.Add(
                       1,
-                      System.Math.Abs((double)(lavvalX[i] - lavvalX[i - 1]))
+                      System.Math.Abs(lavvalX[i] - lavvalX[i - 1])
                     );
                     lmdNumObsVCountLP.Add(lnumObservacionEnSubgrupo, 1);
                   } else {
                     lmdNumObsVSqDesvioEstandarLP[1]
-                      += System.Math.Abs((double)(lavvalX[i] - lavvalX[i - 1]));
+                      += System.Math.Abs(lavvalX[i] - lavvalX[i - 1]);
                     lmdNumObsVCountLP[1] += 1;
                   }
                 }
@@ -1362,7 +1362,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
           // degrees of freedom.
           double lSumMR = 0;
           for (int i = 1; i < vcvval.Count; i++) {
-            lSumMR += System.Math.Abs((double)(vcvval[i] - vcvval[i - 1]));
+            lSumMR += System.Math.Abs(vcvval[i] - vcvval[i - 1]);
           }
           lvalDesvioEstandarDentro = lSumMR / (1.128 * (vcvval.Count - 1));
           lnumSubgrupos = vcvval.Count - 1;
