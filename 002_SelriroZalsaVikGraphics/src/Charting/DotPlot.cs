@@ -1508,7 +1508,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 
         if (ioEspe.ivvalLIE.HasValue)
         {
-          double ivvalLIE = ax + bx * (double)ioEspe.ivvalLIE.Value;
+          double ivvalLIE = ax + bx * ioEspe.ivvalLIE.Value;
 
           if (blnHorizontal) ioDrLine = new DrLine(new Point(ivvalLIE, vioRect.Top), new Point(ivvalLIE, vioRect.Bottom), ioPen);
           else ioDrLine = new DrLine(new Point(vioRect.Left, ivvalLIE), new Point(vioRect.Right, ivvalLIE), ioPen);
@@ -1518,7 +1518,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 
         if (ioEspe.ivvalVN.HasValue)
         {
-          double ivvalVN = ax + bx * (double)ioEspe.ivvalVN.Value;
+          double ivvalVN = ax + bx * ioEspe.ivvalVN.Value;
 
           if (blnHorizontal) ioDrLine = new DrLine(new Point(ivvalVN, vioRect.Top), new Point(ivvalVN, vioRect.Bottom), ioPen);
           else ioDrLine = new DrLine(new Point(vioRect.Left, ivvalVN), new Point(vioRect.Right, ivvalVN), ioPen);
@@ -1528,7 +1528,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 
         if (ioEspe.ivvalLSE.HasValue)
         {
-          double ivvalLSE = ax + bx * (double)ioEspe.ivvalLSE.Value;
+          double ivvalLSE = ax + bx * ioEspe.ivvalLSE.Value;
 
           if (blnHorizontal) ioDrLine = new DrLine(new Point(ivvalLSE, vioRect.Top), new Point(ivvalLSE, vioRect.Bottom), ioPen);
           else ioDrLine = new DrLine(new Point(vioRect.Left, ivvalLSE), new Point(vioRect.Right, ivvalLSE), ioPen);
@@ -1736,12 +1736,12 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 
         if (ioEspe.ivvalLIE.HasValue)
         {
-          double ivvalLIE = ax + bx * (double)ioEspe.ivvalLIE.Value;
+          double ivvalLIE = ax + bx * ioEspe.ivvalLIE.Value;
           
           // Values and decimals come from the untransformed specification, while the position
           // comes from the transformed one. The test-specification flag swaps the caption.
           ivstrGraf_Promedio =
-            String.Format("{3}{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs((double)ioEspeSinTrf.ivvalLIE.Value, ioEspeSinTrf.ivnroDecimales), ((IEjeContinuoPref)mioEjeX).ivcodUnid, (mioUniSet.ivblnUtilizarEspeCVDePrueba) ? FenteTro.Graf_LIEdePrueba : StatResources.LIE);
+            String.Format("{3}{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(ioEspeSinTrf.ivvalLIE.Value, ioEspeSinTrf.ivnroDecimales), ((IEjeContinuoPref)mioEjeX).ivcodUnid, (mioUniSet.ivblnUtilizarEspeCVDePrueba) ? FenteTro.Graf_LIEdePrueba : StatResources.LIE);
         
 
           if (blnHorizontal) CyladorChartUtils.GraficarCuadroTexto(ivstrGraf_Promedio, ivvalLIE, TextAlignment.Center, mioDotPlotStyle.ioTypeFace, mioDotPlotStyle.ivvalFontSize, ioSolidClrLines, ioPenLines, System.Windows.Media.Brushes.White, ref ivvalEspacioEnPxAUsarEnC, ref ivarioRectsOcupados, mcoDrShapes);
@@ -1755,10 +1755,10 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 
         if (ioEspe.ivvalVN.HasValue)
         {
-          double ivvalVN = ax + bx * (double)ioEspe.ivvalVN.Value;
+          double ivvalVN = ax + bx * ioEspe.ivvalVN.Value;
 
           ivstrGraf_Promedio =
-            String.Format("{3}{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs((double)ioEspeSinTrf.ivvalVN.Value, ioEspeSinTrf.ivnroDecimales), ((IEjeContinuoPref)mioEjeX).ivcodUnid, (mioUniSet.ivblnUtilizarEspeCVDePrueba) ? FenteTro.Graf_VNdePrueba : StatResources.VN);
+            String.Format("{3}{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(ioEspeSinTrf.ivvalVN.Value, ioEspeSinTrf.ivnroDecimales), ((IEjeContinuoPref)mioEjeX).ivcodUnid, (mioUniSet.ivblnUtilizarEspeCVDePrueba) ? FenteTro.Graf_VNdePrueba : StatResources.VN);
 
           if (blnHorizontal) CyladorChartUtils.GraficarCuadroTexto(ivstrGraf_Promedio, ivvalVN, TextAlignment.Center, mioDotPlotStyle.ioTypeFace, mioDotPlotStyle.ivvalFontSize, ioSolidClrLines, ioPenLines, System.Windows.Media.Brushes.White, ref ivvalEspacioEnPxAUsarEnC, ref ivarioRectsOcupados, mcoDrShapes);
           else
@@ -1770,10 +1770,10 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 
         if (ioEspe.ivvalLSE.HasValue)
         {
-          double ivvalLSE = ax + bx * (double)ioEspe.ivvalLSE.Value;
+          double ivvalLSE = ax + bx * ioEspe.ivvalLSE.Value;
 
           ivstrGraf_Promedio =
-            String.Format("{3}{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs((double)ioEspeSinTrf.ivvalLSE.Value, ioEspeSinTrf.ivnroDecimales), ((IEjeContinuoPref)mioEjeX).ivcodUnid, (mioUniSet.ivblnUtilizarEspeCVDePrueba) ? FenteTro.Graf_LSEdePrueba : StatResources.LSE);
+            String.Format("{3}{0}{1} {2}", Environment.NewLine, Selriro.MileVex.UiBrDc.Math.MathAux.ivstrFormatDeciAbs(ioEspeSinTrf.ivvalLSE.Value, ioEspeSinTrf.ivnroDecimales), ((IEjeContinuoPref)mioEjeX).ivcodUnid, (mioUniSet.ivblnUtilizarEspeCVDePrueba) ? FenteTro.Graf_LSEdePrueba : StatResources.LSE);
 
           if (blnHorizontal) CyladorChartUtils.GraficarCuadroTexto(ivstrGraf_Promedio, ivvalLSE, TextAlignment.Center, mioDotPlotStyle.ioTypeFace, mioDotPlotStyle.ivvalFontSize, ioSolidClrLines, ioPenLines, System.Windows.Media.Brushes.White, ref ivvalEspacioEnPxAUsarEnC, ref ivarioRectsOcupados, mcoDrShapes);
           else
