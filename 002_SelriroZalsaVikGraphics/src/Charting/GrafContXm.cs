@@ -766,7 +766,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 									// Proportion specs are stored in percent while the axis is a
 									// fraction, hence the /100. Example: LSE 5 is drawn at 0.05,
 									// and the label shows 5 with the % sign.
-									X1LSE = new Point (set.ivvalPx, y0 + m * (double)lEspeCV.ivvalLSE.Value / 100);
+									X1LSE = new Point (set.ivvalPx, y0 + m * lEspeCV.ivvalLSE.Value / 100);
 									// The first tick with a spec only records the start point and
 									// writes the label once. Later ticks draw a segment from the
 									// previous spec point. The flags live outside the group loop,
@@ -779,8 +779,8 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 									else
 									{
 										l_blnDibujarLSEs = true;
-										yLabel = y0 + m * (double)lEspeCV.ivvalLSE.Value / 100 - mioGrafContStyle.ivvalFontSizeLim - 5;
-										strLabel = string.Format ("{0}={1} %", StatResources.LSE, MathAux.ivstrFormatDeciAbs (100 * (double)lEspeCV.ivvalLSE.Value / 100, 2));
+										yLabel = y0 + m * lEspeCV.ivvalLSE.Value / 100 - mioGrafContStyle.ivvalFontSizeLim - 5;
+										strLabel = string.Format ("{0}={1} %", StatResources.LSE, MathAux.ivstrFormatDeciAbs (100 * lEspeCV.ivvalLSE.Value / 100, 2));
 										CyladorChartUtils.GraficarCuadroTexto (strLabel, set.ivvalPx
 										                                      , TextAlignment.Left
 										                                      , mioGrafContStyle.ioTypeFace
@@ -799,7 +799,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 								#region Espe default
 								if (lEspeCV.ivvalLSE != null)
 								{
-									X1LSE = new Point (set.ivvalPx, y0 + m * (double)lEspeCV.ivvalLSE.Value);
+									X1LSE = new Point (set.ivvalPx, y0 + m * lEspeCV.ivvalLSE.Value);
 									if (l_blnDibujarLSEs)
 									{
 										l_DrLine = new DrLine (X0LSE, X1LSE, mioGrafContXmStyle.ioPenLineasEspe);
@@ -808,9 +808,9 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 									else
 									{
 										l_blnDibujarLSEs = true;
-										yLabel = y0 + m * (double)lEspeCV.ivvalLSE.Value - mioGrafContStyle.ivvalFontSizeLim - 5;
+										yLabel = y0 + m * lEspeCV.ivvalLSE.Value - mioGrafContStyle.ivvalFontSizeLim - 5;
 										strLabel = string.Format ("{0}={1} {2}", StatResources.LSE
-										                          , MathAux.ivstrFormatDeciAbs ((double)lEspeCV.ivvalLSE.Value
+										                          , MathAux.ivstrFormatDeciAbs (lEspeCV.ivvalLSE.Value
 										                                                        , lEspeCV.ivnroDecimales)
 										                          , mioEjeY.ivcodUnid);
 										CyladorChartUtils.GraficarCuadroTexto (strLabel, set.ivvalPx
@@ -831,7 +831,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 								#region VN
 								if (lEspeCV.ivvalVN != null)
 								{
-									X1VN = new Point (set.ivvalPx, y0 + m * (double)lEspeCV.ivvalVN.Value);
+									X1VN = new Point (set.ivvalPx, y0 + m * lEspeCV.ivvalVN.Value);
 									if (l_blnDibujarVNs)
 									{
 										l_DrLine = new DrLine (X0VN, X1VN, mioGrafContXmStyle.ioPenLineasEspe);
@@ -840,9 +840,9 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 									else
 									{
 										l_blnDibujarVNs = true;
-										yLabel = y0 + m * (double)lEspeCV.ivvalVN.Value - mioGrafContStyle.ivvalFontSizeLim - 5;
+										yLabel = y0 + m * lEspeCV.ivvalVN.Value - mioGrafContStyle.ivvalFontSizeLim - 5;
 										strLabel = string.Format ("{0}={1} {2}", StatResources.VN
-										                          , MathAux.ivstrFormatDeciAbs ((double)lEspeCV.ivvalVN.Value
+										                          , MathAux.ivstrFormatDeciAbs (lEspeCV.ivvalVN.Value
 										                                                        , lEspeCV.ivnroDecimales)
 										                          , mioEjeY.ivcodUnid);
 										CyladorChartUtils.GraficarCuadroTexto (strLabel, set.ivvalPx
@@ -861,7 +861,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 								#region LIE
 								if (lEspeCV.ivvalLIE != null)
 								{
-									X1LIE = new Point (set.ivvalPx, y0 + m * (double)lEspeCV.ivvalLIE.Value);
+									X1LIE = new Point (set.ivvalPx, y0 + m * lEspeCV.ivvalLIE.Value);
 									if (l_blnDibujarLIEs)
 									{
 										l_DrLine = new DrLine (X0LIE, X1LIE, mioGrafContXmStyle.ioPenLineasEspe);
@@ -870,9 +870,9 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 									else
 									{
 										l_blnDibujarLIEs = true;
-										yLabel = y0 + m * (double)lEspeCV.ivvalLIE.Value - mioGrafContStyle.ivvalFontSizeLim - 5;
+										yLabel = y0 + m * lEspeCV.ivvalLIE.Value - mioGrafContStyle.ivvalFontSizeLim - 5;
 										strLabel = string.Format ("{0}={1} {2}", StatResources.LIE
-										                          , MathAux.ivstrFormatDeciAbs ((double)lEspeCV.ivvalLIE.Value
+										                          , MathAux.ivstrFormatDeciAbs (lEspeCV.ivvalLIE.Value
 										                                                        , lEspeCV.ivnroDecimales)
 										                          , mioEjeY.ivcodUnid);
 										CyladorChartUtils.GraficarCuadroTexto (strLabel, set.ivvalPx
@@ -1351,8 +1351,8 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 							#region EspeP
 							if (lEspeCV.ivvalLSE != null)
 							{
-								if ((double)lEspeCV.ivvalLSE.Value / 100 > mivvalDtYFin) mivvalDtYFin = (double)lEspeCV.ivvalLSE.Value / 100;
-								if ((double)lEspeCV.ivvalLSE.Value / 100 < mivvalDtYIni) mivvalDtYIni = (double)lEspeCV.ivvalLSE.Value / 100;
+								if (lEspeCV.ivvalLSE.Value / 100 > mivvalDtYFin) mivvalDtYFin = lEspeCV.ivvalLSE.Value / 100;
+								if (lEspeCV.ivvalLSE.Value / 100 < mivvalDtYIni) mivvalDtYIni = lEspeCV.ivvalLSE.Value / 100;
 							}
 							#endregion
 						}
@@ -1361,20 +1361,20 @@ namespace Selriro.ZalsaVik.Graphics.Charting
 							#region Espe default
 							if (lEspeCV.ivvalVN != null)
 							{
-								if ((double)lEspeCV.ivvalVN.Value > mivvalDtYFin) mivvalDtYFin = (double)lEspeCV.ivvalVN.Value;
-								if ((double)lEspeCV.ivvalVN.Value < mivvalDtYIni) mivvalDtYIni = (double)lEspeCV.ivvalVN.Value;
+								if (lEspeCV.ivvalVN.Value > mivvalDtYFin) mivvalDtYFin = lEspeCV.ivvalVN.Value;
+								if (lEspeCV.ivvalVN.Value < mivvalDtYIni) mivvalDtYIni = lEspeCV.ivvalVN.Value;
 							}
 
 							if (lEspeCV.ivvalLSE != null)
 							{
-								if ((double)lEspeCV.ivvalLSE.Value > mivvalDtYFin) mivvalDtYFin = (double)lEspeCV.ivvalLSE.Value;
-								if ((double)lEspeCV.ivvalLSE.Value < mivvalDtYIni) mivvalDtYIni = (double)lEspeCV.ivvalLSE.Value;
+								if (lEspeCV.ivvalLSE.Value > mivvalDtYFin) mivvalDtYFin = lEspeCV.ivvalLSE.Value;
+								if (lEspeCV.ivvalLSE.Value < mivvalDtYIni) mivvalDtYIni = lEspeCV.ivvalLSE.Value;
 							}
 
 							if (lEspeCV.ivvalLIE != null)
 							{
-								if ((double)lEspeCV.ivvalLIE.Value > mivvalDtYFin) mivvalDtYFin = (double)lEspeCV.ivvalLIE.Value;
-								if ((double)lEspeCV.ivvalLIE.Value < mivvalDtYIni) mivvalDtYIni = (double)lEspeCV.ivvalLIE.Value;
+								if (lEspeCV.ivvalLIE.Value > mivvalDtYFin) mivvalDtYFin = lEspeCV.ivvalLIE.Value;
+								if (lEspeCV.ivvalLIE.Value < mivvalDtYIni) mivvalDtYIni = lEspeCV.ivvalLIE.Value;
 							}
 
 							#endregion
