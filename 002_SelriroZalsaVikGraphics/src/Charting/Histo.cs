@@ -132,9 +132,9 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             EspeCV lioEspe = vioUniSet.ioEspeCVActual;
             if (vivblnEspe && lioEspe != null)
             {
-                if (lioEspe.ivvalLIE.HasValue) lco.Add(Tuple.Create((double)lioEspe.ivvalLIE.Value, "LIE", 0));
-                if (lioEspe.ivvalVN.HasValue) lco.Add(Tuple.Create((double)lioEspe.ivvalVN.Value, "VN", 0));
-                if (lioEspe.ivvalLSE.HasValue) lco.Add(Tuple.Create((double)lioEspe.ivvalLSE.Value, "LSE", 0));
+                if (lioEspe.ivvalLIE.HasValue) lco.Add(Tuple.Create(lioEspe.ivvalLIE.Value, "LIE", 0));
+                if (lioEspe.ivvalVN.HasValue) lco.Add(Tuple.Create(lioEspe.ivvalVN.Value, "VN", 0));
+                if (lioEspe.ivvalLSE.HasValue) lco.Add(Tuple.Create(lioEspe.ivvalLSE.Value, "LSE", 0));
             }
             if (vivblnMedianaQ1Q3)
             {

@@ -90,9 +90,9 @@ namespace Selriro.ZalsaVik.Graphics.Charting
         {
             var lco = new List<Tuple<double, string>>();
             if (!vivblnMostrar || vioEspe == null) return lco;
-            if (vioEspe.ivvalLIE.HasValue) lco.Add(Tuple.Create((double)vioEspe.ivvalLIE.Value, "LIE"));
-            if (vioEspe.ivvalVN.HasValue) lco.Add(Tuple.Create((double)vioEspe.ivvalVN.Value, "VN"));
-            if (vioEspe.ivvalLSE.HasValue) lco.Add(Tuple.Create((double)vioEspe.ivvalLSE.Value, "LSE"));
+            if (vioEspe.ivvalLIE.HasValue) lco.Add(Tuple.Create(vioEspe.ivvalLIE.Value, "LIE"));
+            if (vioEspe.ivvalVN.HasValue) lco.Add(Tuple.Create(vioEspe.ivvalVN.Value, "VN"));
+            if (vioEspe.ivvalLSE.HasValue) lco.Add(Tuple.Create(vioEspe.ivvalLSE.Value, "LSE"));
             return lco;
         }
 
