@@ -276,14 +276,14 @@ namespace Selriro.ZalsaVik.Graphics.Charting {
 		/// </summary>
 		public void GetObjectData(System.Runtime.Serialization.SerializationInfo info,
 			System.Runtime.Serialization.StreamingContext context) {
-			info.AddValue("ivstrFontFamily", (object)this.ivstrFontFamily);
+			info.AddValue("ivstrFontFamily", this.ivstrFontFamily);
 			info.AddValue("ivvalFontSize", this.ivvalFontSize);
-			info.AddValue("ieFontStyle", (object)this.ieFontStyle.ToString());
-			info.AddValue("ieFontWeight", (object)this.ieFontWeight.ToString());
-			info.AddValue("ioClrFondo", (object)SerializationHelper.ColorSerializado(ioClrFondo));
-			info.AddValue("ioClrFondoDataGrup", (object)SerializationHelper.ColorSerializado(ioClrFondoDataGrup));
-			info.AddValue("ioClrFont", (object)SerializationHelper.ColorSerializado(ioClrFont));
-			info.AddValue("ivcodSchema", (object)this.mivcodSchema);
+			info.AddValue("ieFontStyle", this.ieFontStyle.ToString());
+			info.AddValue("ieFontWeight", this.ieFontWeight.ToString());
+			info.AddValue("ioClrFondo", SerializationHelper.ColorSerializado(ioClrFondo));
+			info.AddValue("ioClrFondoDataGrup", SerializationHelper.ColorSerializado(ioClrFondoDataGrup));
+			info.AddValue("ioClrFont", SerializationHelper.ColorSerializado(ioClrFont));
+			info.AddValue("ivcodSchema", this.mivcodSchema);
 		}
 
 		public GrafContGrupStyle(System.Runtime.Serialization.SerializationInfo info,
