@@ -48,8 +48,8 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             mioXY = vioP;
             WpfXY lioWpfXY = new WpfXY(mioXY);
             micgrdLayer00.Children.Add(lioWpfXY);
-            lioWpfXY.SetValue(Grid.RowProperty, (int)0);
-            lioWpfXY.SetValue(Grid.ColumnProperty, (int)0);
+            lioWpfXY.SetValue(Grid.RowProperty, 0);
+            lioWpfXY.SetValue(Grid.ColumnProperty, 0);
             this.DataContext = mioXY;
 
             // Builds one ColumnDefinition per pair of panes, keyed "NN_MM" with MM < NN, all
