@@ -122,7 +122,7 @@ namespace Selriro.ZalsaVik.Graphics.Charting
             {
                 // Array covariance. Storing anything other than a ComparSG into the returned array
                 // throws ArrayTypeMismatchException.
-                IEjeDiscretoTick[] loRet = (IEjeDiscretoTick[])mcoComparSGs.ToArray();
+                IEjeDiscretoTick[] loRet = mcoComparSGs.ToArray();
                 return loRet;
             }
         }
