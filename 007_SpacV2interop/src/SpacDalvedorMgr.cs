@@ -1035,10 +1035,10 @@ namespace SpacV2interop
 				rDalvedorId.DbLeer();
 				if (rDalvedorId.ioRInfoKO == null) return false;
 				RInfoKO ioRInfoKO = rDalvedorId.ioRInfoKO;
-				int num = 0;
-				int num2 = 0;
-				double[] lavnumEnsas = ioRInfoKO.avval[num2++];
-				string[] lavnomValorIds = ioRInfoKO.avstr[num++];
+				int livnumColStr = 0;
+				int livnumColVal = 0;
+				double[] lavnumEnsas = ioRInfoKO.avval[livnumColVal++];
+				string[] lavnomValorIds = ioRInfoKO.avstr[livnumColStr++];
 				foreach (NivelKO nivelKO in rDalvedorId.ioRInfoKO.aoNivelKOs)
 				{
 					VId vId = VIds.Cache.GetVId(nivelKO.ivcod, 0);
