@@ -379,7 +379,7 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
         }
         public static string GetSVGFontDeWpfFont(Typeface vioTypeFace, double vivvalSize)
         {
-            string foo = "";
+            string rivstrFont = "";
             System.Drawing.FontStyle liStyle = System.Drawing.FontStyle.Regular;
             if (vioTypeFace.Style == FontStyles.Italic)
             {
@@ -391,7 +391,7 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
             }
             System.Drawing.Font liGdiFont = new System.Drawing.Font(vioTypeFace.FontFamily.Source, Convert.ToSingle(vivvalSize * .75f), liStyle);
 
-            return foo;
+            return rivstrFont;
         }
         public static string GetSVGColorDeWpfColor(Color vioColorWpf)
         {
