@@ -211,17 +211,17 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
 			string large = Math.Abs(mivvalFiEnd - mivvalFiStart) > Math.PI ? "1" : "0";
 			string rExt = mivvalRadiousExternal.ToString("0.000", CultureInfo.InvariantCulture);
 			string rInt = mivvalRadiousInternal.ToString("0.000", CultureInfo.InvariantCulture);
-			mioLst.Add("M " + SvgPt(maoPoints[0]));
+			mioLst.Add("M " + GetSVGPointDePoint(maoPoints[0]));
 			if (maoPoints.Length == 2)
 			{
-				mioLst.Add("A " + rExt + "," + rExt + " 0 " + large + ",1 " + SvgPt(maoPoints[1]));
+				mioLst.Add("A " + rExt + "," + rExt + " 0 " + large + ",1 " + GetSVGPointDePoint(maoPoints[1]));
 			}
 			else
 			{
-				mioLst.Add("L " + SvgPt(maoPoints[1]));
-				mioLst.Add("A " + rExt + "," + rExt + " 0 " + large + ",1 " + SvgPt(maoPoints[2]));
-				mioLst.Add("L " + SvgPt(maoPoints[3]));
-				mioLst.Add("A " + rInt + "," + rInt + " 0 " + large + ",0 " + SvgPt(maoPoints[0]) + " Z");
+				mioLst.Add("L " + GetSVGPointDePoint(maoPoints[1]));
+				mioLst.Add("A " + rExt + "," + rExt + " 0 " + large + ",1 " + GetSVGPointDePoint(maoPoints[2]));
+				mioLst.Add("L " + GetSVGPointDePoint(maoPoints[3]));
+				mioLst.Add("A " + rInt + "," + rInt + " 0 " + large + ",0 " + GetSVGPointDePoint(maoPoints[0]) + " Z");
 			}
 
 			vioXml.WriteAttributeString("d", string.Join(" ", mioLst.ToArray()));
@@ -231,11 +231,6 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
 
 			CyladorShape.GetSVGStrokeDeWpfPen(ioPen, vioXml);
 			vioXml.WriteEndElement(); // path
-		}
-
-		private static string SvgPt(Point vioPt)
-		{
-			return vioPt.X.ToString("0.000", CultureInfo.InvariantCulture) + "," + vioPt.Y.ToString("0.000", CultureInfo.InvariantCulture);
 		}
 
 		public override bool Contains(Point vioPt)
