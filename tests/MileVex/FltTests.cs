@@ -42,6 +42,38 @@ namespace Selriro.Tests.MileVex
         }
 
         [Fact]
+        public void RestoreSkipsUnknownCodesAndKeepsExtraFilters()
+        {
+            Flts lcoFlts = NuevosFlts();
+            lcoFlts.Add(new FltTexto("aaa", "Otro", ePopularidadFlt.Alta));
+            lcoFlts.AsignarFltDirecto("aaa", (object)"x");
+            lcoFlts.AsignarFltDirecto("cod", (object)"a");
+            lcoFlts.AddFltAdicional(new FltTexto("cod", "Codigo", ePopularidadFlt.Alta) { ivstr = "b" });
+            // An enum whose underlying type is int goes in as its number.
+            lcoFlts.AsignarFltDirecto("peso", (object)eTipoFltFecha.Ayer);
+
+            Flts lcoRestaurados = NuevosFlts();
+            lcoRestaurados.avbytSerializado = lcoFlts.avbytSerializado;
+
+            Assert.Equal("StringIgual:a|StringIgual:b|NumIgual:2", Wire(lcoRestaurados));
+        }
+
+        [Fact]
+        public void ACloneKeepsTheSourcesKindAndLoadedState()
+        {
+            var lioPreset = new FltFecha("f", "F", ePopularidadFlt.Alta) { ieTipoFltFecha = eTipoFltFecha.Ayer };
+            IFlt lioCopia = lioPreset.NuevaInstancia();
+            lioCopia.Clonar(lioPreset);
+            Assert.Equal(eTipoFltFecha.Ayer, ((FltFecha)lioCopia).ieTipoFltFecha);
+            foreach (IFlt lioVacio in NuevosFlts())
+            {
+                lioCopia = lioVacio.NuevaInstancia();
+                lioCopia.Clonar(lioVacio);
+                Assert.False(lioCopia.ivblnCargado, lioVacio.ivcod);
+            }
+        }
+
+        [Fact]
         public void EachFilterKindSendsTheAgreedWireCode()
         {
             var lioTexto = new FltTexto("t", "T", ePopularidadFlt.Alta) { ivstr = "x", ieTipoFltTexto = eTipoFltTexto.ConcordanciaInicio };

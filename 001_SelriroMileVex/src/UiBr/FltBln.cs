@@ -220,7 +220,8 @@ namespace Selriro.MileVex.UiBr
         /// </summary>
         public void Clonar(FltBln lio)
         {
-            ivbln = lio.ivbln;
+            mivbln = lio.ivbln;
+            mivblnCargado = lio.ivblnCargado;
         }
 
         public void Clonar(IFlt lio)

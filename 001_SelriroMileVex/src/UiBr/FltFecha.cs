@@ -299,11 +299,11 @@ namespace Selriro.MileVex.UiBr
 
     public void Clonar(FltFecha lio)
     {
-      // The kind is set before the bounds; the bound setters then turn the copy Manual and mark it
-      // loaded, even for a preset or unloaded source.
-      ieTipoFltFecha = lio.ieTipoFltFecha;
-      ivdtmDesde = lio.ivdtmDesde;
-      ivdtmHasta = lio.ivdtmHasta;
+      // The fields are copied directly, so the copy keeps the source's kind and loaded state.
+      mieTipoFltFecha = lio.ieTipoFltFecha;
+      mivdtmDesde = lio.ivdtmDesde;
+      mivdtmHasta = lio.ivdtmHasta;
+      mivblnCargado = lio.ivblnCargado;
     }
 
     public IFlt NuevaInstancia()

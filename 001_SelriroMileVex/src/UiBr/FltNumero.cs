@@ -550,8 +550,7 @@ namespace Selriro.MileVex.UiBr
       lio.avval.CopyTo(mavval, 0);
       mieTipoFltNumero = lio.ieTipoFltNumero;
       mcoEnumItems = lio.coEnumItems;
-      // The copy is marked loaded even when the source was not loaded.
-      mivblnCargado = true;
+      mivblnCargado = lio.ivblnCargado;
     }
 
     /// <summary>

@@ -43,12 +43,15 @@ namespace Selriro.MileVex.UiBr {
 			// keeping older values.
 			ReSet();
 			if (vcoFlts == null) return;
+			List<string> lcvcodAplicados = new List<string>();
 			foreach(IFlt loFlt in vcoFlts)
 			{
-				IFlt loFltMine = this[loFlt.ivcod];
-				// An unknown key ends the whole restore at this point, so filters later in the
-				// list are not applied.
-				if (loFltMine == null) return;
+				IFlt loFltMine = Contains(loFlt.ivcod) ? this[loFlt.ivcod] : null;
+				// An unknown key is skipped, so filters later in the list are still applied.
+				if (loFltMine == null) continue;
+				// A second filter with a code already applied is an extra filter and is kept as one.
+				if (lcvcodAplicados.Contains(loFlt.ivcod)) { mcoFltAdicionales.Add(loFlt); continue; }
+				lcvcodAplicados.Add(loFlt.ivcod);
 				// Each case copies values into the existing instance, so host links and settings
 				// held only by the keyed filter are kept.
 				switch(loFltMine.ieTipoFlt)
@@ -115,7 +118,8 @@ namespace Selriro.MileVex.UiBr {
 
 		/// <summary>
 		/// Round-trips only the loaded filters; reading back resets first and then copies values
-		/// into the existing filters by code.
+		/// into the existing filters by code, and a further filter with the same code comes back as
+		/// an extra filter.
 		/// </summary>
 		public byte[] avbytSerializado
 		{
@@ -181,7 +185,7 @@ namespace Selriro.MileVex.UiBr {
 		#region "Assigns objeto properies directly without Filter UI"
 		/// <summary>
 		/// The order of type tests matters: enums are tested after int and short, and an enum is
-		/// unboxed as short, which throws InvalidCastException unless its underlying type is short.
+		/// converted to short whatever its underlying type.
 		/// </summary>
 		public void AsignarFltDirecto(string vivcodFlt, object vio)
 		{
@@ -227,7 +231,7 @@ namespace Selriro.MileVex.UiBr {
 			}
 			else if (vio.GetType().IsEnum)
 			{
-				AsignarFltDirecto(vivcodFlt, (short)vio);
+				AsignarFltDirecto(vivcodFlt, Convert.ToInt16(vio));
 			}
 			else if (vio is short[])
 			{
@@ -329,7 +333,7 @@ namespace Selriro.MileVex.UiBr {
 
 		#endregion
 
-		private sealed class FltsSerializationBinder : SerializationBinder
+		internal sealed class FltsSerializationBinder : SerializationBinder
 		{
 			/// <summary>
 			/// Type.GetType with throwOnError true throws for a name it cannot resolve instead of
