@@ -105,12 +105,16 @@ namespace Selriro.Tests.MileVex
                     ivstrSearchContext = "/auth",
                     ivstrAttribute = "app:spac",
                 };
+                // The first server can't be reached; the sign-in goes on to the next one.
+                lioCfg.avstrServer.Add("127.0.0.2");
                 lioCfg.avstrServer.Add("127.0.0.1");
                 var lioAuth = new Selriro.MileVex.BrDc.AuthenticationManager(lioCfg);
                 // Three sign-ins in a row: each must give its connection back.
                 for (int i = 0; i < 3; i++) Assert.True(lioAuth.Login("ana", "clave"));
                 Assert.Equal("{\"user\":\"ana\",\"password\":\"clave\",\"app\":\"spac\"}", lvstrBody);
                 Assert.False(lioAuth.Login("ana", "mala"));
+                Assert.False(lioAuth.Login("ana", "cla\"ve"));
+                Assert.Equal("{\"user\":\"ana\",\"password\":\"cla\\\"ve\",\"app\":\"spac\"}", lvstrBody);
             }
         }
     }

@@ -230,9 +230,9 @@ namespace Selriro.MileVex.BrDc
             
             sb.Append("{");
             sb.Append("\"user\":\"");
-            sb.Append(vivstrUser);
+            sb.Append(System.Web.HttpUtility.JavaScriptStringEncode(vivstrUser));
             sb.Append("\",\"password\":\"");
-            sb.Append(vivstrPwd);
+            sb.Append(System.Web.HttpUtility.JavaScriptStringEncode(vivstrPwd));
             sb.Append("\",\"");
             sb.Append(ivstrAtributoAVerificar.Replace(":", "\":\"").Replace(",", "\",\""));
             sb.Append("\"}");
@@ -268,16 +268,24 @@ namespace Selriro.MileVex.BrDc
                 {
                     midInfo("<Url>" + vstrUrl + "</Url>", 2);
                     midInfo("<ContentType>" + @"application / json; charset = utf - 8 " + "</ContentType>", 2);
-                    midInfo("<requestBody>" + (String.IsNullOrEmpty(vivstrPwd) ? sb.ToString() : sb.ToString().Replace(vivstrPwd, "*******")) + "</requestBody>", 2);
+                    midInfo("<requestBody>" + (String.IsNullOrEmpty(vivstrPwd) ? sb.ToString() : sb.ToString().Replace(System.Web.HttpUtility.JavaScriptStringEncode(vivstrPwd), "*******")) + "</requestBody>", 2);
                 }
-                dataStream = request.GetRequestStream();
+                // A server that can't be reached is skipped and the next one is tried.
+                try
+                {
+                    dataStream = request.GetRequestStream();
 
-                // Write the data to the request stream.
-                dataStream.Write(byteArray, 0, byteArray.Length);
+                    // Write the data to the request stream.
+                    dataStream.Write(byteArray, 0, byteArray.Length);
 
-                // Close the Stream object.
-                dataStream.Close();
-                mblnIssueWithServers = true;
+                    // Close the Stream object.
+                    dataStream.Close();
+                    mblnIssueWithServers = true;
+                }
+                catch (System.Net.WebException)
+                {
+                    mblnIssueWithServers = false;
+                }
 
                 if (mblnIssueWithServers)
                 {

@@ -29,6 +29,8 @@ namespace Selriro.MileVex.BrDc
             Dictionary<String, Object> coRetorno;
             MemoryStream vcoIn = new MemoryStream(vbyt);
             BinaryFormatter formatter = new BinaryFormatter();
+            // Received data may instantiate only the types that the filters' binder allows.
+            formatter.Binder = new Selriro.MileVex.UiBr.Flts.FltsSerializationBinder();
             coRetorno= (Dictionary<String, Object>) formatter.Deserialize(vcoIn);        
             return coRetorno;
         }
