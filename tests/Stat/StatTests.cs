@@ -28,6 +28,10 @@ namespace Selriro.Tests.Stat
             Assert.Equal(1, lo.ivvalMinIncluyendoLimites);
             // Position 30 × 6 / 100 = 1.8 lies 0.8 of the way from the 1st value to the 2nd.
             Assert.Equal(1.8, lo.ivvalPercentil(30), 10);
+            // An empty set has no median and no normality to test.
+            UniSet loVacio = new UniSet(new double[0], null, null, -1);
+            Assert.Equal(MathAux.ivstrFormatDeciRel(0, 4), loVacio.ivstrMediana);
+            Assert.Equal("< 0.001", loVacio.ivstrPValueTestDeNormalidad);
         }
 
         [Fact]
@@ -110,6 +114,11 @@ namespace Selriro.Tests.Stat
             Assert.Equal(0, lo.ioEspeCVActual.ivvalLIE.Value, 10);
             Assert.Equal(5, lo.ioEspeCVActual.ivvalLSE.Value, 10);
             Assert.Equal("ln(mm)", lo.ivcodUnidConTrf);
+            // Another transformation recalculates against the spec transformed its way: squared, all
+            // values stay under e^10.
+            lo.AplicarTrf(new TrfDatos(eTipoTrf.Potencia));
+            Assert.Equal(0, lo.ivvalProporcionSobreLSE);
+            lo.AplicarTrf(new TrfDatos(eTipoTrf.Log));
             // Setting a value replaces its transformed value: 5, 1, 2, 3, 4.
             lo[0] = lav[0] = Math.Exp(5);
             Assert.Equal(5, lo[0], 10);

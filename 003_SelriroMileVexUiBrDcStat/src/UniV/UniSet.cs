@@ -873,6 +873,8 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
       // Ordenar whenever the flag is false. Setting it afterwards would make the quartile calls
       // sort again and recurse.
       mivblnOrdenado = true;
+      // An empty set has no median or quartiles; the stored values are kept, as Calcular does.
+      if (ivnumDatos == 0) return;
       double lvalMediana;
       // With even n the median averages the two middle values. n = 4 uses sorted[1] and sorted[2].
       if (ivnumDatos % 2 == 0) {
@@ -1491,6 +1493,9 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
         Ordenar();
       }
       mavnumIdxOriginalesDeXOrdenadas = null;
+      // The cached transformed specs are dropped before the recalculation below.
+      mioEspeCVOriginalTrf = null;
+      mioEspeCVDePruebaTrf = null;
       // The flags are cleared before recalculating, so if Calcular returns early on empty data the
       // level is marked as not computed and getters retry.
       if (mivblnNivel_1_Calculado) {
@@ -1501,8 +1506,6 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
         mivblnNivel_Cp_Calculado = false;
         CalcularCP();
       }
-      // The cached transformed original spec is dropped after the recalculation above.
-      mioEspeCVOriginalTrf = null;
     }
     private void vioTrf_PropertyChanged(object sender, PropertyChangedEventArgs e) {
       AplicarTrfInterno();
