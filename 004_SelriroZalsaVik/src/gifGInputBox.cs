@@ -279,8 +279,9 @@ namespace Selriro.ZalsaVik
                 if (miccboOpciones.Visible)
                 {
                     // The list constructors leave the type at strx, so a list choice is read here:
-                    // the dictionary key when keys were given, otherwise the zero-based index.
-                    if (mcvnroOpcionesEnum.Count > 0) mioResultado = mcvnroOpcionesEnum[miccboOpciones.SelectedIndex];
+                    // the dictionary key when keys were given, otherwise the zero-based index (-1
+                    // when nothing is chosen).
+                    if (mcvnroOpcionesEnum.Count > 0 && miccboOpciones.SelectedIndex > -1) mioResultado = mcvnroOpcionesEnum[miccboOpciones.SelectedIndex];
                     else mioResultado = miccboOpciones.SelectedIndex;
                 }
                 else mioResultado = mictxtValor.Text;
@@ -305,7 +306,7 @@ namespace Selriro.ZalsaVik
             {
                 if (miccboOpciones.Visible)
                 {
-                    if (mcvnroOpcionesEnum.Count > 0) mioResultado = mcvnroOpcionesEnum[miccboOpciones.SelectedIndex];
+                    if (mcvnroOpcionesEnum.Count > 0 && miccboOpciones.SelectedIndex > -1) mioResultado = mcvnroOpcionesEnum[miccboOpciones.SelectedIndex];
                     else mioResultado = miccboOpciones.SelectedIndex;
                 }
                 else mioResultado = mictxtValor.Text;
@@ -338,9 +339,9 @@ namespace Selriro.ZalsaVik
         {
             get
             {
-                // Whenever the combo has items, the selected item's text is returned rather than
-                // the stored result.
-                if (this.miccboOpciones.Items.Count > 0) return this.miccboOpciones.Items[this.miccboOpciones.SelectedIndex].ToString();
+                // Whenever the combo has items, the selected item's text ("" with none selected)
+                // is returned rather than the stored result.
+                if (this.miccboOpciones.Items.Count > 0) return Convert.ToString(this.miccboOpciones.SelectedItem);
                 else return AuxTipoDatoEmbebidoCorto.GetDatoEmbebidoDeObjeto(mioResultado, mieGInputBoxTipo);
             }
         }

@@ -62,6 +62,14 @@ namespace Selriro.Tests.ZalsaVik
                 Control<Button>(lif, "miccmdOk").PerformClick();
                 Assert.Equal(1, lif.ioResultado);
             }
+            // With keys and nothing chosen, OK gives -1 and no text.
+            using (var lif = new gifGInputBox("Elegir", new Dictionary<short, string> { { 7, "a" }, { 9, "b" } }, 5))
+            {
+                lif.Show();
+                Control<Button>(lif, "miccmdOk").PerformClick();
+                Assert.Equal(-1, lif.ioResultado);
+                Assert.Equal("", lif.ivstrResultadoComoDatoEmbebido);
+            }
         }
 
         [Fact]

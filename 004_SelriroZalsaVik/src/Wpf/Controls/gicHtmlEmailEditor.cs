@@ -212,20 +212,25 @@ namespace Selriro.ZalsaVik.Wpf.Controls
                     // Use regular expression to find the values of the src attributes of
                     // <img> tags.
                     string vivstrSrc = Regex.Match(tag.outerHTML, "<img.+?src=[\"'](.+?)[\"'].+?>", RegexOptions.IgnoreCase).Groups[1].Value;
-                    // The pattern needs at least one character between the closing quote and '>',
-                    // so <img src="a.png"> yields nothing. The fallback skips the five characters
-                    // of src=" and cuts at the next quote, giving a.png.
+                    // The pattern needs a quoted src and at least one character between the closing
+                    // quote and '>', so <img src="a.png"> yields nothing. The fallback skips src=
+                    // and cuts at the closing quote, or for an unquoted value at the next space or
+                    // '>', giving a.png.
                     if (string.IsNullOrEmpty(vivstrSrc))
                     {
                         string str = tag.outerHTML;
-                        str = str.Substring(str.IndexOf("src=") + 5);
-                        if (str.Contains("\""))
+                        str = str.Substring(str.IndexOf("src=") + 4);
+                        if (str.StartsWith("\""))
                         {
-                            vivstrSrc = str.Substring(0, str.IndexOf('"'));
+                            vivstrSrc = str.Substring(1, str.IndexOf('"', 1) - 1);
+                        }
+                        else if (str.StartsWith("'"))
+                        {
+                            vivstrSrc = str.Substring(1, str.IndexOf('\'', 1) - 1);
                         }
                         else
                         {
-                            vivstrSrc = str.Substring(0, str.IndexOf("'"));
+                            vivstrSrc = str.Substring(0, str.IndexOfAny(new[] { ' ', '>' }));
                         }
                     }
                     if (vivstrSrc.StartsWith("about:"))
@@ -365,7 +370,8 @@ namespace Selriro.ZalsaVik.Wpf.Controls
                     if (mcvcodReemplazables.Count == 0) return;
                     var cvSelReemplazables = new VTextos(mcvcodReemplazables);
                     gifGInputBox vgifReemplazable = new gifGInputBox(GlosarioToolsUi.gifGSel_SeleccioneElemento, cvSelReemplazables, -1);
-                    if (vgifReemplazable.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                    // OK with nothing chosen gives -1, and nothing is inserted.
+                    if (vgifReemplazable.ShowDialog() == System.Windows.Forms.DialogResult.OK && (int)vgifReemplazable.ioResultado > -1)
                     {
                         dynamic rng = mioHTMLDoc.selection.createRange();
                         // Setting text instead of using pasteHTML inserts the code as literal

@@ -182,18 +182,19 @@ public partial class gifEditorSpacHtmlMail : Window
                     foreach (KeyValuePair<string, string> lvivcvstrNomYPathImg in loEditor.coImgs)
                     {
                         string nvfile = Guid.NewGuid().ToString() + System.IO.Path.GetExtension(lvivcvstrNomYPathImg.Value);
-                        // Cambiar url en HTML
-                        sbNvoHtmlFi.Replace(lvivcvstrNomYPathImg.Key, @"img\" + nvfile);
                         // Copiar imagenes
                         string lstrPath = null;
                         try
                         {
                             Uri luriPath = new Uri(lvivcvstrNomYPathImg.Value);
-                            // Only file URIs are copied into img.
+                            // Only file URIs are copied into img, and only their url in the HTML is
+                            // changed; any other image keeps its url.
                             if (luriPath.IsFile)
                             {
                                 lstrPath = luriPath.LocalPath;
                                 File.Copy(lstrPath, Path.Combine(lpathTempDir, "img", nvfile));
+                                // Cambiar url en HTML
+                                sbNvoHtmlFi.Replace(lvivcvstrNomYPathImg.Key, @"img\" + nvfile);
                             }
                         }
                         catch (Exception ex)
