@@ -7,10 +7,9 @@ using Selriro.ZalsaVik.Wpf;
 namespace Selriro.ZalsaVik.Graphics.Charting
 {
   /// <summary>
-  /// The binary formatter goes through GetObjectData and the serialization constructor, while the
-  /// DataContract serializer uses the DataMember properties.
+  /// Both the binary formatter and the DataContract serializer go through GetObjectData and the
+  /// serialization constructor, since a type can't be both a data contract and ISerializable.
   /// </summary>
-  [DataContract]
   [Serializable]
   public class HistoEnsambleStyle :  IHistoEnsambleStyle, ISerializable
   {
@@ -61,8 +60,8 @@ namespace Selriro.ZalsaVik.Graphics.Charting
     }
 
     /// <summary>
-    /// Private member that exists only so the colour travels as a string under the DataContract
-    /// serializer.
+    /// Private member with the colour as a string. Serializing goes through GetObjectData, which
+    /// writes the colour as a string too.
     /// </summary>
     [DataMember]
     string ivstrClrFont

@@ -844,9 +844,10 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
         }
 
         /// <summary>
-        /// The rectangle is first shifted by the origin alignments. Matrix.Rotate turns about the
-        /// coordinate origin, not about the text, and Rect.Transform keeps the axis-aligned box
-        /// around the rotated corners.
+        /// The rectangle is first shifted by the origin alignments. It is then turned about the
+        /// point that Render turns the text about (the origin, raised by half the height when
+        /// centred vertically), and Rect.Transform keeps the axis-aligned box around the rotated
+        /// corners.
         /// </summary>
         public override bool Contains(Point vioPt)
         {
@@ -866,7 +867,7 @@ namespace Selriro.ZalsaVik.Graphics.Shapes
             if (ivvalAnguloRotacion != 0)
             {
                 var lvioMatrix = new System.Windows.Media.Matrix();
-                lvioMatrix.Rotate(ivvalAnguloRotacion);
+                lvioMatrix.RotateAt(ivvalAnguloRotacion, lvioPIncl.X, lvioRect.Top);
                 lvioRect.Transform(lvioMatrix);
             }
 
