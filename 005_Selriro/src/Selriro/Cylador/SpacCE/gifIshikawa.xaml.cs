@@ -139,13 +139,18 @@ namespace Selriro.Cylador.SpacCE
                 if (micIshikawa.SelectedItem == null) return;
                 Selriro.ZalsaVik.Graphics.Diagramming.IshiRamaView vioIshiRamaView = micIshikawa.SelectedItem;
             }
-            if (e.Key == Key.E)
+            // As in the export menu, exporting needs a diagram and its errors are shown.
+            if ((e.Key == Key.E || e.Key == Key.X) && micIshikawa.ioIshiRamaView != null)
             {
-                this.EmitirPDF();
-            }
-            if (e.Key == Key.X)
-            {
-                this.EmitirPPT();
+                try
+                {
+                    if (e.Key == Key.E) this.EmitirPDF();
+                    else this.EmitirPPT();
+                }
+                catch (Exception ex)
+                {
+                    Selriro.ZalsaVik.CyladorMessageBox.Show(ex.ToString());
+                }
             }
         }
 
@@ -251,6 +256,8 @@ namespace Selriro.Cylador.SpacCE
 
         private void miccmdSave_Click(object sender, RoutedEventArgs e)
         {
+            // Saving needs a loaded or created diagram.
+            if (micIshikawa.ioIshiRamaView == null) return;
             // A diagram without a storage name gets one from the save dialog. Later saves write to
             // that name without asking again.
             if (String.IsNullOrEmpty(micIshikawa.ivstrStorageName))
@@ -309,8 +316,16 @@ namespace Selriro.Cylador.SpacCE
             // Process open file dialog box results
             if (result == true)
             {
-                // Open document
-                micIshikawa.Load(dlg.FileName);
+                // Open document; a file that can't be read is reported and the window keeps its title.
+                try
+                {
+                    micIshikawa.Load(dlg.FileName);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(String.Format("[{0}] - {1}", dlg.FileName, ex.ToString()));
+                    return;
+                }
                 this.Title = dlg.FileName;
 
                 // Applies the loaded file's scheme both to the shared scheme and to this window's
