@@ -735,7 +735,7 @@ namespace Selriro.ZalsaVik {
                                         lcoCell.Style.Numberformat.Format = "0.00"; // Nro con 2 Dec Fijos!!!
                                     }
                                 } else if (lcoFldGrd.ivcodFldEnDV.Substring(2, 3) == "num") {
-                                    lcoCell.Style.Numberformat.Format = "0;";
+                                    lcoCell.Style.Numberformat.Format = "0";
                                 }
 
                             }
@@ -817,12 +817,12 @@ namespace Selriro.ZalsaVik {
                             lcoXlsWs.Protection.SetPassword(lvarOpciones.ivstrPwdProtection);
                             lcoXlsWs.Protection.IsProtected = true;
                         }
-
-                        FileInfo excelFile = new FileInfo(lnomFileTemp);
-                        // The package is saved after each sheet. The file on disk ends up holding
-                        // every sheet written so far.
-                        lcoEp.SaveAs(excelFile);
                     }
+
+                    FileInfo excelFile = new FileInfo(lnomFileTemp);
+                    // The package is saved once, after every sheet is written, because EPPlus
+                    // closes it on save.
+                    lcoEp.SaveAs(excelFile);
                 }
             } catch (Exception Ex) {
                 // Any failure shows the exception text and returns null. In that case no file is
