@@ -227,12 +227,13 @@ namespace Selriro.MileVex.BrDc
             }
             mivnroDiasHastaVencimientoPwd = 32767;
             StringBuilder sb = new StringBuilder();
+            String lvstrPwdJson = System.Web.HttpUtility.JavaScriptStringEncode(vivstrPwd);
             
             sb.Append("{");
             sb.Append("\"user\":\"");
             sb.Append(System.Web.HttpUtility.JavaScriptStringEncode(vivstrUser));
             sb.Append("\",\"password\":\"");
-            sb.Append(System.Web.HttpUtility.JavaScriptStringEncode(vivstrPwd));
+            sb.Append(lvstrPwdJson);
             sb.Append("\",\"");
             sb.Append(ivstrAtributoAVerificar.Replace(":", "\":\"").Replace(",", "\",\""));
             sb.Append("\"}");
@@ -268,7 +269,7 @@ namespace Selriro.MileVex.BrDc
                 {
                     midInfo("<Url>" + vstrUrl + "</Url>", 2);
                     midInfo("<ContentType>" + @"application / json; charset = utf - 8 " + "</ContentType>", 2);
-                    midInfo("<requestBody>" + (String.IsNullOrEmpty(vivstrPwd) ? sb.ToString() : sb.ToString().Replace(System.Web.HttpUtility.JavaScriptStringEncode(vivstrPwd), "*******")) + "</requestBody>", 2);
+                    midInfo("<requestBody>" + (String.IsNullOrEmpty(vivstrPwd) ? sb.ToString() : sb.ToString().Replace(lvstrPwdJson, "*******")) + "</requestBody>", 2);
                 }
                 // A server that can't be reached is skipped and the next one is tried.
                 try
