@@ -207,6 +207,8 @@ namespace Selriro.ZalsaVik {
             DataGridViewRow lcoRow;
             for (int fila = 0; fila < vicgrd.Rows.Count; fila++) {
                 lcoRow = vicgrd.Rows[fila];
+                // The grid's new-row line holds no data and is not exported.
+                if (lcoRow.IsNewRow) continue;
                 lcoGrd.AddNew();
                 for (int recCol = 0; recCol < lcvnroColDeAIncl.Count; recCol++) {
                     if (lcvblnGrdEsImg[recCol]) {
@@ -220,7 +222,8 @@ namespace Selriro.ZalsaVik {
                     }
 
                     if (lcvblnGrdEsBln[recCol]) {
-                        ((object[])lcoGrd.ioCurrRow)[recCol] = (bool)lcoRow.Cells[lcvnroColDeAIncl[recCol]].Value;
+                        // An unset check box is exported as unchecked.
+                        ((object[])lcoGrd.ioCurrRow)[recCol] = (lcoRow.Cells[lcvnroColDeAIncl[recCol]].Value as bool?) ?? false;
                         continue;
                     }
 
@@ -230,9 +233,9 @@ namespace Selriro.ZalsaVik {
                     }
 
                     if (lcvblnGrdEsDTM[recCol]) {
-                        // MinValue and MaxValue are treated as "no date". For those, the slot is
-                        // left as AddNew created it.
-                        DateTime ldtmValue = (DateTime)lcoRow.Cells[lcvnroColDeAIncl[recCol]].Value;
+                        // An unset cell, MinValue and MaxValue are treated as "no date". For those,
+                        // the slot is left as AddNew created it.
+                        DateTime ldtmValue = (lcoRow.Cells[lcvnroColDeAIncl[recCol]].Value as DateTime?) ?? DateTime.MinValue;
                         if (ldtmValue != DateTime.MinValue && ldtmValue != DateTime.MaxValue) {
                             ((object[])lcoGrd.ioCurrRow)[recCol] = ldtmValue;
                         }
