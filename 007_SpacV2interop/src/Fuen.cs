@@ -62,11 +62,10 @@ namespace SpacV2interop
 
                 if (lovFuen != null)  // si existe
                 {
-                    // An existing source whose trimmed name equals the new name returns at once.
-                    // The family and stage link is then neither checked nor added, and nothing is
-                    // written. A null vivnomFuen throws here, but only when the source already
-                    // exists.
-                    if (lovFuen.ivnomFuen.Trim() == vivnomFuen.Trim())  // Nomras al ñuete
+                    // An existing source whose trimmed name equals the new name, and that already
+                    // has the family and stage link, returns at once and nothing is written. A null
+                    // vivnomFuen throws here, but only when the source already exists.
+                    if (lovFuen.ivnomFuen.Trim() == vivnomFuen.Trim() && ivblnTieneFamiEtap(lovFuen.ivcodFuen, vivcodFami, vivcodEtap))  // Nomras al ñuete
                     {
                         loTraceSource.TraceEvent(TraceEventType.Verbose, 0, "Fuen Nombre Igual: {0}", vivnomFuen);
                         return;  // ej GAYI - no choco la DB !!!
@@ -223,9 +222,10 @@ namespace SpacV2interop
 
                 if (lovFuen != null)  // si existe
                 {
-                    // An equal name returns before the GCnn step only when no GCnn is given, so a
-                    // changed GCnn alone is still stored for an existing source.
-                    if (lovFuen.ivnomFuen.Trim() == vivnomFuen.Trim() && String.IsNullOrEmpty(vivcodGCnn))  // Nomras al ñuete
+                    // An equal name returns before the GCnn step only when no GCnn is given and the
+                    // family and stage link exists, so a changed GCnn or a new link alone is still
+                    // stored for an existing source.
+                    if (lovFuen.ivnomFuen.Trim() == vivnomFuen.Trim() && String.IsNullOrEmpty(vivcodGCnn) && ivblnTieneFamiEtap(lovFuen.ivcodFuen, vivcodFami, vivcodEtap))  // Nomras al ñuete
                     {
                         loTraceSource.TraceEvent(TraceEventType.Verbose, 0, "Fuen Nombre Igual: {0}", vivnomFuen);
                         return;  // ej GAYI - no choco la DB !!!
@@ -335,6 +335,19 @@ namespace SpacV2interop
             {
                 Thread.CurrentPrincipal = prx;
             }
+        }
+
+        /// <summary>
+        /// True when the saved source already holds the family and stage link. The codes are
+        /// compared exactly, as in the link loop of both methods.
+        /// </summary>
+        private static bool ivblnTieneFamiEtap(string vivcodFuen, string vivcodFami, string vivcodEtap)
+        {
+            foreach (FuenFamiEtap poFuenFamiEtap in new Fuente(null, vivcodFuen).coFuenFamiEtaps)
+            {
+                if ((poFuenFamiEtap.ivcodFami == vivcodFami) && (poFuenFamiEtap.ivcodEtap == vivcodEtap)) return true;
+            }
+            return false;
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using System.Security;
+using Selriro.Cylador.Spac.Br.EV.ginFami;
 using Selriro.Cylador.Spac.Br.EV.ginFuen;
 using Selriro.Cylador.Spac.Br.EV.ginGlob;
 using SpacV2interop;
@@ -270,6 +271,13 @@ namespace Selriro.Tests.SpacV2interop
                 VGCnns.Cache.Add(new VGCnn { ivcodGCnn = "G1" });
                 loFuen.AgregarOModificarFuenteConGCnn(1, "ANA", "ana1", "PROV9", "Proveedor nueve", "F1", "REC", "G1");
                 Assert.Equal("G1", VFuens.Cache.GetVFuen("PROV9").ivcodGCnn);
+                // A new family and stage link is added even when the name is unchanged.
+                VEtaps.Cache.Add(new VEtap { ivcodEtap = "INS" });
+                VEtaps.Cache.Add(new VEtap { ivcodEtap = "EXP" });
+                loFuen.AgregarOModificarFuente(1, "ANA", "ana1", "PROV9", "Proveedor nueve", "F1", "INS");
+                loFuen.AgregarOModificarFuenteConGCnn(1, "ANA", "ana1", "PROV9", "Proveedor nueve", "F1", "EXP", "");
+                Assert.Contains(VFuens.Cache.GetVFuensDeProdEtap("P100", "INS", 0), f => f.ivcodFuen == "PROV9");
+                Assert.Contains(VFuens.Cache.GetVFuensDeProdEtap("P100", "EXP", 0), f => f.ivcodFuen == "PROV9");
             });
         }
 
