@@ -28,6 +28,11 @@ namespace Selriro.Tests.Stat
             Assert.Equal(1, lo.ivvalMinIncluyendoLimites);
             // Position 30 × 6 / 100 = 1.8 lies 0.8 of the way from the 1st value to the 2nd.
             Assert.Equal(1.8, lo.ivvalPercentil(30), 10);
+            // The selection's view models follow indices added after an empty selection was shown.
+            Assert.Empty(lo.coUniSetDatoSelViewModels);
+            lo.ResetSel();
+            lo.AddIdxSel(4);
+            Assert.Equal(4, lo.coUniSetDatoSelViewModels.Single().ivnumIdx);
             // An empty set has no median and no normality to test.
             UniSet loVacio = new UniSet(new double[0], null, null, -1);
             Assert.Equal(MathAux.ivstrFormatDeciRel(0, 4), loVacio.ivstrMediana);

@@ -857,6 +857,7 @@ namespace Selriro.MileVex.UiBrDc.Stat.UniV {
     }
     public void AddIdxSel(int vivnumIdx) {
       mcvnumIdxSel.Add(vivnumIdx);
+      mcoUniSetDatoSelViewModels = null;
     }
     #endregion
     #endregion
