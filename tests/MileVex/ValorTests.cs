@@ -45,12 +45,17 @@ namespace Selriro.Tests.MileVex
         }
 
         [Fact]
-        public void YesNoTextWorksUnderTheInvariantCulture()
+        public void YesNoTextWorksUnderTheInvariantAndPortugueseCultures()
         {
             EnCultura("", () =>
             {
                 Assert.Equal("Yes", AuxTipoDatoEmbebidoCorto.GetStrDeDatoEmbebido(eTipoDatoEmbebidoCorto.SiNo, "1"));
                 Assert.Equal("1", AuxTipoDatoEmbebidoCorto.GetDatoEmbebidoDeObjeto("YES", eTipoDatoEmbebidoCorto.SiNo));
+            });
+            EnCultura("pt-BR", () =>
+            {
+                Assert.Equal("Sim", AuxTipoDatoEmbebidoCorto.GetStrDeDatoEmbebido(eTipoDatoEmbebidoCorto.SiNo, "1"));
+                Assert.Equal("1", AuxTipoDatoEmbebidoCorto.GetDatoEmbebidoDeObjeto("sim", eTipoDatoEmbebidoCorto.SiNo));
             });
         }
 

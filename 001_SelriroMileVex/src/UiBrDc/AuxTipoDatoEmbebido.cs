@@ -446,7 +446,7 @@ namespace Selriro.MileVex.UiBrDc
 				switch (curCulture.TwoLetterISOLanguageName)
 				{
 					case "es": return "Si";
-					case "pt": return "Se";
+					case "pt": return "Sim";
 					case "fr": return "Oui";
 					default: return "Yes";
 				}
